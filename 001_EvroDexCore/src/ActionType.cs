@@ -1,0 +1,12 @@
+namespace EvroDex.Core
+{
+	/// <summary>
+	/// Regular and Normal are separate values.
+	/// </summary>
+	public enum ActionType
+	{
+		Regular,
+		Destructive,
+		Normal
+	};
+}

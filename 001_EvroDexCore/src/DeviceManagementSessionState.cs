@@ -1,0 +1,13 @@
+namespace EvroDex.Core
+{
+	public enum DeviceManagementSessionState
+	{
+		/// <summary>
+		/// Only Started lets device events through to listeners.
+		/// </summary>
+		Starting,
+		Started,
+		Stopping,
+		Stopped
+	}
+}

@@ -1,0 +1,12 @@
+using System.Windows.Input;
+
+namespace EvroDex.Core
+{
+	public interface IClickableViewItem
+	{
+		/// <summary>
+		/// Runs when the item is clicked.
+		/// </summary>
+		ICommand Command { get; }
+	}
+}

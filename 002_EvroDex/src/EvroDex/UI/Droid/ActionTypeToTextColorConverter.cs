@@ -1,0 +1,31 @@
+using System;
+using System.Globalization;
+using Android.Graphics;
+using MvvmCross.Platform.Converters;
+using EvroDex.Core;
+
+namespace EvroDex.UI.Droid
+{
+    /// <summary>
+    /// Returns colour resource ids, not colour values; TextColorBinding resolves them.
+    /// </summary>
+    public class ActionTypeToTextColorConverter : MvxValueConverter<ActionType, int>
+    {
+        protected override int Convert(ActionType value, Type targetType, object parameter, CultureInfo culture)
+        {
+            if (value == ActionType.InfoPressed)
+            {
+                return Resource.Color.fennobex_blue;
+            }
+            else if (value == ActionType.Selectable)
+            {
+                return Resource.Color.fennobex_green;
+            }
+            else
+            {
+                // Any action type other than InfoPressed or Selectable is shown in yellow.
+                return Resource.Color.fennobex_yellow;
+            }           
+        }
+    }
+}

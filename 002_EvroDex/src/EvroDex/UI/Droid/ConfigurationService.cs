@@ -1,0 +1,17 @@
+using EvroDex.Core;
+
+namespace EvroDex.UI.Droid
+{
+    /// <summary>
+    /// Always reports a Release build configuration.
+    /// </summary>
+    public class ConfigurationService : AbstractConfigurationService
+    {
+        public ConfigurationService()
+        {
+
+        }
+
+        public override AppBuildConfig BuildConfig => AppBuildConfig.Release;
+    }
+}

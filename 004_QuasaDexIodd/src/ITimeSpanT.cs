@@ -1,0 +1,14 @@
+namespace QuasaDex.Iodd
+{
+    #region Interface ITimeSpanT
+    public partial interface ITimeSpanT
+    {
+        string id
+        {
+            get; set;
+        }
+
+
+    }
+    #endregion
+}

@@ -1,0 +1,14 @@
+namespace QuasaDex.Iodd
+{
+    #region Interface IUIMenuRefSimpleT
+    public partial interface IUIMenuRefSimpleT
+    {
+        string menuId
+        {
+            get; set;
+        }
+
+
+    }
+    #endregion
+}

@@ -1,0 +1,14 @@
+namespace QuasaDex.Iodd
+{
+    #region Interface IUnitCollectionT
+    public partial interface IUnitCollectionT
+    {
+        IUnitT[] Unit
+        {
+            get; set;
+        }
+
+
+    }
+    #endregion
+}

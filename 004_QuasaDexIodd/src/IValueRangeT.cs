@@ -1,0 +1,14 @@
+namespace QuasaDex.Iodd
+{
+    #region Interface IValueRangeT
+    public partial interface IValueRangeT
+    {
+        ITextRefT Name
+        {
+            get; set;
+        }
+
+
+    }
+    #endregion
+}

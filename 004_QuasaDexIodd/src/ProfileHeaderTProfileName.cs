@@ -1,0 +1,20 @@
+using System;
+using System.Xml.Serialization;
+
+namespace QuasaDex.Iodd
+{
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(TypeName="ProfileHeader.ProfileNameType", AnonymousType=false, Namespace = "http://www.io-link.com/IODD/2010/10")]
+    
+    public enum ProfileHeaderTProfileName
+    {
+        
+        /// <summary>
+        /// Profile names accepted, one for each profile identification.
+        /// </summary>
+        DeviceProfileforIODevices = 0,
+        DeviceProfileforCtxDevices = 1,
+    }
+}

@@ -1,0 +1,22 @@
+namespace QuasaDex.Iodd.Shared
+{
+    using System.Xml.Serialization;
+    
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.6.1055.0")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute()]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(BooleanT))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(TimeT))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(TimeSpanT))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(OctetStringT))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(StringT))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(NumberT))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(Float32T))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(UIntegerT))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(IntegerT))]
+    public abstract class SimpleDatatypeT : DatatypeT, ISimpleDatatypeT
+    {        
+    }
+}
