@@ -15,7 +15,7 @@ namespace EvroDex.Core
         {
             get
             {
-                return (BuildConfig == AppBuildConfig.Development) ? true : false;
+                return (BuildConfig == AppBuildConfig.Develop) ? true : false;
             }
         }
 

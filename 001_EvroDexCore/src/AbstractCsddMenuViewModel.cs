@@ -5,7 +5,6 @@ using MvvmCross.Plugins.Messenger;
 using QuasaDex.Core.Core;
 using QuasaDex.Iodd;
 using QuasaDex.Iodd.Core;
-using QuasaDex.Iodd.Crypto;
 using QuasaDex.Iodd.Csdd;
 using QuasaDex.Misc.Core.Alerts;
 using QuasaDex.Misc.Core.Device;
@@ -156,7 +155,7 @@ namespace EvroDex.Core
 				// StartRootMenuInitializationTasks.
 				if (_menuId == null)
 				{
-					_userLevel = UserLevel.OperatorLevel;
+					_userLevel = UserLevel.Observer;
 					await StartRootMenuInitializationTasks();
 				}
 				else
@@ -422,7 +421,7 @@ namespace EvroDex.Core
 		{
 			var inputBase = new AbstractDeviceEditByViewModel.InputBase(_deviceId, valueReference, displayFormat, accessRights);
 
-			if (displayFormat.Type == Datatype.ValueRangeUint || displayFormat.Type == Datatype.ValueRangeInt || displayFormat.Type == Datatype.ValueRangeFloat32)
+			if (displayFormat.Type == Datatype.UInteger || displayFormat.Type == Datatype.Integer || displayFormat.Type == Datatype.Float32)
 			{
 				var variableEditorConfig = _editorBuilderService.GetEditor(_ctxDevice, valueReference, accessRights);
 				// The cast result is used without a null check, so numeric range types must get
@@ -466,7 +465,7 @@ namespace EvroDex.Core
 					ShowViewModel<EditAddRangeValueListViewModel>(inputBase);
 				}
 			}
-			else if (displayFormat.Type == Datatype.StringFixedLength)
+			else if (displayFormat.Type == Datatype.String)
 			{
 				ShowViewModel<EditTextInputViewModel>(inputBase);
 			}
@@ -474,11 +473,11 @@ namespace EvroDex.Core
 			{
 				ShowViewModel<EditBooleanValueViewModel>(inputBase);
 			}
-			else if (displayFormat.Type == Datatype.DateTime)
+			else if (displayFormat.Type == Datatype.Time)
 			{
 				ShowViewModel<EditDateTimeViewModel>(inputBase);
 			}
-			else if (displayFormat.Type == Datatype.TimeSpan)
+			else if (displayFormat.Type == Datatype.Timespan)
 			{
 				ShowViewModel<EditTimeSpanViewModel>(inputBase);
 			}
@@ -522,7 +521,7 @@ namespace EvroDex.Core
 		{
 			_userLevelList = new List<UserLevel>
 			{
-				UserLevel.OperatorLevel, UserLevel.MaintenanceLevel, UserLevel.ServiceLevel, UserLevel.EngineeringLevel
+				UserLevel.Observer, UserLevel.Maintenance, UserLevel.Specialist, UserLevel.Manufacturer
 			};
 
 			_userLevelStrings = new string[_userLevelList.Count];
@@ -535,15 +534,15 @@ namespace EvroDex.Core
 
 		private int GetIndexForCurrentUserLevel(UserLevel userLevel)
 		{
-			if (userLevel == UserLevel.MaintenanceLevel)
+			if (userLevel == UserLevel.Maintenance)
 			{
 				return 1;
 			}
-			else if (userLevel == UserLevel.ServiceLevel)
+			else if (userLevel == UserLevel.Specialist)
 			{
 				return 2;
 			}
-			else if (userLevel == UserLevel.EngineeringLevel)
+			else if (userLevel == UserLevel.Manufacturer)
 			{
 				return 3;
 			}
@@ -708,7 +707,7 @@ namespace EvroDex.Core
 
 					// Write-only entries have no value to show. They appear only as a button, and
 					// only when they define one.
-					if (menuDataEntry.AccessRights == AccessRightsT.W) //Write only enty
+					if (menuDataEntry.AccessRights == AccessRightsT.wo) //Write only enty
 					{
 						if (menuDataEntry.Button != null)
 						{
@@ -724,7 +723,7 @@ namespace EvroDex.Core
 					{
 						// String and octet types open the editor even when not read-write. Any
 						// other read-only value is shown as plain text with no command.
-						if (menuDataEntry.AccessRights == AccessRightsT.RW || menuDataEntry.DatatypeDefinition.Datatype == Datatype.OctetString || menuDataEntry.DatatypeDefinition.Datatype == Datatype.StringFixedLength)
+						if (menuDataEntry.AccessRights == AccessRightsT.rw || menuDataEntry.DatatypeDefinition.Datatype == Datatype.OctetString || menuDataEntry.DatatypeDefinition.Datatype == Datatype.String)
 						{
 							menuViewItem.Items.Add(new CsddMenuViewModelTitleValueViewItem
 							{
@@ -779,7 +778,7 @@ namespace EvroDex.Core
 						{
 							// Read-only values come straight from the device. Other values may
 							// show a pending cached change.
-							if (menuDataEntry.AccessRights == AccessRightsT.R)
+							if (menuDataEntry.AccessRights == AccessRightsT.ro)
 							{
 								isd.Value = menuDataEntry.ValueDisplayString;
 							}

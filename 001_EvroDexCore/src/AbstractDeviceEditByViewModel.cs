@@ -1,6 +1,5 @@
 using MvvmCross.Core.ViewModels;
 using QuasaDex.Iodd;
-using QuasaDex.Bluetooth.Core.Services;
 using QuasaDex.Misc.Core.Alerts;
 using QuasaDex.Misc.Core.Device;
 using System;

@@ -13,11 +13,11 @@ namespace EvroDex.Core
         public abstract Encoding GetASCIIEncoding(bool useExceptionFallback);
 
         /// <summary>
-        /// Any value other than ccAsciiChar, including unknown ones, falls back to UTF-8.
+        /// Any value other than USASCII, including unknown ones, falls back to UTF-8.
         /// </summary>
         public Encoding GetEncoding(CharacterEncodingT encoding, bool useExceptionFallback = false)
         {
-            if (encoding == CharacterEncodingT.ccAsciiChar)
+            if (encoding == CharacterEncodingT.USASCII)
             {
                 return GetASCIIEncoding(useExceptionFallback);
             }

@@ -8,16 +8,11 @@ using MvvmCross.Core.Platform;
 using QuasaDex.Iodd.Core;
 using QuasaDex.Misc.Core.Alerts;
 using QuasaDex.Core.Core;
-using QuasaDex.Misc.Core.Diagnostics;
-using QuasaDex.Misc.Core.Services;
 using QuasaDex.Iodd.Csdd;
 using System.Threading.Tasks;
 using QuasaDex.Iodd.Serialization;
 using QuasaDex.Data.Core;
-using QuasaDex.Bluetooth.Core.Exceptions;
-using QuasaDex.Misc.Core.Threading;
 using QuasaDex.Resources.Core;
-using QuasaDex.Misc.Core.Extensions;
 
 namespace EvroDex.Core
 {

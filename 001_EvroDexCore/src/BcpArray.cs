@@ -7,7 +7,7 @@ namespace EvroDex.Core
     /// <summary>
     /// Values of equal width packed back to back. Indexing from outside starts at 1.
     /// </summary>
-    public class BcpArray : IBcpComplexDatatype
+    public class BcpArray : IBcpComplexDatatype, IEnumerable
     {
         private IList<IBcpSimpleDatatype> _arrayValues;
         private readonly int _bitLengthOfASingleValue;
@@ -125,8 +125,8 @@ namespace EvroDex.Core
         private int CalculateBitOffsetForIndex(int index)
         {
             // Leading padding bits come first when the total length is not a whole number of
-            // bytes. For example, 3 values of 5 bits take 15 bits, so they start at bit 7 of 16.
-            return ((_bitLengthOfAllValues % 8) + (index * _bitLengthOfASingleValue));
+            // bytes. For example, 3 values of 5 bits take 15 bits, so they start at bit 1 of 16.
+            return (((8 - _bitLengthOfAllValues % 8) % 8) + (index * _bitLengthOfASingleValue));
         }
     }
 }

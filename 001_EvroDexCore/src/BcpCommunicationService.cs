@@ -83,9 +83,9 @@ namespace EvroDex.Core
             _bcpClient = new BcpClient(_bcpDevice);
             MvvmCross.Platform.Mvx.TaggedTrace(MvxTraceTag, "Created {1} for device {0}", _bcpDevice.LogIdentifier, _bcpClient.LogIdentifier);
             _ctxDevice = ctxDevice;
-            // Every new session starts at NoUser, so the startup upload reads only the variables
+            // Every new session starts at Observer, so the startup upload reads only the variables
             // visible at that level.
-            UserLevel = UserLevel.NoUser;
+            UserLevel = UserLevel.Observer;
 
             await SendStartupSequence();
             await StartNominalWorking();
@@ -116,7 +116,7 @@ namespace EvroDex.Core
                 }
 
                 _keyValueRepositoryService.Clear();
-                UserLevel = UserLevel.NoUser;
+                UserLevel = UserLevel.Observer;
                 _bcpClient = null;
                 _ctxDevice = null;
                 _bcpDevice.DeviceDisconnected -= OnDeviceDisconnected;
@@ -202,7 +202,7 @@ namespace EvroDex.Core
 
         private bool IsArrayDefinitionChangeWithoutSubIndexAccessSupport(IValueDefinition valueDefinition)
         {
-            if (valueDefinition.DatatypeDefinition.Datatype == Datatype.ByteArray)
+            if (valueDefinition.DatatypeDefinition.Datatype == Datatype.Array)
             {
                 IArrayValueDefinition arrayValueDefinition = valueDefinition as IArrayValueDefinition;
                 if (arrayValueDefinition != null)
@@ -239,7 +239,7 @@ namespace EvroDex.Core
                     throw new NotImplementedException("Saving of records with SubIndexAccessSupported == false is not supported");
                 }
 
-                if (definitionAndChanges.Key.DatatypeDefinition.Datatype == Datatype.ByteArray)
+                if (definitionAndChanges.Key.DatatypeDefinition.Datatype == Datatype.Array)
                 {
                     IArrayValueDefinition arrayValueDefinition = definitionAndChanges.Key as IArrayValueDefinition;
                     if (arrayValueDefinition != null)
@@ -264,7 +264,7 @@ namespace EvroDex.Core
                             if (!subIndexAndValueDic.ContainsKey(i))
                             {
                                 object value = null;
-                                if (_keyValueRepositoryService.TryGetStoredVariableValue(arrayValueDefinition.GetValueReferenceForSubIndex(i), ref value))
+                                if (_keyValueRepositoryService.TryGetStoredVariableValue(arrayValueDefinition.GetValueReferenceForSubIndex(i), out value))
                                 {
                                     subIndexAndValueDic[i] = value;
                                 }
@@ -341,7 +341,7 @@ namespace EvroDex.Core
                         }
                     }
 
-                    if (valueDefinition.DatatypeDefinition.Datatype == Datatype.ByteArray)
+                    if (valueDefinition.DatatypeDefinition.Datatype == Datatype.Array)
                     {
                         IArrayValueDefinition arrayValueDefinition = valueDefinition as IArrayValueDefinition;
                         if (arrayValueDefinition != null)
@@ -426,7 +426,7 @@ namespace EvroDex.Core
                 // are skipped because there is nothing to read from them.
                 if (valueReference != null
                     && !definition.ValueReference.IsReferencingIndex(0)
-                    && definition.AccessRights != AccessRightsT.WriteOnly)  // write only values have no data to read, only to write
+                    && definition.AccessRights != AccessRightsT.wo)  // write only values have no data to read, only to write
                 {
                     requests.Add(BcpGetIndexRequest.CreateRequest(valueReference.Index));
                 }
@@ -849,7 +849,7 @@ namespace EvroDex.Core
             // The out parameter is set again after a failed lookup, so callers never see a partial
             // value from either source.
             if (_masterCacheService.TryGetChange(valueReference, out storedValue)
-                || _keyValueRepositoryService.TryGetStoredVariableValue(valueReference, ref storedValue))
+                || _keyValueRepositoryService.TryGetStoredVariableValue(valueReference, out storedValue))
             {
                 return true;
             }

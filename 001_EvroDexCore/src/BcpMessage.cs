@@ -455,9 +455,9 @@ namespace EvroDex.Core
 
             // The control byte is rejected if any one of channel, data category or step fails to
             // decode.
-            if (messageControl.Channel == BcpMessageChannel.Unspecified ||
-                    messageControl.DataCategory == BcpMessageDataCategory.Unspecified ||
-                    messageControl.Step == BcpMessageStep.Unspecified)
+            if (messageControl.Channel == BcpMessageControlChannel.Unspecified ||
+                    messageControl.DataCategory == BcpMessageControlDataCategory.Unspecified ||
+                    messageControl.Step == BcpMessageControlStep.Unspecified)
             {
                 throw new BcpMessageMalformedException(String.Format("The message-control is malformed and has a value of {0:X}", controlByte));
             }

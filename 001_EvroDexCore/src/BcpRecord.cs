@@ -8,7 +8,7 @@ namespace EvroDex.Core
     /// A set of sub-indexed values packed into one bit field of fixed length. Offsets count bits
     /// from the least significant end, so offset 0 lands in the last byte.
     /// </summary>
-    public class BcpRecord : IBcpComplexDatatype
+    public class BcpRecord : IBcpComplexDatatype, System.Collections.IEnumerable
     {
         private IDictionary<int, BcpRecordValue> _recordValuesBySubIndex;
         private readonly int _bitLength;
@@ -59,7 +59,7 @@ namespace EvroDex.Core
             {
                 // The reader counts bits from the left, while offsets count from the right. For a
                 // 16-bit record, a 4-bit value at offset 2 starts at left bit 16-2-4 = 10.
-                var valueBytes = BitReader.GetBitsRightAlignedFromLTRBytes(bytes, (_bitLength - recordValue.Offset - recordValue.BitLength), recordValue.BitLength);
+                var valueBytes = BitReader.GetBitsRightAlignedFromLTRBytes(bytes, (bytes.Length * 8 - recordValue.Offset - recordValue.BitLength), recordValue.BitLength);
                 var updatedValue = recordValue.Value.CreateNewValueWithBytes(valueBytes);
                 updatedValues[recordValue.SubIndex] = new BcpRecordValue(recordValue.SubIndex, updatedValue, recordValue.BitLength, recordValue.Offset);
             }

@@ -20,7 +20,7 @@ namespace EvroDex.Core
         {
             // A record or array datatype whose definition is not of the matching interface falls
             // through to the simple path.
-            if (valueDefinition.DatatypeDefinition.Datatype == Datatype.RecordT)
+            if (valueDefinition.DatatypeDefinition.Datatype == Datatype.Record)
             {
                 var valueDefinitionAsRecord = valueDefinition as IRecordValueDefinition;
                 if (valueDefinitionAsRecord != null)
@@ -29,7 +29,7 @@ namespace EvroDex.Core
                 }
             }
 
-            if (valueDefinition.DatatypeDefinition.Datatype == Datatype.ArrayT)
+            if (valueDefinition.DatatypeDefinition.Datatype == Datatype.Array)
             {
                 var valueDefinitionAsArray = valueDefinition as IArrayValueDefinition;
                 if (valueDefinitionAsArray != null)
@@ -49,7 +49,7 @@ namespace EvroDex.Core
         {
             switch (type)
             {
-                case Datatype.Uinteger:
+                case Datatype.UInteger:
                     return CreateUInteger(bitLength, System.Convert.ToUInt64(value));
                 case Datatype.Integer:
                     return CreateInteger(bitLength, System.Convert.ToInt64(value));
@@ -63,9 +63,9 @@ namespace EvroDex.Core
                     return new BcpString((string)value, (byte)(bitLength / 8), BcpString.BcpStringEncoding.UTF8);
                 case Datatype.Time:
                     return new BcpTime((DateTime)value);
-                case Datatype.TimeSpan:
+                case Datatype.Timespan:
                     return new BcpTimeSpan((TimeSpan)value);
-                case Datatype.Octetstring:
+                case Datatype.OctetString:
                     return new BcpOctetString(value as IList<string>);
                 default:
                     throw new NotImplementedException($"The datatype {type.ToString()} is unknown.");
@@ -74,7 +74,7 @@ namespace EvroDex.Core
 
         public IBcpMessageDataConvertible GetBcpMessageDataConvertibleFromValue(IValueDefinition valueDefinition, object value)
         {
-            if (valueDefinition.DatatypeDefinition.Datatype == Datatype.RecordT)
+            if (valueDefinition.DatatypeDefinition.Datatype == Datatype.Record)
             {
                 var valueDefinitionAsRecord = valueDefinition as IRecordValueDefinition;
                 if (valueDefinitionAsRecord != null)
@@ -86,7 +86,7 @@ namespace EvroDex.Core
                 }
             }
 
-            if (valueDefinition.DatatypeDefinition.Datatype == Datatype.ArrayT)
+            if (valueDefinition.DatatypeDefinition.Datatype == Datatype.Array)
             {
                 var valueDefinitionAsArray = valueDefinition as IArrayValueDefinition;
                 if (valueDefinitionAsArray != null)
@@ -106,7 +106,7 @@ namespace EvroDex.Core
 
         public BcpRecord CreateRecordWithValues(IRecordValueDefinition valueDefinition, IDictionary<byte, object> values)
         {
-            if (valueDefinition.DatatypeDefinition.Datatype != Datatype.RecordT)
+            if (valueDefinition.DatatypeDefinition.Datatype != Datatype.Record)
             {
                 throw new ArgumentException($"Cannot create a BcpRecord with a variable definition of type {valueDefinition.DatatypeDefinition.Datatype}", nameof(valueDefinition));
             }
@@ -134,7 +134,7 @@ namespace EvroDex.Core
 
         public BcpArray CreateArrayWithValues(IArrayValueDefinition valueDefinition, IDictionary<byte, object> values)
         {
-            if (valueDefinition.DatatypeDefinition.Datatype != Datatype.ArrayT)
+            if (valueDefinition.DatatypeDefinition.Datatype != Datatype.Array)
             {
                 throw new ArgumentException($"Cannot create a BcpArray with a variable definition of type {valueDefinition.DatatypeDefinition.Datatype}", nameof(valueDefinition));
             }
@@ -185,7 +185,7 @@ namespace EvroDex.Core
 
         private BcpRecord CreateRecord(byte[] bytes, IRecordValueDefinition valueDefinition)
         {
-            if (valueDefinition.DatatypeDefinition.Datatype != Datatype.RecordT)
+            if (valueDefinition.DatatypeDefinition.Datatype != Datatype.Record)
             {
                 throw new ArgumentException($"Variable definition must be of type Record (but is {valueDefinition.DatatypeDefinition.Datatype}).", nameof(valueDefinition));
             }
@@ -229,7 +229,7 @@ namespace EvroDex.Core
 
         private BcpArray CreateArray(byte[] bytes, IArrayValueDefinition valueDefinition)
         {
-            if (valueDefinition.DatatypeDefinition.Datatype != Datatype.ArrayT)
+            if (valueDefinition.DatatypeDefinition.Datatype != Datatype.Array)
             {
                 throw new ArgumentException($"Variable definition must be of type Array (but is {valueDefinition.DatatypeDefinition.Datatype}).", nameof(valueDefinition));
             }
@@ -261,7 +261,7 @@ namespace EvroDex.Core
             {
                 return bytes.ToBcpInteger();
             } 
-            else if (valueDefinition.DatatypeDefinition.Datatype == Datatype.Octetstring)
+            else if (valueDefinition.DatatypeDefinition.Datatype == Datatype.OctetString)
             {
                 return new BcpOctetString(bytes);
             } 
@@ -275,12 +275,12 @@ namespace EvroDex.Core
                 var value = default(BcpTime);
                 return value.CreateNewValueWithBytes(bytes);
             } 
-            else if (valueDefinition.DatatypeDefinition.Datatype == Datatype.TimeSpan)
+            else if (valueDefinition.DatatypeDefinition.Datatype == Datatype.Timespan)
             {
                 var value = default(BcpTimeSpan);
                 return value.CreateNewValueWithBytes(bytes);
             } 
-            else if (valueDefinition.DatatypeDefinition.Datatype == Datatype.Uinteger)
+            else if (valueDefinition.DatatypeDefinition.Datatype == Datatype.UInteger)
             {
                 return bytes.ToBcpUInteger();
             }
@@ -332,7 +332,7 @@ namespace EvroDex.Core
                 }
                 return CreateIntegerWithDefaultValue(bitLength);
             } 
-            else if (type == Datatype.Octetstring)
+            else if (type == Datatype.OctetString)
             {
                 var valueAsList = value as IList<string>;
                 if (valueAsList != null)
@@ -358,7 +358,7 @@ namespace EvroDex.Core
                 }
                 return new BcpTime(default(DateTime));
             } 
-            else if (type == Datatype.TimeSpan)
+            else if (type == Datatype.Timespan)
             {
                 if (value != null && value is TimeSpan)
                 {
@@ -366,7 +366,7 @@ namespace EvroDex.Core
                 }
                 return new BcpTimeSpan(default(TimeSpan));
             } 
-            else if (type == Datatype.Uinteger)
+            else if (type == Datatype.UInteger)
             {
                 if (value != null && value.IsUIntegerType())
                 {

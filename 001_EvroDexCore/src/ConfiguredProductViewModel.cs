@@ -139,7 +139,7 @@ namespace EvroDex.Core
                     async (string name) =>
                     {
                         await DuplicateAndAddDeviceTemplate(_deviceTemplate, name);
-                    }
+                    }, null
                 );
         });
 

@@ -72,7 +72,7 @@ namespace EvroDex.Core
 			{
 				int? integerValue = null;
 				
-				if (_keyValueRepositoryService.TryGetStoredVariableValue(condition.VariableValueReference, ref variableValue))
+				if (_keyValueRepositoryService.TryGetStoredVariableValue(condition.VariableValueReference, out variableValue))
 				{
 					integerValue = this.GetIntegerValueForConditionMatching(variableValue);
 				}

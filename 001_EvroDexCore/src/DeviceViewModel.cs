@@ -368,7 +368,7 @@ namespace EvroDex.Core
                 // Writable variables are gathered once per user level, from Operator to
                 // Development, so the configuration covers settings the current user level might
                 // not show.
-                var writables1 = _variableQueryService.GetAllWritableVariableRefsForUserLevel(_ctxDevice, UserLevel.Operator);
+                var writables1 = _variableQueryService.GetAllWritableVariableRefsForUserLevel(_ctxDevice, UserLevel.Observer);
                 var modifiedWritables1 = GetChangesForWritables(writables1);
 
                 var writables2 = _variableQueryService.GetAllWritableVariableRefsForUserLevel(_ctxDevice, UserLevel.Specialist);
@@ -377,7 +377,7 @@ namespace EvroDex.Core
                 var writables3 = _variableQueryService.GetAllWritableVariableRefsForUserLevel(_ctxDevice, UserLevel.Maintenance);
                 var modifiedWritables3 = GetChangesForWritables(writables3);
 
-                var writables4 = _variableQueryService.GetAllWritableVariableRefsForUserLevel(_ctxDevice, UserLevel.Development);
+                var writables4 = _variableQueryService.GetAllWritableVariableRefsForUserLevel(_ctxDevice, UserLevel.Manufacturer);
                 var modifiedWritables4 = GetChangesForWritables(writables4);
 
                 // Later entries win: GroupBy keeps the last change per ValueReferenceUniqueId, so
@@ -427,11 +427,11 @@ namespace EvroDex.Core
                 async (int newlySelectedIndex) =>
                 {
                     // The Operator level needs no password, so an empty string is passed.
-                    if (newlySelectedIndex == (int)UserLevel.Operator)
+                    if (newlySelectedIndex == (int)UserLevel.Observer)
                     {
                         await PerformUserLevelChange(newlySelectedIndex, string.Empty);
                     }
-                    else if (_deviceInfoService.Platform == NMPlatform.iOS)
+                    else if (_deviceInfoService.Platform == NMPlatform.Ios)
                     {
                         var message = string.Format(NMResources.GetString("EnterPasswordViewModelPasswordHint"), _userLevelStrings[newlySelectedIndex]);
                         // A new GUID gives each password entry its own data-container key, so a

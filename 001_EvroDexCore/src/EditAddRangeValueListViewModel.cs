@@ -132,11 +132,11 @@ namespace EvroDex.Core
             {
                 // Integer values go through Int64 or UInt64 before widening to float, so very
                 // large integers may lose precision and match the wrong item.
-                if (_editorModel.ConfigOptions.Datatype == Datatype.IntegerT)
+                if (_editorModel.ConfigOptions.Datatype == Datatype.Integer)
                 {
                     value = Convert.ToInt64(readValue);
                 }
-                else if (_editorModel.ConfigOptions.Datatype == Datatype.UIntegerT)
+                else if (_editorModel.ConfigOptions.Datatype == Datatype.UInteger)
                 {
                     value = Convert.ToUInt64(readValue);
                 }
@@ -244,11 +244,11 @@ namespace EvroDex.Core
             var valueToSave = ((_rangeValuesList[SelectedItemIndex] as AddRangeValueListViewModelSingleValueViewItem).Range);
             // The stored float is converted back to the variable's own integer type so the saved
             // value keeps the expected data type.
-            if (_editorModel.ConfigOptions.Datatype == Datatype.IntegerT)
+            if (_editorModel.ConfigOptions.Datatype == Datatype.Integer)
             {
                 UpdateValue(Convert.ToInt64(valueToSave));
             }
-            else if (_editorModel.ConfigOptions.Datatype == Datatype.UIntegerT)
+            else if (_editorModel.ConfigOptions.Datatype == Datatype.UInteger)
             {
                 UpdateValue(Convert.ToUInt64(valueToSave));
             }
@@ -296,11 +296,11 @@ namespace EvroDex.Core
         /// </summary>
         private IList<ViewItem> GetRangeValue(IList<IAbstractValueT> rules)
         {
-            if (_editorModel.ConfigOptions.Datatype == Datatype.IntegerT)
+            if (_editorModel.ConfigOptions.Datatype == Datatype.Integer)
             {
                 return GetRangeValueListInteger(rules);
             }
-            else if (_editorModel.ConfigOptions.Datatype == Datatype.UIntegerT)
+            else if (_editorModel.ConfigOptions.Datatype == Datatype.UInteger)
             {
                 return GetRangeValueListUInteger(rules);
             }

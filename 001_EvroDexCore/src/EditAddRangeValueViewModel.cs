@@ -107,8 +107,8 @@ namespace EvroDex.Core
             // A stored value is converted by datatype before display; with no value and no default
             // the field starts at 0.
             float _value = _value1 != null ?
-                 _editorModel.ConfigOptions.Datatype == Datatype.boolean ? Convert.ToInt64(_value1) :
-                 _editorModel.ConfigOptions.Datatype == Datatype.unsignedInteger ? Convert.ToUInt64(_value1) :
+                 _editorModel.ConfigOptions.Datatype == Datatype.Boolean ? Convert.ToInt64(_value1) :
+                 _editorModel.ConfigOptions.Datatype == Datatype.UInteger ? Convert.ToUInt64(_value1) :
                  Convert.ToSingle(_value1) : 0f;
             // Assigning through the property raises the range check and CanSaveValue, so the Ok
             // state is right from the start.
@@ -151,7 +151,7 @@ namespace EvroDex.Core
             get
             {
                 // Bin and hex formats exclude signed input even for signed datatypes.
-                return ((_editorModel.ConfigOptions.Datatype != Datatype.unsignedInteger) && !ShouldSupportBinNumberInput && !ShouldSupportHexNumberInput);
+                return ((_editorModel.ConfigOptions.Datatype != Datatype.UInteger) && !ShouldSupportBinNumberInput && !ShouldSupportHexNumberInput);
             }
         }
 
@@ -159,7 +159,7 @@ namespace EvroDex.Core
         {
             get
             {
-                return ((_editorModel.ConfigOptions.Datatype == Datatype.floatIdd) || _displayFormat.IsDecDisplayFormat || _displayFormat.IsAnyDecXDisplayFormat);
+                return ((_editorModel.ConfigOptions.Datatype == Datatype.Float32) || _displayFormat.IsDecDisplayFormat || _displayFormat.IsAnyDecXDisplayFormat);
             }
         }
 
@@ -197,7 +197,7 @@ namespace EvroDex.Core
                 {
                     return new FloatNumbersTextInputFilter(_displayFormat);
                 }
-                else if (_editorModel.ConfigOptions.Datatype == Datatype.unsignedInteger)
+                else if (_editorModel.ConfigOptions.Datatype == Datatype.UInteger)
                 {
                     return new PositiveIntegerNumbersTextInputFilter(_displayFormat);
                 }

@@ -1,5 +1,6 @@
 using QuasaDex.Iodd.Core;
 using QuasaDex.Iodd.Csdd;
+using QuasaDex.Iodd;
 
 namespace EvroDex.Core
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using MvvmCross.Platform;
-using QuasaDex.Bluetooth.Core.Exceptions;
 using QuasaDex.Core.Core;
 using QuasaDex.Iodd.Core;
 using QuasaDex.Iodd.Csdd;

@@ -79,7 +79,7 @@ namespace EvroDex.Core
             IList<NMListSectionViewItem<ViewItem>> items;
             // Only iOS tablets get the tablet layout. Android always uses the phone layout,
             // whatever the device.
-            if (_deviceInfoService.Platform == NMPlatform.iOS)
+            if (_deviceInfoService.Platform == NMPlatform.Ios)
             {
                 if (_deviceInfoService.FormFactor == NMFormFactor.Phone)
                 {

@@ -154,7 +154,7 @@ namespace EvroDex.Core
                             // The name from the input alert is checked there, so empty input ends
                             // in an info alert and not in a new template.
                             await AddAndShowDeviceTemplate(id, name);
-                        });
+                        }, null);
                 });
             }
         }

@@ -55,7 +55,7 @@ namespace EvroDex.Core
         /// </summary>
         /// <param name="years"></param>
         /// <returns></returns>
-        public static int GetDaysForYear(int years)
+        public static int GetDaysForYear(this int years)
         {
             return years * 365;
         }

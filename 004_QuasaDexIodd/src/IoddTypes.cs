@@ -148,9 +148,11 @@ namespace QuasaDex.Iodd
     {
 		
 		/// <remarks/>
+		[XmlEnum("UTF-8")]
 		UTF8,
 		
 		/// <remarks/>
+		[XmlEnum("US-ASCII")]
 		USASCII,
     }
 

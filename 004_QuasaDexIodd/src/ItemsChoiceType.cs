@@ -3,8 +3,6 @@ using System.Xml.Serialization;
 namespace QuasaDex.Iodd
 {
     [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(TypeName="ItemsChoiceType", AnonymousType=false, Namespace = "http://www.io-link.com/IODD/2010/10")]
     
     public enum ItemsChoiceType

@@ -7,8 +7,6 @@ namespace QuasaDex.Iodd
     /// Wire color codes as written in the XML; the numbers are only the enum order.
     /// </summary>
     [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(TypeName="Wire.ColorType", AnonymousType=false, Namespace = "http://www.io-link.com/IODD/2010/10")]
     
     public enum WireColorT

@@ -4,8 +4,6 @@ using System.Xml.Serialization;
 namespace QuasaDex.Iodd
 {
     [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(TypeName="Wire.FunctionType", AnonymousType=false, Namespace = "http://www.io-link.com/IODD/2010/10")]
     
     public enum WireFunctionT

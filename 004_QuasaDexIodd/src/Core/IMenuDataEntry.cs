@@ -9,7 +9,7 @@ namespace QuasaDex.Iodd.Core
     public interface IMenuDataEntry : IMenuEntry
     {
         // ReSharper disable once UnusedMemberInSuper.Global
-        [Indirection(Class = typeof(ValueReference))]
+        [Indirection(Class = typeof(VariableValueReference))]
         IValueReference ValueReference { get; }
 
         // ReSharper disable once UnusedMemberInSuper.Global

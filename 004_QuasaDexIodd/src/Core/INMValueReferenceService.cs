@@ -7,13 +7,13 @@ namespace QuasaDex.Iodd.Core
     /// </summary>
     public interface INMValueReferenceService
     {
-        [ReturnIndirection(Class = typeof(ValueReference))]
+        [ReturnIndirection(Class = typeof(VariableValueReference))]
         IValueReference GetValueReference(IVariableT variable, byte? subIndex = null);
 
-        [ReturnIndirection(Class = typeof(ValueReference))]
+        [ReturnIndirection(Class = typeof(ProcessDataValueReference))]
         IValueReference GetValueReference(IProcessDataT processData, ProcessDataType type);
 
-        [ReturnIndirection(Class = typeof(ValueReference))]
+        [ReturnIndirection(Class = typeof(VariableValueReference))]
         IValueReference GetValueReference(string valueReferenceUniqueId);
     }
 }

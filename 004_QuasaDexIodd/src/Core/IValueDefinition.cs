@@ -11,7 +11,7 @@ namespace QuasaDex.Iodd.Core
         string Name { get; }
 
         // ReSharper disable once UnusedMemberInSuper.Global
-        [Indirection(Class = typeof(ValueReference))]
+        [Indirection(Class = typeof(VariableValueReference))]
         IValueReference ValueReference { get; }
 
         DatatypeDefinition DatatypeDefinition { get; }

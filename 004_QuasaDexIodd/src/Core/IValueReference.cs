@@ -17,7 +17,7 @@ namespace QuasaDex.Iodd.Core
         /// </summary>
         IValueReference GetBaseReference();
 
-        [ReturnIndirection(Class = typeof(ValueReference))]
+        [ReturnIndirection(Class = typeof(VariableValueReference))]
         IValueReference GetReferenceToSubIndex(byte subIndex);
 
         /// <summary>

@@ -20,7 +20,7 @@ namespace QuasaDex.Iodd.Core
             // Any type other than input is treated as output.
             switch (type)
             {
-                case ProcessDataType.PROCESS_DATA_IN:
+                case ProcessDataType.ProcessDataIn:
                     // A missing input or output section leaves the identifier null rather than
                     // failing.
                     uniqueIdentifier = processData.ProcessDataIn != null ? processData.ProcessDataIn.id : null;

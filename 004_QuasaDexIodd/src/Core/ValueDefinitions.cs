@@ -188,14 +188,14 @@ namespace QuasaDex.Iodd.Core
         }
     }
 
-    public class RecordItemDefinition : IRecordItemValueDefinition
+    public class RecordItemValueDefinition : IRecordItemValueDefinition
     {
         private readonly AccessRightsT _parentAccessRights;
 
         /// <summary>
         /// Record items inherit the parent's access rights unless they carry their own restriction.
         /// </summary>
-        public RecordItemDefinition(IValueReference valueReference, AccessRightsT parentAccessRights, AccessRightsT? accessRightRestriction, DatatypeDefinition datatypeDefinition, int bitOffset, string recordItemName, string defaultValueString)
+        public RecordItemValueDefinition(IValueReference valueReference, AccessRightsT parentAccessRights, AccessRightsT? accessRightRestriction, DatatypeDefinition datatypeDefinition, int bitOffset, string recordItemName, string defaultValueString)
         {
             ValueReference = valueReference;
             _parentAccessRights = parentAccessRights;
@@ -252,7 +252,7 @@ namespace QuasaDex.Iodd.Core
         {
             switch (processDataType)
             {
-                case ProcessDataType.PROCESS_DATA_IN:
+                case ProcessDataType.ProcessDataIn:
                     return AccessRightsT.ro;
                 default:
                     return AccessRightsT.rw;

@@ -9,28 +9,28 @@ namespace QuasaDex.Iodd.Csdd
     /// </summary>
     public interface INMCsddVariableValueDefinitionQueryService
     {
-        [return: Indirection(Class = typeof(VariableValueDefinition))]
+        [return: Indirection(Class = typeof(VariableDefinition))]
         [return: AllowNull]
         IValueDefinition GetValueDefinition(ICtxDevice ctxDevice, ushort index);
 
-        [return: Indirection(Class = typeof(VariableValueDefinition))]
+        [return: Indirection(Class = typeof(VariableDefinition))]
         [return: AllowNull]
         IValueDefinition GetValueDefinition(ICtxDevice ctxDevice, string id);
 
-        [return: Indirection(Class = typeof(VariableValueDefinition))]
+        [return: Indirection(Class = typeof(VariableDefinition))]
         [return: AllowNull]
         IValueDefinition GetValueDefinition(ICtxDevice ctxDevice, VariableValueReference variableValueReference);
 
         [return: VariableList(Type = typeof(ushort), ItemName = "index")]
         IList<ushort> GetAllIndices(ICtxDevice ctxDevice);
 
-        [return: IndirectionList(Type = typeof(VariableValueDefinition))]
+        [return: IndirectionList(Type = typeof(VariableDefinition))]
         IList<IValueDefinition> GetAllValueDefinitions(ICtxDevice ctxDevice);
 
-        [return: IndirectionList(Type = typeof(VariableValueDefinition))]
+        [return: IndirectionList(Type = typeof(VariableDefinition))]
         IList<IValueDefinition> GetAllValueDefinitionsForUserLevel(ICtxDevice ctxDevice, UserLevel userLevel);
 
-        [return: IndirectionList(Type = typeof(VariableValueDefinition))]
+        [return: IndirectionList(Type = typeof(VariableDefinition))]
         IList<IValueDefinition> GetAllDynamicValueDefinitionsForUserLevel(ICtxDevice ctxDevice, UserLevel userLevel);
 
         [return: IndirectionList(Type = typeof(VariableValueReference))]

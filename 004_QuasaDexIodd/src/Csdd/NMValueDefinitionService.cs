@@ -163,7 +163,7 @@ namespace QuasaDex.Iodd.Csdd
 				var recordItemDatatype = GetArrayItemDatatype(device, recordItem.Item);
 				var recordItemDefault = GetDefaultValue(recordItem, recordItemInfo, stdRecordItemRef);
 
-				var recordItemDefinition = new RecordItemDefinition(
+				var recordItemDefinition = new RecordItemValueDefinition(
 					recordValueReference.GetReferenceToSubIndex(recordItem.subindex),
 					recordAccessRights, 
 					recordItemAccessRightRestriction, 

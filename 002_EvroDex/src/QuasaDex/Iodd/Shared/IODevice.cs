@@ -28,7 +28,7 @@ namespace QuasaDex.Iodd.Shared
 		private IStampT stampField;
 
 		/// <remarks />
-		[XmlElement(Type = typeof(DocumentInfoT))]
+		[XmlElement(Type = typeof(Concrete.DocumentInfoT))]
 		public IDocumentInfoT DocumentInfo
 		{
 			get

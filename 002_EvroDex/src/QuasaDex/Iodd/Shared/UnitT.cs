@@ -49,7 +49,7 @@ namespace QuasaDex.Iodd.Shared
 		}
 
 		/// <remarks />
-		[XmlElement(Type = typeof(TextRefT))]
+		[XmlAttribute()]
 		public string textId
 		{
 			get

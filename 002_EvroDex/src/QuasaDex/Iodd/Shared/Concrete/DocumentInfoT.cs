@@ -12,7 +12,7 @@ namespace QuasaDex.Iodd.Shared.Concrete
 	[DebuggerStepThrough()]
 	[DesignerCategory("code")]
 	[XmlType(Namespace = "http://www.io-link.com/IODD/2010/10")]
-	public class DocumentInfoT
+	public class DocumentInfoT : IDocumentInfoT
 	{
 
 		private string versionField;

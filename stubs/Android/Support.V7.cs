@@ -1,0 +1,257 @@
+// Stand-in for the Android support libraries v7 AppCompat and RecyclerView and Design (Xamarin.Android.Support:
+// Android.Support.V7.App, .V7.Widget, .Design.Widget): only the members EvroDex calls.
+using System;
+using System.Collections.Generic;
+using Android.Content;
+using Android.OS;
+using Android.Runtime;
+using Android.Util;
+using Android.Views;
+using Android.Widget;
+
+namespace Android.Support.V7.App
+{
+    public class AppCompatActivity : Android.Support.V4.App.FragmentActivity
+    {
+        // Null until a toolbar is set: the app's themes have no window action bar.
+        public ActionBar SupportActionBar { get; private set; }
+
+        public void SetSupportActionBar(Android.Support.V7.Widget.Toolbar toolbar) => SupportActionBar = toolbar == null ? null : new ActionBar(toolbar);
+    }
+
+    // The action bar a toolbar acts as; it shows the activity's title.
+    public class ActionBar : Java.Lang.Object
+    {
+        internal readonly Android.Support.V7.Widget.Toolbar toolbar;
+        internal bool homeAsUp, showHome = true, showTitle = true, homeButtonEnabled;
+        internal int homeAsUpIndicator;
+        internal ActionBar(Android.Support.V7.Widget.Toolbar toolbar) { this.toolbar = toolbar; }
+
+        public void SetDisplayHomeAsUpEnabled(bool showHomeAsUp) => homeAsUp = showHomeAsUp;
+        public void SetDisplayShowHomeEnabled(bool showHome) => this.showHome = showHome;
+        public void SetDisplayShowTitleEnabled(bool showTitle) => this.showTitle = showTitle;
+        public void SetHomeAsUpIndicator(int resId) => homeAsUpIndicator = resId;
+        public void SetHomeButtonEnabled(bool enabled) => homeButtonEnabled = enabled;
+    }
+
+    public class AlertDialog : Android.App.Dialog
+    {
+        internal readonly Builder builder;
+        Button positive, negative;
+
+        AlertDialog(Builder builder) : base(builder.context)
+        {
+            this.builder = builder;
+            SetTitle(builder.title);
+            content = builder.view;
+            cancelable = builder.cancelable;
+            cancelListener = builder.cancelListener;
+        }
+
+        // Null until the dialog is first shown; a button that was not set is there, but gone.
+        public Button GetButton(int whichButton) => whichButton == (int)DialogButtonType.Positive ? positive : whichButton == (int)DialogButtonType.Negative ? negative : null;
+
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            positive = CreateButton(DialogButtonType.Positive, builder.positiveText, builder.positiveHandler);
+            negative = CreateButton(DialogButtonType.Negative, builder.negativeText, builder.negativeHandler);
+        }
+
+        // A button calls its handler, then dismisses the dialog.
+        Button CreateButton(DialogButtonType which, string text, EventHandler<DialogClickEventArgs> handler)
+        {
+            var button = new Button(Context) { Text = text, Visibility = string.IsNullOrEmpty(text) ? ViewStates.Gone : ViewStates.Visible };
+            button.Click += (sender, e) =>
+            {
+                handler?.Invoke(this, new DialogClickEventArgs((int)which));
+                Dismiss();
+            };
+            return button;
+        }
+
+        public class Builder : Java.Lang.Object
+        {
+            internal readonly Context context;
+            internal string title, message, positiveText, negativeText;
+            internal EventHandler<DialogClickEventArgs> positiveHandler, negativeHandler, itemsHandler;
+            internal string[] items;
+            internal int checkedItem = -1;
+            internal IDialogInterfaceOnClickListener singleChoiceListener;
+            internal View view;
+            internal bool cancelable = true;
+            internal IDialogInterfaceOnCancelListener cancelListener;
+
+            public Builder(Context context) { this.context = context; }
+
+            public Builder SetTitle(string title) { this.title = title; return this; }
+            public Builder SetMessage(string message) { this.message = message; return this; }
+            public Builder SetView(View view) { this.view = view; return this; }
+            public Builder SetCancelable(bool cancelable) { this.cancelable = cancelable; return this; }
+            public Builder SetOnCancelListener(IDialogInterfaceOnCancelListener onCancelListener) { cancelListener = onCancelListener; return this; }
+            public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { positiveText = text; positiveHandler = handler; return this; }
+            public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { negativeText = text; negativeHandler = handler; return this; }
+
+            // A list whose item click calls the handler and dismisses the dialog.
+            public Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler) { this.items = items; itemsHandler = handler; return this; }
+
+            // A list with one checked item; a click checks the item and calls the listener, the dialog stays.
+            public Builder SetSingleChoiceItems(string[] items, int checkedItem, IDialogInterfaceOnClickListener listener)
+            {
+                this.items = items;
+                this.checkedItem = checkedItem;
+                singleChoiceListener = listener;
+                return this;
+            }
+
+            public AlertDialog Create() => new AlertDialog(this);
+        }
+    }
+}
+
+namespace Android.Support.V7.Widget
+{
+    public class Toolbar : ViewGroup
+    {
+        public Toolbar(Context context, IAttributeSet attrs = null) : base(context, attrs) { }
+    }
+
+    public class RecyclerView : ViewGroup
+    {
+        Adapter adapter;
+        LayoutManager layout;
+        internal readonly List<ViewHolder> holders = new List<ViewHolder>();   // the rows on screen
+        internal readonly List<ItemDecoration> decorations = new List<ItemDecoration>();
+
+        public RecyclerView(Context context, IAttributeSet attrs = null) : base(context, attrs) { }
+
+        public Adapter GetAdapter() => adapter;
+        public void SetAdapter(Adapter adapter) => this.adapter = adapter;
+        public void AddItemDecoration(ItemDecoration decor) => decorations.Add(decor);
+
+        public void SetLayoutManager(LayoutManager layout)
+        {
+            if (this.layout != null) this.layout.recyclerView = null;
+            this.layout = layout;
+            if (layout != null) layout.recyclerView = this;
+        }
+
+        public abstract class Adapter : Java.Lang.Object
+        {
+            internal event Action changed;
+
+            public abstract int ItemCount { get; }
+            public virtual int GetItemViewType(int position) => 0;
+            public abstract ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType);
+            public abstract void OnBindViewHolder(ViewHolder holder, int position);
+            public void NotifyDataSetChanged() => changed?.Invoke();
+        }
+
+        public abstract class ViewHolder : Java.Lang.Object
+        {
+            internal int position = -1;
+            public ViewHolder(View itemView) { ItemView = itemView; }
+            public View ItemView { get; }
+        }
+
+        public abstract class LayoutManager : Java.Lang.Object
+        {
+            internal RecyclerView recyclerView;
+
+            protected LayoutManager() { }
+            protected LayoutManager(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+            public int ItemCount => recyclerView?.adapter?.ItemCount ?? 0;
+
+            // The row's position; -1 for a view that is not a row on screen.
+            public int GetPosition(View view) => recyclerView?.holders.Find(holder => holder.ItemView == view)?.position ?? -1;
+
+            // The row holding the view, or null when the view is not in this recycler view.
+            public View FindContainingItemView(View view)
+            {
+                if (recyclerView == null) return null;
+                for (var v = view; v != null; v = v.parent)
+                    if (v.parent == recyclerView) return v;
+                return null;
+            }
+
+            public virtual void OnAttachedToWindow(RecyclerView view) { }
+            public virtual void OnDetachedFromWindow(RecyclerView view, Recycler recycler) { }
+            public virtual View OnInterceptFocusSearch(View focused, int direction) => null;
+        }
+
+        public sealed class Recycler : Java.Lang.Object
+        {
+            internal Recycler() { }
+        }
+
+        public abstract class ItemDecoration : Java.Lang.Object { }
+    }
+
+    public class GridLayoutManager : RecyclerView.LayoutManager
+    {
+        internal int spanCount = 1, orientation = 1;
+        internal bool reverseLayout;
+
+        protected GridLayoutManager(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+        // The span count and orientation of the layout attributes are not read here: the defaults hold.
+        public GridLayoutManager(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) { }
+
+        public GridLayoutManager(Context context, int spanCount) { this.spanCount = spanCount; }
+
+        public GridLayoutManager(Context context, int spanCount, int orientation, bool reverseLayout) : this(context, spanCount)
+        {
+            this.orientation = orientation;
+            this.reverseLayout = reverseLayout;
+        }
+    }
+}
+
+namespace Android.Support.Design.Widget
+{
+    // Its tabs follow the pages of the view pager it is set up with.
+    public class TabLayout : ViewGroup
+    {
+        readonly List<Tab> tabs = new List<Tab>();
+        Android.Support.V4.View.PagerAdapter adapter;
+
+        public TabLayout(Context context, IAttributeSet attrs = null) : base(context, attrs) { }
+
+        public int TabCount => tabs.Count;
+        public Tab GetTabAt(int index) => index >= 0 && index < tabs.Count ? tabs[index] : null;
+
+        public void SetupWithViewPager(Android.Support.V4.View.ViewPager viewPager)
+        {
+            if (adapter != null) adapter.changed -= Populate;
+            adapter = viewPager?.Adapter;
+            if (adapter != null) adapter.changed += Populate;
+            Populate();
+        }
+
+        // New tabs, one per page, as Android rebuilds them when the pages change.
+        void Populate()
+        {
+            tabs.Clear();
+            for (int i = 0; i < (adapter?.Count ?? 0); i++) tabs.Add(new Tab(i));
+        }
+
+        public sealed class Tab : Java.Lang.Object
+        {
+            internal readonly int position;
+            internal int icon;
+            internal Tab(int position) { this.position = position; }
+
+            public Tab SetIcon(int resId)
+            {
+                icon = resId;
+                return this;
+            }
+        }
+    }
+
+    public class TextInputLayout : LinearLayout
+    {
+        public TextInputLayout(Context context, IAttributeSet attrs = null) : base(context, attrs) { }
+        public string Error { get; set; }
+    }
+}

@@ -1,0 +1,36 @@
+// Stands in for MvvmCross 5's File plugin (MvvmCross.Plugins.File): UTF-8 text files under one folder
+// (on the phone the app's files folder).
+using System.IO;
+
+namespace MvvmCross.Plugins.File
+{
+    public interface IMvxFileStore
+    {
+        bool TryReadTextFile(string path, out string contents);
+        void WriteFile(string path, string contents);
+    }
+
+    public class MvxFileStore : IMvxFileStore
+    {
+        private readonly string _rootFolder;
+
+        public MvxFileStore(string rootFolder)
+        {
+            _rootFolder = rootFolder;
+        }
+
+        public bool TryReadTextFile(string path, out string contents)
+        {
+            var fullPath = Path.Combine(_rootFolder, path);
+            contents = System.IO.File.Exists(fullPath) ? System.IO.File.ReadAllText(fullPath) : null;
+            return contents != null;
+        }
+
+        public void WriteFile(string path, string contents)
+        {
+            var fullPath = Path.Combine(_rootFolder, path);
+            Directory.CreateDirectory(Path.GetDirectoryName(fullPath));
+            System.IO.File.WriteAllText(fullPath, contents);
+        }
+    }
+}

@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using MvvmCross.Platform;
+using QuasaDex.Iodd;
+using QuasaDex.Iodd.Core;
+using QuasaDex.Iodd.Csdd;
+using QuasaDex.Iodd.Serialization;
+using QuasaDex.Resources.Core.I18n;
+using Xunit;
+
+namespace EvroDex.Tests
+{
+    /// <summary>
+    /// Reads the device description shipped in 002_EvroDex/Assets, with the standard definitions, through
+    /// the IODD services registered in the Mvx container as the Iodd plugin registers them.
+    /// </summary>
+    public class CsddTests
+    {
+        private static readonly Task<ICtxDevice> Device = LoadDeviceAsync();
+
+        private static async Task<ICtxDevice> LoadDeviceAsync()
+        {
+            Mvx.RegisterSingleton<INMLocaleService>(new EnglishLocaleService());
+            Mvx.RegisterSingleton<INMCsddFileStreamService>(new AssetCsddFileStreamService());
+            Mvx.LazyConstructAndRegisterSingleton<INMCsddSerializationService, NMCsddSerializationService>();
+            Mvx.LazyConstructAndRegisterSingleton<INMCsddStandardService, NMCsddStandardService>();
+            Mvx.LazyConstructAndRegisterSingleton<INMTextResolvingService, NMTextResolvingService>();
+            Mvx.LazyConstructAndRegisterSingleton<INMCsddDatatypeQueryService, NMCsddDatatypeQueryService>();
+            Mvx.LazyConstructAndRegisterSingleton<INMValueDefinitionService, NMValueDefinitionService>();
+            Mvx.LazyConstructAndRegisterSingleton<INMCsddVariableValueDefinitionQueryService, NMCsddVariableValueDefinitionQueryService>();
+            Mvx.LazyConstructAndRegisterSingleton<INMDefaultValueStringParserService, NMDefaultValueStringParserService>();
+            Mvx.LazyConstructAndRegisterSingleton<INMKeyValueRepositoryService, NMKeyValueRepositoryService>();
+            Mvx.LazyConstructAndRegisterSingleton<INMMenuBuilderService, NMMenuBuilderService>();
+            Mvx.LazyConstructAndRegisterSingleton<INMValueRepresentationService, NMValueRepresentationService>();
+            Mvx.LazyConstructAndRegisterSingleton<INMCsddDisplayFormatService, NMCsddDisplayFormatService>();
+            Mvx.LazyConstructAndRegisterSingleton<INMValueDisplayStringService, NMValueDisplayStringService>();
+            Mvx.LazyConstructAndRegisterSingleton<INMCsddUnitQueryService, NMCsddUnitQueryService>();
+
+            await Mvx.Resolve<INMCsddStandardService>().Initialize();
+            return await Mvx.Resolve<INMCsddSerializationService>().DeserializeIoDeviceFromCsddXml(
+                Mvx.Resolve<INMCsddFileStreamService>().GetStreamForCsddFile("devices/LS-20", "xml"));
+        }
+
+        [Fact]
+        public async Task DeviceFileGivesIdentityVariablesAndTexts()
+        {
+            ICtxDevice device = await Device;
+            var texts = Mvx.Resolve<INMTextResolvingService>();
+            var variables = Mvx.Resolve<INMCsddVariableValueDefinitionQueryService>();
+
+            IDeviceIdentityT identity = device.ProfileBody.DeviceIdentity;
+            Assert.Equal(66051u, identity.deviceId);
+            Assert.Equal(974, identity.vendorId);
+            Assert.Equal("LS-20", texts.GetTextForId(device, identity.DeviceName.textId));
+
+            IValueDefinition range = variables.GetValueDefinition(device, 81);
+            Assert.Equal("Measuring range", range.Name);
+            Assert.Equal(Datatype.UInteger, range.DatatypeDefinition.Datatype);
+            Assert.Equal(16, range.DatatypeDefinition.BitLength);
+            var rangeRule = Assert.IsAssignableFrom<IUIntegerValueRangeT>(Assert.Single(range.DatatypeDefinition.SpecifiedValues));
+            Assert.Equal(1000ul, rangeRule.upperValue);
+
+            // Index 0 is a standard variable the device references; its item names are standard texts.
+            var directParameters = (IRecordValueDefinition)variables.GetValueDefinition(device, 0);
+            Assert.Equal(new byte?[] { 10, 11, 12 }, directParameters.RecordItemValueDefinitions.Select(i => i.ValueReference.SubIndex));
+            Assert.Equal("Device ID 1 (MSB)", directParameters.FindRecordItemDefinitionForSubIndex(10).Name);
+        }
+
+        [Fact]
+        public async Task RoleMenusFollowTheUserLevel()
+        {
+            ICtxDevice device = await Device;
+            var menuBuilder = Mvx.Resolve<INMMenuBuilderService>();
+
+            Assert.Equal(new[] { "M_Identification", "M_Observation" },
+                menuBuilder.GetCompleteMenuForUserLevel(device, UserLevel.Observer).Select(m => m.Id));
+
+            IList<MenuSubMenuEntry> specialist = menuBuilder.GetCompleteMenuForUserLevel(device, UserLevel.Specialist);
+            Assert.Equal(new[] { "Identification", "Parameters", "Observation", "Diagnosis" }, specialist.Select(m => m.Name));
+            Assert.Equal(new[] { "Operating mode", "Measuring range", "Zero offset", "Gain", "Output logic", "Switching delay", "Advanced" },
+                specialist[1].Items.Select(e => e.Name));
+            // The array gives one entry per element, the record (through its DatatypeRef) one per item.
+            var advanced = (IMenuSubMenuEntry)specialist[1].Items.Last();
+            Assert.Equal(new[] { "Commissioning date", "#1", "#2", "#3", "Switch point", "Active high" }, advanced.Items.Select(e => e.Name));
+            CsddButton saveButton = ((IMenuDataEntry)specialist[3].Items[0]).Button;
+            Assert.Equal("Saving parameters...", saveButton.ActionStartedMessage);
+        }
+
+        [Fact]
+        public async Task UnknownMenuIdRaisesIdNotFound()
+        {
+            ICtxDevice device = await Device;
+
+            Assert.Throws<IdNotFoundException>(() => Mvx.Resolve<INMMenuBuilderService>().GetMenuForId(device, "M_Unknown"));
+        }
+
+        /// <summary>
+        /// Stand-in for the platform's locale until the Android side supplies one.
+        /// </summary>
+        private class EnglishLocaleService : INMLocaleService
+        {
+            public string LanguageCode
+            {
+                get { return "en"; }
+            }
+        }
+
+        /// <summary>
+        /// Stand-in for the platform's file-stream service: opens the asset, or the asset's
+        /// "-&lt;language&gt;" variant, and gives null when there is none.
+        /// </summary>
+        private class AssetCsddFileStreamService : INMCsddFileStreamService
+        {
+            public Stream GetStreamForCsddFile(string fileName, string fileExtension, string languageCode = null)
+            {
+                string path = Path.Combine(AppContext.BaseDirectory, "Assets",
+                    fileName + (languageCode == null ? "" : "-" + languageCode) + "." + fileExtension);
+                return File.Exists(path) ? File.OpenRead(path) : null;
+            }
+        }
+    }
+}
