@@ -11,6 +11,9 @@ using QuasaDex.Iodd.Serialization;
 using QuasaDex.Resources.Core.I18n;
 using Xunit;
 
+// The tests share the app's static Mvx container, as the app does: one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace EvroDex.Tests
 {
     /// <summary>
