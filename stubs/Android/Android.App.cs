@@ -93,6 +93,7 @@ namespace Android.App
         protected virtual void OnStop() { }
         protected virtual void OnDestroy() { }
         protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
+        public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults) { }
         public virtual void OnAttachFragment(Fragment fragment) { }
         public virtual void OnBackPressed() => Finish();
         public virtual void OnConfigurationChanged(Configuration newConfig) { }

@@ -2,8 +2,11 @@
 // The package (name, assets, data directory) is the one Android.StandIn.Os names; resource values are looked up in
 // a table of the app's resources by id (not filled here yet: a lookup finds nothing).
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
+using System.Xml.Linq;
+using Android.Content.PM;
 using Android.Content.Res;
 using Android.OS;
 using Android.StandIn;
@@ -25,6 +28,7 @@ namespace Android.Content
 
         public AssetManager Assets => AssetManager.Package;
         public ContentResolver ContentResolver => ContentResolver.Instance;
+        public PackageManager PackageManager => PackageManager.Package;
         public string PackageName => Os.PackageName;
         public Resources Resources => Resources.Package;
 
@@ -46,12 +50,67 @@ namespace Android.Content
             return null;
         }
 
+        // The same name gives the same preferences, kept in Os.Preferences.
+        public ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => new SharedPreferences(Os.Preferences.GetOrAdd(name, _ => new ConcurrentDictionary<string, object>()));
+
         // Android starts the activity; here the request is kept for the host, which runs activities.
         public virtual void StartActivity(Intent intent) => Os.StartedActivities.Add((this, intent, -1));
     }
 
+    public enum FileCreationMode { Private = 0 }
+
+    public interface ISharedPreferences
+    {
+        bool GetBoolean(string key, bool defValue);
+        string GetString(string key, string defValue);
+        ISharedPreferencesEditor Edit();
+    }
+
+    public interface ISharedPreferencesEditor
+    {
+        ISharedPreferencesEditor PutBoolean(string key, bool value);
+        ISharedPreferencesEditor PutString(string key, string value);
+        void Apply();
+    }
+
+    sealed class SharedPreferences : Java.Lang.Object, ISharedPreferences
+    {
+        readonly ConcurrentDictionary<string, object> values;
+        internal SharedPreferences(ConcurrentDictionary<string, object> values) { this.values = values; }
+
+        public bool GetBoolean(string key, bool defValue) => values.TryGetValue(key, out var value) ? (bool)value : defValue;
+        public string GetString(string key, string defValue) => values.TryGetValue(key, out var value) ? (string)value : defValue;
+        public ISharedPreferencesEditor Edit() => new Editor(values);
+
+        // Edits wait for Apply; a null string removes the key, as in Android.
+        sealed class Editor : Java.Lang.Object, ISharedPreferencesEditor
+        {
+            readonly ConcurrentDictionary<string, object> values;
+            readonly Dictionary<string, object> edits = new Dictionary<string, object>();
+            internal Editor(ConcurrentDictionary<string, object> values) { this.values = values; }
+
+            public ISharedPreferencesEditor PutBoolean(string key, bool value) { edits[key] = value; return this; }
+            public ISharedPreferencesEditor PutString(string key, string value) { edits[key] = value; return this; }
+
+            public void Apply()
+            {
+                foreach (var edit in edits)
+                    if (edit.Value == null) values.TryRemove(edit.Key, out _);
+                    else values[edit.Key] = edit.Value;
+                edits.Clear();
+            }
+        }
+    }
+
     [Flags]
-    public enum ActivityFlags { ClearTop = 0x4000000 }
+    public enum ActivityFlags { ClearTop = 0x4000000, NewTask = 0x10000000 }
+
+    public class ComponentName : Java.Lang.Object
+    {
+        public ComponentName(string pkg, string cls) { PackageName = pkg; ClassName = cls; }
+        public string PackageName { get; }
+        public string ClassName { get; }
+    }
 
     public class Intent : Java.Lang.Object, IParcelable
     {
@@ -64,6 +123,7 @@ namespace Android.Content
         public const string ExtraStream = "android.intent.extra.STREAM";
         public const string ExtraSubject = "android.intent.extra.SUBJECT";
         public const string ExtraText = "android.intent.extra.TEXT";
+        const string ActionChooser = "android.intent.action.CHOOSER";
 
         Bundle extras;
 
@@ -94,8 +154,20 @@ namespace Android.Content
 
         public static Intent CreateChooser(Intent target, string title)
         {
-            var chooser = new Intent("android.intent.action.CHOOSER").Put("android.intent.extra.INTENT", target);
+            var chooser = new Intent(ActionChooser).Put("android.intent.extra.INTENT", target);
             return title == null ? chooser : chooser.Put("android.intent.extra.TITLE", title);
+        }
+
+        // The activity that would run the intent; null when nothing installed handles it. An explicit intent names an
+        // activity of the app (a class with [Activity]; its managed name stands for the Java class). The phone's other
+        // apps are the host's, which opens http, https, tel and mailto views, sends and choosers: for those Android's
+        // answer is its resolver, where the user picks the app. (The app's own intent filters are not matched.)
+        public ComponentName ResolveActivity(PackageManager pm)
+        {
+            if (ComponentType != null)
+                return ComponentType.IsSubclassOf(typeof(Android.App.Activity)) && ComponentType.IsDefined(typeof(Android.App.ActivityAttribute), false) ? new ComponentName(Os.PackageName, ComponentType.FullName) : null;
+            bool hostOpens = Action == ActionView ? Data?.Scheme is "http" or "https" or "tel" or "mailto" : Action == ActionSend || Action == ActionChooser;
+            return hostOpens ? new ComponentName("android", "com.android.internal.app.ResolverActivity") : null;
         }
 
         public Intent AddFlags(ActivityFlags flags)
@@ -171,6 +243,38 @@ namespace Android.Content.PM
 
     public enum LaunchMode { Multiple = 0, SingleTop = 1 }
 
+    public enum Permission { Denied = -1, Granted = 0 }
+
+    [Flags]
+    public enum PackageInfoFlags { }
+
+    public class PackageInfo : Java.Lang.Object
+    {
+        public string VersionName { get; set; }
+    }
+
+    // Only the app's package is installed here.
+    public class PackageManager : Java.Lang.Object
+    {
+        internal static readonly PackageManager Package = new PackageManager();
+        PackageManager() { }
+
+        // The version name is the manifest's (AndroidManifest.xml beside the assets, as 002_EvroDex holds them), or
+        // Os.VersionName while there is no manifest.
+        public PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags)
+        {
+            if (packageName != Os.PackageName) throw new NameNotFoundException(packageName);
+            var manifest = Path.Combine(Os.AssetsDirectory, "..", "AndroidManifest.xml");
+            XNamespace android = "http://schemas.android.com/apk/res/android";
+            return new PackageInfo { VersionName = File.Exists(manifest) ? (string)XDocument.Load(manifest).Root.Attribute(android + "versionName") : Os.VersionName };
+        }
+
+        public class NameNotFoundException : Exception
+        {
+            public NameNotFoundException(string name) : base(name) { }
+        }
+    }
+
     public enum ScreenOrientation { Unspecified = -1, Portrait = 1, SensorLandscape = 6 }
 }
 
@@ -184,7 +288,10 @@ namespace Android.Content.Res
         public Stream Open(string fileName) => File.OpenRead(Path.Combine(Os.AssetsDirectory, fileName));
     }
 
-    public class Configuration : Java.Lang.Object { }
+    public class Configuration : Java.Lang.Object
+    {
+        public int SmallestScreenWidthDp { get; set; }
+    }
 
     public class Resources : Java.Lang.Object
     {
@@ -195,6 +302,8 @@ namespace Android.Content.Res
         internal readonly Dictionary<string, int> ids = new Dictionary<string, int>();
 
         Resources() { }
+
+        public Configuration Configuration => Os.Configuration;
 
         public int GetDimensionPixelSize(int id)
         {
@@ -207,6 +316,8 @@ namespace Android.Content.Res
         public int GetIdentifier(string name, string defType, string defPackage) => ids.TryGetValue(defType + "/" + name, out var id) ? id : 0;
 
         public int GetInteger(int id) => Convert.ToInt32(Value(id));
+
+        public string GetString(int id) => Value(id) as string ?? throw new NotFoundException("String resource ID #0x" + id.ToString("x"));
 
         internal object Value(int id) => values.TryGetValue(id, out var value) ? value : throw new NotFoundException("Resource ID #0x" + id.ToString("x"));
 

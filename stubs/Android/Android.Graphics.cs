@@ -22,6 +22,11 @@ namespace Android.Graphics
         public enum Mode { SrcIn = 5 }
     }
 
+    public sealed class Rect : Java.Lang.Object
+    {
+        public int Left, Top, Right, Bottom;
+    }
+
     public class RectF : Java.Lang.Object
     {
         public float Left, Top, Right, Bottom;

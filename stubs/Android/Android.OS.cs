@@ -1,5 +1,5 @@
-// Stand-in for Mono.Android (Android.OS, Android.Net, Android.Util and the framework's Android.Resource ids): only
-// the members EvroDex calls.
+// Stand-in for Mono.Android (Android.OS, Android.Net, Android.Util, the framework's Android.Manifest permission names
+// and Android.Resource ids): only the members EvroDex calls.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -108,6 +108,14 @@ namespace Android.Util
 
 namespace Android
 {
+    public sealed class Manifest
+    {
+        public sealed class Permission
+        {
+            public const string AccessCoarseLocation = "android.permission.ACCESS_COARSE_LOCATION";
+        }
+    }
+
     public sealed class Resource
     {
         public sealed class Id

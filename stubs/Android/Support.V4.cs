@@ -4,12 +4,35 @@
 using System;
 using System.Collections.Generic;
 using Android.Content;
+using Android.Content.PM;
 using Android.Content.Res;
 using Android.OS;
+using Android.StandIn;
 using Android.Views;
 
 namespace Android.Support.V4.App
 {
+    public static class ActivityCompat
+    {
+        // Android prompts for what is neither granted nor denied with "don't ask again"; the host answers through
+        // Os.AnswerPermissionRequest. With nothing to ask, the results come at once, without a prompt.
+        public static void RequestPermissions(Android.App.Activity activity, string[] permissions, int requestCode)
+        {
+            if (Os.PermissionRequest != null)
+            {
+                // One request at a time: Android answers another with empty results.
+                activity.OnRequestPermissionsResult(requestCode, new string[0], new Permission[0]);
+                return;
+            }
+            Os.PermissionRequest = (activity, permissions, requestCode);
+            if (!Array.Exists(permissions, Os.Asks)) Os.AnswerPermissionRequest(false);
+        }
+
+        // True after the user denied the permission without "don't ask again".
+        public static bool ShouldShowRequestPermissionRationale(Android.App.Activity activity, string permission) =>
+            !Os.GrantedPermissions.Contains(permission) && Os.DeniedPermissions.TryGetValue(permission, out bool never) && !never;
+    }
+
     public class FragmentActivity : Android.App.Activity
     {
         FragmentManager supportFragmentManager;
@@ -73,6 +96,8 @@ namespace Android.Support.V4.Content
     {
         // The colour as a packed ARGB int.
         public static int GetColor(Context context, int id) => Convert.ToInt32(context.Resources.Value(id));
+
+        public static Permission CheckSelfPermission(Context context, string permission) => Os.GrantedPermissions.Contains(permission) ? Permission.Granted : Permission.Denied;
     }
 
     public class FileProvider : Java.Lang.Object
@@ -90,6 +115,7 @@ namespace Android.Support.V4.View
         internal event Action changed;
 
         public abstract int Count { get; }
+        public virtual Java.Lang.ICharSequence GetPageTitleFormatted(int position) => null;
 
         public void NotifyDataSetChanged() => changed?.Invoke();
     }

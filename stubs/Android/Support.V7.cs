@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using Android.Content;
+using Android.Graphics;
 using Android.OS;
 using Android.Runtime;
 using Android.Util;
@@ -128,6 +129,9 @@ namespace Android.Support.V7.Widget
         public void SetAdapter(Adapter adapter) => this.adapter = adapter;
         public void AddItemDecoration(ItemDecoration decor) => decorations.Add(decor);
 
+        // -1 (NO_POSITION) for a view that is not a row on screen.
+        public int GetChildAdapterPosition(View child) => holders.Find(holder => holder.ItemView == child)?.position ?? -1;
+
         public void SetLayoutManager(LayoutManager layout)
         {
             if (this.layout != null) this.layout.recyclerView = null;
@@ -184,7 +188,14 @@ namespace Android.Support.V7.Widget
             internal Recycler() { }
         }
 
-        public abstract class ItemDecoration : Java.Lang.Object { }
+        // Offsets the rows' bounds; by default by nothing.
+        public abstract class ItemDecoration : Java.Lang.Object
+        {
+            public virtual void GetItemOffsets(Rect outRect, View view, RecyclerView parent, State state) => outRect.Left = outRect.Top = outRect.Right = outRect.Bottom = 0;
+        }
+
+        // The state of a layout pass.
+        public class State : Java.Lang.Object { }
     }
 
     public class GridLayoutManager : RecyclerView.LayoutManager

@@ -34,6 +34,13 @@ namespace MvvmCross.Platform
 
         public static T Resolve<T>() where T : class => (T)Resolve(typeof(T));
 
+        /// <summary>False (and null) when nothing is registered for T.</summary>
+        public static bool TryResolve<T>(out T resolved) where T : class
+        {
+            resolved = CanResolve(typeof(T)) ? Resolve<T>() : null;
+            return resolved != null;
+        }
+
         private static object Resolve(Type type)
         {
             if (!Registrations.TryGetValue(type, out var factory))

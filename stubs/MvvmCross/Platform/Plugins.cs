@@ -48,11 +48,14 @@ namespace MvvmCross.Platform.Plugins
         {
             Type adaption;
             lock (_adaptions)
-                if (!_adaptions.TryGetValue(typeof(TLoader), out adaption))
+                if (!_adaptions.TryGetValue(typeof(TLoader), out adaption) && (adaption = FindPlatformAdaption(typeof(TLoader))) == null)
                     throw new InvalidOperationException("No platform adaption is registered for " + typeof(TLoader).FullName);
             if (FirstTime(adaption))
                 ((IMvxPlugin)Activator.CreateInstance(adaption)).Load();
         }
+
+        /// <summary>The adaption a platform finds by its convention for a loader none was registered for; null: none.</summary>
+        protected virtual Type FindPlatformAdaption(Type loaderType) => null;
 
         private bool FirstTime(Type key)
         {

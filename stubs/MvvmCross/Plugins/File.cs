@@ -1,6 +1,8 @@
 // Stands in for MvvmCross 5's File plugin (MvvmCross.Plugins.File): UTF-8 text files under one folder
-// (on the phone the app's files folder).
+// (on the phone the app's files folder, which the platform adaption names).
 using System.IO;
+using MvvmCross.Platform;
+using MvvmCross.Platform.Plugins;
 
 namespace MvvmCross.Plugins.File
 {
@@ -32,5 +34,13 @@ namespace MvvmCross.Plugins.File
             Directory.CreateDirectory(Path.GetDirectoryName(fullPath));
             System.IO.File.WriteAllText(fullPath, contents);
         }
+    }
+
+    /// <summary>Loading the plugin loads its platform adaption, which registers the store.</summary>
+    public class PluginLoader : IMvxPluginLoader
+    {
+        public static readonly PluginLoader Instance = new PluginLoader();
+
+        public void EnsureLoaded() => Mvx.Resolve<IMvxPluginManager>().EnsurePlatformAdaptionLoaded<PluginLoader>();
     }
 }

@@ -2,6 +2,8 @@
 // synchronously on the publishing thread to the subscribers of their exact type.
 using System;
 using System.Collections.Generic;
+using MvvmCross.Platform;
+using MvvmCross.Platform.Plugins;
 
 namespace MvvmCross.Plugins.Messenger
 {
@@ -68,5 +70,13 @@ namespace MvvmCross.Plugins.Messenger
             foreach (var token in receivers)
                 token.Deliver(message);
         }
+    }
+
+    /// <summary>The plugin is portable: loading it registers the one hub.</summary>
+    public class PluginLoader : IMvxPluginLoader
+    {
+        public static readonly PluginLoader Instance = new PluginLoader();
+
+        public void EnsureLoaded() => Mvx.LazyConstructAndRegisterSingleton<IMvxMessenger, MvxMessengerHub>();
     }
 }

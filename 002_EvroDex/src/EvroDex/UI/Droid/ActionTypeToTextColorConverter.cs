@@ -13,17 +13,17 @@ namespace EvroDex.UI.Droid
     {
         protected override int Convert(ActionType value, Type targetType, object parameter, CultureInfo culture)
         {
-            if (value == ActionType.InfoPressed)
+            if (value == ActionType.Regular)
             {
                 return Resource.Color.fennobex_blue;
             }
-            else if (value == ActionType.Selectable)
+            else if (value == ActionType.Normal)
             {
                 return Resource.Color.fennobex_green;
             }
             else
             {
-                // Any action type other than InfoPressed or Selectable is shown in yellow.
+                // Any action type other than Regular or Normal is shown in yellow.
                 return Resource.Color.fennobex_yellow;
             }           
         }

@@ -12,6 +12,6 @@ namespace EvroDex.UI.Droid
 
         }
 
-        public override AppBuildConfig BuildConfig => AppBuildConfig.Release;
+        public override AppBuildConfig BuildConfig => AppBuildConfig.Distribution;
     }
 }

@@ -30,10 +30,10 @@ namespace EvroDex.UI.Droid
             string inputReplaced = dest.SubSequenceFormatted(dstart, dend).ToString();
 
             result = _coreInputFilter.FilterInput(
-                oldInput: inputBefore,
-                newInput: inputSource,
-                postInput: inputAfter,
-                oldDeletedInput: inputReplaced);
+                prefix: inputBefore,
+                input: inputSource,
+                postfix: inputAfter,
+                replacedText: inputReplaced);
 
             // Null tells Android to accept the insertion unchanged.
             if (result == null)

@@ -18,13 +18,11 @@ using Android.Support.Design.Widget;
 using EvroDex.Core;
 using QuasaDex.Resources.Core;
 using System.Security;
-using CommonSampleLibrary;
 using Android.Hardware;
 using Android.Icu.Util;
 using Java.Lang;
 using Exception = Java.Lang.Exception;
 using MvvmCross.Plugins.Messenger;
-using QuasaDex.Data.Core.Validation;
 
 namespace EvroDex.UI.Droid
 {
@@ -58,9 +56,9 @@ namespace EvroDex.UI.Droid
                     {
                         var passwordValidationState = (PasswordValidationState)obj;
 
-                        // Initial and Validated both clear the error; every other state shows the
+                        // Unchecked and Checked both clear the error; every other state shows the
                         // not-correct message on the password field layout.
-                        if (passwordValidationState == PasswordValidationState.Initial || passwordValidationState == PasswordValidationState.Validated)
+                        if (passwordValidationState == PasswordValidationState.Unchecked || passwordValidationState == PasswordValidationState.Checked)
                         {
                             FindViewById<TextInputLayout>(Resource.Id.editTextLayoutEnterPasswordPassword).Error = null;
                         }

@@ -17,7 +17,6 @@ using EvroDex.Core;
 using Android.Webkit;
 using System.Linq.Expressions;
 using Android.Support.V7.Widget.Helper;
-using CommonSampleLibrary;
 
 namespace EvroDex.UI.Droid
 {

@@ -14,7 +14,7 @@ namespace EvroDex.UI.Droid
         {
             // Items that cannot be edited are always light gray. The action type only picks
             // between blue and green for editable items.
-            if (value.ActionType == ActionType.InfoPressed)
+            if (value.ActionType == ActionType.Regular)
             {
                 if (value.CanBeEdited)
                 {

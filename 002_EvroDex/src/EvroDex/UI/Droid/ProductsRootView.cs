@@ -6,7 +6,6 @@ using Android.Support.V7.App;
 using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Widget;
-using CommonSampleLibrary;
 using EvroDex.Core;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Binding.Droid.BindingContext;
@@ -45,17 +44,17 @@ namespace EvroDex.UI.Droid
             _viewPagerAdapter = new NMRequestBasedSupportFragmentPagerAdapter(ChildFragmentManager);
             _viewPager.Adapter = _viewPagerAdapter;
 
-            // Page 0 is Browse and every other page is ConfiguredProducts; this must match the
+            // Page 0 is AllProducts and every other page is MyConfiguredProducts; this must match the
             // mapping in OnViewModelViewStateChanged.
             _viewPager.PageSelected += (sender, e) =>
             {
                 if (e.Position == 0)
                 {
-                    ViewModel.ViewModelViewState = ProductsViewModelViewState.Browse;
+                    ViewModel.ViewModelViewState = ProductsViewModelViewState.AllProducts;
                 }
                 else
                 {
-                    ViewModel.ViewModelViewState = ProductsViewModelViewState.ConfiguredProducts;
+                    ViewModel.ViewModelViewState = ProductsViewModelViewState.MyConfiguredProducts;
                 }
             };
 
@@ -91,7 +90,7 @@ namespace EvroDex.UI.Droid
 
         private void OnViewModelViewStateChanged(ProductsViewModelViewState viewState)
         {
-            if (viewState == ProductsViewModelViewState.Browse)
+            if (viewState == ProductsViewModelViewState.AllProducts)
             {
                 _viewPager.CurrentItem = 0;
             }

@@ -22,7 +22,7 @@ namespace EvroDex.UI.Droid
             // view gone in every state.
             if (parameter.Equals(AllProductsParameterKey))
             {
-                if (value == ProductsViewModelViewState.ShowAll)
+                if (value == ProductsViewModelViewState.AllProducts)
                 {
                     return ViewStates.Visible;
                 }
@@ -33,7 +33,7 @@ namespace EvroDex.UI.Droid
             }
             else if (parameter.Equals(MyConfiguredProductsParameterKey))
             {
-                if (value == ProductsViewModelViewState.ShowMyConfigured)
+                if (value == ProductsViewModelViewState.MyConfiguredProducts)
                 {
                     return ViewStates.Visible;
                 }

@@ -485,6 +485,30 @@ namespace EvroDex.UI.Droid
 			// aapt resource value: 0x7f020096
 			public const int tooltip_frame_light = 2130837654;
 			
+			// aapt resource value: 0x7f02009f
+			public const int Back = 2130837663;
+			
+			// aapt resource value: 0x7f0200a0
+			public const int Close = 2130837664;
+			
+			// aapt resource value: 0x7f0200a1
+			public const int FennobexSegmentedControlButtonBackground = 2130837665;
+			
+			// aapt resource value: 0x7f0200a2
+			public const int ic_back_arrow_yellow = 2130837666;
+			
+			// aapt resource value: 0x7f0200a3
+			public const int ic_close_green = 2130837667;
+			
+			// aapt resource value: 0x7f0200a4
+			public const int my_products = 2130837668;
+			
+			// aapt resource value: 0x7f0200a5
+			public const int shop = 2130837669;
+			
+			// aapt resource value: 0x7f0200a6
+			public const int tools = 2130837670;
+			
 			static Drawable()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -1221,6 +1245,87 @@ namespace EvroDex.UI.Droid
 			// aapt resource value: 0x7f0a00c2
 			public const int yearsInput = 2131361986;
 			
+			// aapt resource value: 0x7f0a00f1
+			public const int action_apply = 2131362033;
+			
+			// aapt resource value: 0x7f0a00f2
+			public const int allProductsView = 2131362034;
+			
+			// aapt resource value: 0x7f0a00f3
+			public const int CsddMenuViewLoadingIndicator = 2131362035;
+			
+			// aapt resource value: 0x7f0a00f4
+			public const int DateButton = 2131362036;
+			
+			// aapt resource value: 0x7f0a00f5
+			public const int DevicesView_RecyclerView = 2131362037;
+			
+			// aapt resource value: 0x7f0a00f6
+			public const int EditTextDays = 2131362038;
+			
+			// aapt resource value: 0x7f0a00f7
+			public const int EditTextHours = 2131362039;
+			
+			// aapt resource value: 0x7f0a00f8
+			public const int editTextLayoutEnterPasswordPassword = 2131362040;
+			
+			// aapt resource value: 0x7f0a00f9
+			public const int EditTextMilliseconds = 2131362041;
+			
+			// aapt resource value: 0x7f0a00fa
+			public const int EditTextMinutes = 2131362042;
+			
+			// aapt resource value: 0x7f0a00fb
+			public const int EditTextSeconds = 2131362043;
+			
+			// aapt resource value: 0x7f0a00fc
+			public const int EditTextYears = 2131362044;
+			
+			// aapt resource value: 0x7f0a00fd
+			public const int enter_password_action_save = 2131362045;
+			
+			// aapt resource value: 0x7f0a00fe
+			public const int eventButton = 2131362046;
+			
+			// aapt resource value: 0x7f0a00ff
+			public const int Items = 2131362047;
+			
+			// aapt resource value: 0x7f0a0100
+			public const int MoreView_MvxRecyclerView = 2131362048;
+			
+			// aapt resource value: 0x7f0a0101
+			public const int myConfiguredProductsView = 2131362049;
+			
+			// aapt resource value: 0x7f0a0102
+			public const int newPasswordTextInputLayout = 2131362050;
+			
+			// aapt resource value: 0x7f0a0103
+			public const int productsView = 2131362051;
+			
+			// aapt resource value: 0x7f0a0104
+			public const int RangeValue_EditText = 2131362052;
+			
+			// aapt resource value: 0x7f0a0105
+			public const int recyclerView = 2131362053;
+			
+			// aapt resource value: 0x7f0a0106
+			public const int RootView_TabLayout_Bottom = 2131362054;
+			
+			// aapt resource value: 0x7f0a0107
+			public const int RootView_ViewPager = 2131362055;
+			
+			// aapt resource value: 0x7f0a0108
+			public const int segmentedControl = 2131362056;
+			
+			// aapt resource value: 0x7f0a0109
+			public const int TextInput = 2131362057;
+			
+			// aapt resource value: 0x7f0a010a
+			public const int TimeButton = 2131362058;
+			
+			// aapt resource value: 0x7f0a010b
+			public const int webview = 2131362059;
+			
 			static Id()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -1287,6 +1392,12 @@ namespace EvroDex.UI.Droid
 			
 			// aapt resource value: 0x7f0f0011
 			public const int devicesview_grid_count = 2131689489;
+			
+			// aapt resource value: 0x7f0f0012
+			public const int DeviceTemplateFacadeColumns = 2131689490;
+			
+			// aapt resource value: 0x7f0f0013
+			public const int my_configured_products_grid_column_count = 2131689491;
 			
 			static Integer()
 			{
@@ -1650,6 +1761,78 @@ namespace EvroDex.UI.Droid
 			// aapt resource value: 0x7f04006b
 			public const int TextInputAlertServiceDialogContentView = 2130968683;
 			
+			// aapt resource value: 0x7f04006c
+			public const int AbstractContactViewModelIconAndTitleViewItemTableViewCell = 2130968684;
+			
+			// aapt resource value: 0x7f04006d
+			public const int AbstractContactViewModelImageViewItemTableViewCell = 2130968685;
+			
+			// aapt resource value: 0x7f04006e
+			public const int AllProductsViewModelAllProductsViewItemTableViewCell = 2130968686;
+			
+			// aapt resource value: 0x7f04006f
+			public const int CsddMenuViewModelTitleSubTitleViewItemTableViewCell = 2130968687;
+			
+			// aapt resource value: 0x7f040070
+			public const int CsddMenuViewModelTitleValueViewItemTableViewCell = 2130968688;
+			
+			// aapt resource value: 0x7f040071
+			public const int CsddMenuViewModelTitleViewItemTableViewCell = 2130968689;
+			
+			// aapt resource value: 0x7f040072
+			public const int CsddMenuViewModelToggleViewItemTableViewCell = 2130968690;
+			
+			// aapt resource value: 0x7f040073
+			public const int DeviceViewBcpEventViewItemTableViewCell = 2130968691;
+			
+			// aapt resource value: 0x7f040074
+			public const int EditAddRangeValueView = 2130968692;
+			
+			// aapt resource value: 0x7f040075
+			public const int EditTextInputAlertView = 2130968693;
+			
+			// aapt resource value: 0x7f040076
+			public const int EditView = 2130968694;
+			
+			// aapt resource value: 0x7f040077
+			public const int ManagePasswordsViewModelDividerViewItemTableViewCell = 2130968695;
+			
+			// aapt resource value: 0x7f040078
+			public const int ManagePasswordsViewModelHintViewItemTableViewCell = 2130968696;
+			
+			// aapt resource value: 0x7f040079
+			public const int ManagePasswordsViewModelTitleWithDividerViewItemTableViewCell = 2130968697;
+			
+			// aapt resource value: 0x7f04007a
+			public const int MoreViewModelCopyrightViewItemTableViewCell = 2130968698;
+			
+			// aapt resource value: 0x7f04007b
+			public const int MoreViewModelTableViewCell = 2130968699;
+			
+			// aapt resource value: 0x7f04007c
+			public const int MyConfiguredProductsViewModelMyConfiguredProductsViewItemTableViewCell = 2130968700;
+			
+			// aapt resource value: 0x7f04007d
+			public const int SplashScreen = 2130968701;
+			
+			// aapt resource value: 0x7f04007e
+			public const int TextInputLayout = 2130968702;
+			
+			// aapt resource value: 0x7f04007f
+			public const int view_edit_datetime = 2130968703;
+			
+			// aapt resource value: 0x7f040080
+			public const int view_edit_hex = 2130968704;
+			
+			// aapt resource value: 0x7f040081
+			public const int view_edit_span = 2130968705;
+			
+			// aapt resource value: 0x7f040082
+			public const int ViewItemHeaderView = 2130968706;
+			
+			// aapt resource value: 0x7f040083
+			public const int ViewItemItemView = 2130968707;
+			
 			static Layout()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -1668,6 +1851,12 @@ namespace EvroDex.UI.Droid
 			
 			// aapt resource value: 0x7f100001
 			public const int confirm_toolbar_menu = 2131755009;
+			
+			// aapt resource value: 0x7f100002
+			public const int menu_enter_password = 2131755010;
+			
+			// aapt resource value: 0x7f100003
+			public const int MenuNavigation = 2131755011;
 			
 			static Menu()
 			{

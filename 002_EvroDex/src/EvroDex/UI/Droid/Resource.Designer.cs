@@ -504,6 +504,39 @@ namespace EvroDex.UI.Droid {
             // aapt resource value: 0x7f0c0058
             public const int white = 2131492952;
             
+            // aapt resource value: 0x7f0c00a4
+            public const int Blue_Light = 2131493028;
+
+            // aapt resource value: 0x7f0c00a5
+            public const int Blue_Normal = 2131493029;
+
+            // aapt resource value: 0x7f0c00a6
+            public const int color_background_view = 2131493030;
+
+            // aapt resource value: 0x7f0c00a7
+            public const int fennobex_blue = 2131493031;
+
+            // aapt resource value: 0x7f0c00a8
+            public const int fennobex_green = 2131493032;
+
+            // aapt resource value: 0x7f0c00a9
+            public const int fennobex_light_gray = 2131493033;
+
+            // aapt resource value: 0x7f0c00aa
+            public const int fennobex_yellow = 2131493034;
+
+            // aapt resource value: 0x7f0c00ab
+            public const int Red_Normal = 2131493035;
+
+            // aapt resource value: 0x7f0c00ac
+            public const int textColorPrimary = 2131493036;
+
+            // aapt resource value: 0x7f0c00ad
+            public const int textColorPrimaryDark = 2131493037;
+
+            // aapt resource value: 0x7f0c00ae
+            public const int window_background = 2131493038;
+
             static Color() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();
             }
@@ -1380,6 +1413,12 @@ namespace EvroDex.UI.Droid {
             // aapt resource value: 0x7f09010c
             public const int w9 = 2131296524;
             
+            // aapt resource value: 0x7f090120
+            public const int grid_spacing = 2131296544;
+
+            // aapt resource value: 0x7f090121
+            public const int standard_quarter_margin = 2131296545;
+
             static Dimension() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();
             }

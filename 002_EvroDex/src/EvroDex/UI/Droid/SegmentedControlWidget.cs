@@ -158,23 +158,23 @@ namespace EvroDex.UI.Droid
                 var frame = new RectF(0, 0, width, height);
 
                 FennobexSegmentedControl.DrawControl(
-                    context: canvas,
-                    contextContext: _ctx,
-                    frame: frame,
-                    resizing: FennobexSegmentedControl.ResizingBehavior.Stretch,
-                    firstButtonTitle: FirstButtonTitle,
-                    secondButtonTitle: SecondButtonTitle,
-                    leftActivated: IsAllProductsActivatedForViewState(ViewModelViewState));
+                    canvas,
+                    _ctx,
+                    frame,
+                    FennobexSegmentedControl.ResizingBehavior.Stretch,
+                    FirstButtonTitle,
+                    SecondButtonTitle,
+                    IsAllProductsActivatedForViewState(ViewModelViewState));
             }
         }
 
         /// <summary>
-        /// The left segment is active only in ShowAll; every other state highlights the right
+        /// The left segment is active only in AllProducts; every other state highlights the right
         /// segment.
         /// </summary>
         private bool IsAllProductsActivatedForViewState(ProductsViewModelViewState viewState)
         {
-            return viewState == ProductsViewModelViewState.ShowAll;
+            return viewState == ProductsViewModelViewState.AllProducts;
         }
     }
 }

@@ -4,7 +4,6 @@ using MvvmCross.Core.ViewModels;
 using MvvmCross.Platform;
 using MvvmCross.Binding.Bindings.Target.Construction;
 using MvvmCross.Binding.Bindings.Target;
-using EvroDex.UI.Droid.Bindings;
 using Android.Views;
 using Android.Widget;
 using QuasaDex.Core.Droid.Fragging;

@@ -6,7 +6,6 @@ using Android.Content;
 using Android.OS;
 using Android.Support.V4.Content;
 using Android.Text;
-using CommonSampleLibrary;
 using EvroDex.Core;
 using MvvmCross.Platform;
 using MvvmCross.Platform.Droid.Platform;
