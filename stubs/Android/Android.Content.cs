@@ -1,10 +1,15 @@
 // Stand-in for Mono.Android (Android.Content, Android.Content.PM, Android.Content.Res): only the members EvroDex calls.
-// The package (name, assets, data directory) is the one Android.StandIn.Os names; resource values are looked up in
-// a table of the app's resources by id (not filled here yet: a lookup finds nothing).
+// The package (name, assets, resources, data directory) is the one Android.StandIn.Os names. Resources are the app's
+// res folder: the ids are the designer's (the app's Resource class), a name it lacks gets the next free id of its
+// type, as aapt would give; values come from values/*.xml (and values-<language>/ over them for the UI culture).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using Android.Content.PM;
 using Android.Content.Res;
@@ -45,7 +50,7 @@ namespace Android.Content
         // Null for a service this stand-in does not have, as Android answers for an unknown name.
         public Java.Lang.Object GetSystemService(string name)
         {
-            if (name == LayoutInflaterService) return inflater ?? (inflater = new LayoutInflater(this));
+            if (name == LayoutInflaterService) return inflater ?? (inflater = LayoutInflater.Create(this));
             if (name == InputMethodService) return InputMethodManager.Instance;
             return null;
         }
@@ -54,7 +59,7 @@ namespace Android.Content
         public ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => new SharedPreferences(Os.Preferences.GetOrAdd(name, _ => new ConcurrentDictionary<string, object>()));
 
         // Android starts the activity; here the request is kept for the host, which runs activities.
-        public virtual void StartActivity(Intent intent) => Os.StartedActivities.Add((this, intent, -1));
+        public virtual void StartActivity(Intent intent) => Os.StartActivity(this, intent, -1);
     }
 
     public enum FileCreationMode { Private = 0 }
@@ -123,7 +128,7 @@ namespace Android.Content
         public const string ExtraStream = "android.intent.extra.STREAM";
         public const string ExtraSubject = "android.intent.extra.SUBJECT";
         public const string ExtraText = "android.intent.extra.TEXT";
-        const string ActionChooser = "android.intent.action.CHOOSER";
+        internal const string ActionChooser = "android.intent.action.CHOOSER";
 
         Bundle extras;
 
@@ -160,15 +165,18 @@ namespace Android.Content
 
         // The activity that would run the intent; null when nothing installed handles it. An explicit intent names an
         // activity of the app (a class with [Activity]; its managed name stands for the Java class). The phone's other
-        // apps are the host's, which opens http, https, tel and mailto views, sends and choosers: for those Android's
-        // answer is its resolver, where the user picks the app. (The app's own intent filters are not matched.)
+        // apps are the host's, which opens http, https, tel and mailto views, sends, choosers and the system settings:
+        // for those Android's answer is its resolver, where the user picks the app. (The app's own intent filters are
+        // not matched.)
         public ComponentName ResolveActivity(PackageManager pm)
         {
             if (ComponentType != null)
                 return ComponentType.IsSubclassOf(typeof(Android.App.Activity)) && ComponentType.IsDefined(typeof(Android.App.ActivityAttribute), false) ? new ComponentName(Os.PackageName, ComponentType.FullName) : null;
-            bool hostOpens = Action == ActionView ? Data?.Scheme is "http" or "https" or "tel" or "mailto" : Action == ActionSend || Action == ActionChooser;
+            bool hostOpens = Action == ActionView ? Data?.Scheme is "http" or "https" or "tel" or "mailto" : Action == ActionSend || Action == ActionChooser || Action?.StartsWith("android.settings.") == true;
             return hostOpens ? new ComponentName("android", "com.android.internal.app.ResolverActivity") : null;
         }
+
+        public override string ToString() => "Intent { act=" + Action + " dat=" + Data + " typ=" + Type + " }";
 
         public Intent AddFlags(ActivityFlags flags)
         {
@@ -194,6 +202,11 @@ namespace Android.Content
             (extras ?? (extras = new Bundle())).values[name] = value;
             return this;
         }
+    }
+
+    public class ActivityNotFoundException : Util.AndroidRuntimeException
+    {
+        public ActivityNotFoundException(string message) : base(message) { }
     }
 
     public class ContentResolver : Java.Lang.Object
@@ -297,9 +310,12 @@ namespace Android.Content.Res
     {
         internal static readonly Resources Package = new Resources();
 
-        // Values by id, and ids by "type/name", of the app's resources.
-        internal readonly Dictionary<int, object> values = new Dictionary<int, object>();
-        internal readonly Dictionary<string, int> ids = new Dictionary<string, int>();
+        readonly object sync = new object();
+        Dictionary<string, int> ids;   // by "type/name"
+        readonly Dictionary<int, string> names = new Dictionary<int, string>();
+        readonly Dictionary<int, (string Type, string Text)> texts = new Dictionary<int, (string, string)>();   // as values/ writes them
+        readonly Dictionary<int, object> values = new Dictionary<int, object>();
+        readonly Dictionary<string, XElement> styles = new Dictionary<string, XElement>();
 
         Resources() { }
 
@@ -312,14 +328,169 @@ namespace Android.Content.Res
             return pixels != 0 || size == 0 ? pixels : Math.Sign(size);
         }
 
-        // 0 when there is no such resource.
-        public int GetIdentifier(string name, string defType, string defPackage) => ids.TryGetValue(defType + "/" + name, out var id) ? id : 0;
+        // 0 when there is no such resource. The name may be "type/name" (and "package:type/name").
+        public int GetIdentifier(string name, string defType, string defPackage)
+        {
+            name = name.Substring(name.IndexOf(':') + 1);
+            lock (sync) return Ids().TryGetValue(name.Contains('/') ? name : defType + "/" + name, out var id) ? id : 0;
+        }
 
         public int GetInteger(int id) => Convert.ToInt32(Value(id));
 
         public string GetString(int id) => Value(id) as string ?? throw new NotFoundException("String resource ID #0x" + id.ToString("x"));
 
-        internal object Value(int id) => values.TryGetValue(id, out var value) ? value : throw new NotFoundException("Resource ID #0x" + id.ToString("x"));
+        // A value of values/, references (@type/name) followed: colours as ARGB ints, dimensions in pixels (the
+        // phone is mdpi: a dp is a pixel), strings as aapt reads them.
+        internal object Value(int id)
+        {
+            lock (sync)
+            {
+                Ids();
+                if (values.TryGetValue(id, out var value)) return value;
+                if (!texts.TryGetValue(id, out var text)) throw new NotFoundException("Resource ID #0x" + id.ToString("x") + (names.TryGetValue(id, out var name) ? " (" + name + ")" : ""));
+                var trimmed = text.Text.Trim();
+                if (trimmed.StartsWith("@")) value = Value(IdOf(trimmed));
+                else if (text.Type == "color")
+                {
+                    var hex = trimmed.TrimStart('#');
+                    if (hex.Length <= 4) hex = string.Concat(hex.Select(c => new string(c, 2)));   // #RGB, #ARGB
+                    value = (int)(uint.Parse(hex, NumberStyles.HexNumber) | (hex.Length == 6 ? 0xff000000 : 0));
+                }
+                else if (text.Type == "dimen")
+                {
+                    var match = Regex.Match(trimmed, @"^(-?[\d.]+)\s*(dp|dip|sp|px|pt|in|mm)$");
+                    value = float.Parse(match.Groups[1].Value, CultureInfo.InvariantCulture) * match.Groups[2].Value switch { "pt" => 160f / 72, "in" => 160f, "mm" => 160f / 25.4f, _ => 1f };
+                }
+                else if (text.Type == "integer") value = int.Parse(trimmed, CultureInfo.InvariantCulture);
+                else if (text.Type == "bool") value = bool.Parse(trimmed);
+                else value = text.Type == "string" ? Text(text.Text) : trimmed;
+                return values[id] = value;
+            }
+        }
+
+        // As aapt reads a string: quoted it is kept as it is, else runs of white space become one space, trimmed;
+        // then the escapes (\n, \t, \uXXXX, \c for any other c).
+        internal static string Text(string raw)
+        {
+            var text = raw.Length > 1 && raw.StartsWith("\"") && raw.EndsWith("\"") ? raw.Substring(1, raw.Length - 2) : Regex.Replace(raw, @"\s+", " ").Trim();
+            return Regex.Replace(text, @"\\(u[0-9a-fA-F]{4}|.)", m => m.Groups[1].Value switch
+            {
+                "n" => "\n",
+                "t" => "\t",
+                var escape when escape.Length == 5 => ((char)Convert.ToInt32(escape.Substring(1), 16)).ToString(),
+                var escape => escape
+            });
+        }
+
+        // An attribute's text: a @string reference, or the text as written.
+        internal string ResolveText(string value) => value == null ? null : value.StartsWith("@") ? GetString(IdOf(value)) : Text(value);
+
+        internal bool ResolveBool(string value) => value.StartsWith("@") ? (bool)Value(IdOf(value)) : bool.Parse(value);
+
+        // "@+id/name", "@layout/name" ...: its id, a new one for a name the designer lacks; of Android's own
+        // resources only "@android:id/home".
+        internal int IdOf(string reference)
+        {
+            var match = Regex.Match(reference, @"^@\+?(android:)?(\w+)/([\w.]+)$");
+            if (!match.Success || match.Groups[1].Success && reference != "@android:id/home") throw new NotFoundException(reference);
+            if (match.Groups[1].Success) return Android.Resource.Id.Home;
+            lock (sync)
+            {
+                Ids();
+                return Id(match.Groups[2].Value + "/" + match.Groups[3].Value);
+            }
+        }
+
+        // "type/name", or null.
+        internal string NameOf(int id)
+        {
+            lock (sync)
+            {
+                Ids();
+                return names.TryGetValue(id, out var name) ? name : null;
+            }
+        }
+
+        // The file of a resource that is a file (res/layout/<name>.xml ...), found by name whatever its case.
+        internal string FileOf(int id, string type)
+        {
+            var name = NameOf(id);
+            var folder = Path.Combine(Os.ResourcesDirectory, type);
+            var file = name != null && name.StartsWith(type + "/") && Directory.Exists(folder)
+                ? Directory.GetFiles(folder).FirstOrDefault(f => string.Equals(type + "/" + Path.GetFileNameWithoutExtension(f), name, StringComparison.OrdinalIgnoreCase)) : null;
+            return file ?? throw new NotFoundException("Resource ID #0x" + id.ToString("x") + (name == null ? "" : " (" + name + "): no file " + name + ".xml"));
+        }
+
+        // A theme's windowIsFloating and windowIsTranslucent: set by its items or inherited (from parent= or the
+        // style named before its last dot); Android's own themes float when they are dialog themes.
+        internal (bool Floating, bool Translucent) WindowFlags(string theme) => (Flag(theme, "windowIsFloating"), Flag(theme, "windowIsTranslucent"));
+
+        bool Flag(string style, string item)
+        {
+            if (string.IsNullOrEmpty(style)) return false;
+            style = style.Replace("@style/", "").Replace("@android:style/", "android:");
+            XElement element;
+            lock (sync)
+            {
+                Ids();
+                if (!styles.TryGetValue(style, out element)) return item == "windowIsFloating" && style.Contains("Dialog");
+            }
+            var set = element.Elements("item").FirstOrDefault(i => ((string)i.Attribute("name")).Split(':').Last() == item);
+            if (set != null) return ResolveBool(set.Value.Trim());
+            return Flag((string)element.Attribute("parent") ?? (style.Contains('.') ? style.Substring(0, style.LastIndexOf('.')) : null), item);
+        }
+
+        // Loaded once: the designer's ids (the nested classes of the app's Resource class), then the res folder:
+        // each file names a resource of its folder's type, "@+id/" in any XML names an id, values/ files (and
+        // values-<qualifiers>/ that suit the phone: the UI language, Android 9) name theirs, in that order.
+        Dictionary<string, int> Ids()
+        {
+            if (ids != null) return ids;
+            ids = new Dictionary<string, int>();
+            var resource = Os.App.GetTypes().First(t => t.Name == "Resource" && t.GetNestedType("Id") != null);
+            foreach (var kind in resource.GetNestedTypes().Where(k => k.Name != "Styleable"))
+                foreach (var field in kind.GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => f.IsLiteral && f.FieldType == typeof(int)))
+                    Add(kind.Name switch { "Attribute" => "attr", "Dimension" => "dimen", "Boolean" => "bool", "Animation" => "anim", _ => kind.Name.ToLowerInvariant() } + "/" + field.Name, (int)field.GetRawConstantValue());
+            var language = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
+            foreach (var folder in Directory.GetDirectories(Os.ResourcesDirectory).OrderBy(f => f, StringComparer.Ordinal))
+            {
+                var qualifiers = Path.GetFileName(folder).Split('-');
+                string type = qualifiers[0];
+                foreach (var file in Directory.GetFiles(folder))
+                {
+                    if (type != "values") Id(type + "/" + Path.GetFileNameWithoutExtension(file), true);
+                    if (Path.GetExtension(file) != ".xml") continue;
+                    var document = XDocument.Load(file);
+                    foreach (Match match in Regex.Matches(document.ToString(), @"@\+id/([\w.]+)")) Id("id/" + match.Groups[1].Value);
+                    if (type != "values" || !qualifiers.Skip(1).All(q => q == language || Regex.IsMatch(q, "^v([1-9]|1[0-9]|2[0-8])$"))) continue;
+                    foreach (var element in document.Root.Elements())
+                    {
+                        string kind = element.Name.LocalName == "item" ? (string)element.Attribute("type") : element.Name.LocalName;
+                        if (kind == "style") styles[(string)element.Attribute("name")] = element;
+                        else if (kind != "declare-styleable") texts[Id(kind + "/" + (string)element.Attribute("name"))] = (kind, element.Value);
+                    }
+                }
+            }
+            return ids;
+        }
+
+        // The designer's id, else the next free one of the type (of a new type after the others).
+        int Id(string key, bool anyCase = false)
+        {
+            if (ids.TryGetValue(key, out int id)) return id;
+            if (anyCase && ids.Keys.FirstOrDefault(k => string.Equals(k, key, StringComparison.OrdinalIgnoreCase)) is string known) return ids[known];
+            var type = key.Substring(0, key.IndexOf('/') + 1);
+            var same = ids.Where(e => e.Key.StartsWith(type)).Select(e => e.Value).DefaultIfEmpty(0).Max();
+            id = same != 0 ? same + 1 : 0x7f000000 | (ids.Values.Select(v => v >> 16 & 0xff).DefaultIfEmpty(0).Max() + 1) << 16;
+            Add(key, id);
+            return id;
+        }
+
+        void Add(string key, int id)
+        {
+            ids[key] = id;
+            names.TryAdd(id, key);
+        }
 
         public class NotFoundException : Exception
         {

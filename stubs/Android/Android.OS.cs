@@ -1,4 +1,4 @@
-// Stand-in for Mono.Android (Android.OS, Android.Net, Android.Util, the framework's Android.Manifest permission names
+// Stand-in for Mono.Android (Android.OS, Android.Net, the framework's Android.Manifest permission names
 // and Android.Resource ids): only the members EvroDex calls.
 using System;
 using System.Collections.Generic;
@@ -99,11 +99,6 @@ namespace Android.Net
             return encoded.ToString();
         }
     }
-}
-
-namespace Android.Util
-{
-    public interface IAttributeSet { }
 }
 
 namespace Android

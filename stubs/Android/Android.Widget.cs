@@ -1,6 +1,9 @@
 // Stand-in for Mono.Android (Android.Widget, Android.Webkit): only the members EvroDex calls. Widgets keep their
-// state; a TextView runs its input filters on the text it is given, as Android's setText does.
+// state and read their layout attributes; a TextView runs its input filters on the text it is given and on what the
+// keyboard types, as Android's setText and Editable do.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Android.Content;
 using Android.Graphics;
 using Android.Graphics.Drawables;
@@ -11,6 +14,11 @@ using Android.Views;
 
 namespace Android.Widget
 {
+    public interface ICheckable
+    {
+        bool Checked { get; set; }
+    }
+
     public class TextView : View
     {
         static readonly ISpanned NoText = new SpannableString("");
@@ -18,36 +26,68 @@ namespace Android.Widget
         IInputFilter[] filters = new IInputFilter[0];
         internal Color? textColor;
 
-        public TextView(Context context, IAttributeSet attrs = null) : base(context, attrs) { }
+        // Reads android:text and android:hint (a @string or the text as written) and android:inputType.
+        public TextView(Context context, IAttributeSet attrs = null) : base(context, attrs)
+        {
+            Text = context.Resources.ResolveText(attrs.Android("text"));
+            Hint = context.Resources.ResolveText(attrs.Android("hint"));
+            InputType = attrs.Android("inputType") is string inputType
+                ? (InputTypes)inputType.Split('|').Aggregate(0, (flags, flag) => flags | InputTypeFlags[flag.Trim()]) : this is EditText ? InputTypes.ClassText : 0;
+        }
+
+        static readonly Dictionary<string, int> InputTypeFlags = new Dictionary<string, int>
+        {
+            ["none"] = 0, ["text"] = 1, ["textCapCharacters"] = 0x1001, ["textCapWords"] = 0x2001, ["textCapSentences"] = 0x4001,
+            ["textUri"] = 0x11, ["textEmailAddress"] = 0x21, ["textPersonName"] = 0x61,
+            ["textPassword"] = 0x81, ["textVisiblePassword"] = 0x91, ["textNoSuggestions"] = 0x80001, ["textMultiLine"] = 0x20001,
+            ["number"] = 2, ["numberSigned"] = 0x1002, ["numberDecimal"] = 0x2002, ["numberPassword"] = 0x12, ["phone"] = 3
+        };
 
         public event EventHandler AfterTextChanged;
 
         public string Hint { get; set; }
         public InputTypes InputType { get; set; }
 
+        // Set text goes through the input filters as new text (Android's setText), then to the text watchers.
         public string Text
         {
             get => text;
             set
             {
-                Java.Lang.ICharSequence result = new Java.Lang.String(value ?? "");
-                foreach (var filter in filters) result = filter.FilterFormatted(result, 0, result.Length(), NoText, 0, 0) ?? result;
-                text = result.ToString();
+                text = Filter(value ?? "", NoText, 0, 0);
                 AfterTextChanged?.Invoke(this, EventArgs.Empty);
             }
         }
 
         public void SetFilters(IInputFilter[] filters) => this.filters = filters;
         public void SetTextColor(Color color) => textColor = color;
+
+        // The keyboard's edit: text[start, end) replaced by the input, which the input filters see against the
+        // text it goes into (Android's Editable.replace); then the text watchers.
+        internal void Replace(int start, int end, string input)
+        {
+            text = text.Substring(0, start) + Filter(input, new SpannableString(text), start, end) + text.Substring(end);
+            AfterTextChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        string Filter(string input, ISpanned dest, int dstart, int dend)
+        {
+            Java.Lang.ICharSequence result = new Java.Lang.String(input);
+            foreach (var filter in filters) result = filter.FilterFormatted(result, 0, result.Length(), dest, dstart, dend) ?? result;
+            return result.ToString();
+        }
     }
 
     public class EditText : TextView
     {
-        public EditText(Context context, IAttributeSet attrs = null) : base(context, attrs)
-        {
-            Focusable = true;
-            InputType = InputTypes.ClassText;
-        }
+        public EditText(Context context, IAttributeSet attrs = null) : base(context, attrs) { Focusable = true; }
+    }
+
+    // A list row that shows a check (a dialog's single-choice items); a click does not toggle it.
+    public class CheckedTextView : TextView, ICheckable
+    {
+        public CheckedTextView(Context context, IAttributeSet attrs = null) : base(context, attrs) { }
+        public bool Checked { get; set; }
     }
 
     public class Button : TextView
@@ -55,11 +95,14 @@ namespace Android.Widget
         public Button(Context context, IAttributeSet attrs = null) : base(context, attrs) { Clickable = Focusable = true; }
     }
 
-    public class CompoundButton : Button
+    public class CompoundButton : Button, ICheckable
     {
         bool isChecked;
 
-        public CompoundButton(Context context, IAttributeSet attrs = null) : base(context, attrs) { }
+        public CompoundButton(Context context, IAttributeSet attrs = null) : base(context, attrs)
+        {
+            if (attrs.Android("checked") is string isChecked) Checked = context.Resources.ResolveBool(isChecked);
+        }
 
         public event EventHandler CheckedChange;
 
@@ -121,6 +164,11 @@ namespace Android.Widget
                 ProgressChanged?.Invoke(this, EventArgs.Empty);
             }
         }
+    }
+
+    public class FrameLayout : ViewGroup
+    {
+        public FrameLayout(Context context, IAttributeSet attrs = null) : base(context, attrs) { }
     }
 
     public class LinearLayout : ViewGroup

@@ -38,7 +38,16 @@ namespace Java.Lang
 
     public sealed class Class : Object { Class() { } }
 
-    public class Exception : System.Exception { }
+    public class Exception : System.Exception
+    {
+        public Exception() { }
+        public Exception(string message) : base(message) { }
+    }
+
+    public class ClassNotFoundException : Exception
+    {
+        public ClassNotFoundException(string message) : base(message) { }
+    }
 
     public interface ICharSequence
     {

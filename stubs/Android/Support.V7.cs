@@ -37,38 +37,29 @@ namespace Android.Support.V7.App
 
     public class AlertDialog : Android.App.Dialog
     {
-        internal readonly Builder builder;
-        Button positive, negative;
-
         AlertDialog(Builder builder) : base(builder.context)
         {
-            this.builder = builder;
             SetTitle(builder.title);
+            message = builder.message;
             content = builder.view;
             cancelable = builder.cancelable;
             cancelListener = builder.cancelListener;
+            items = builder.items;
+            checkedItem = builder.checkedItem;
+            singleChoice = builder.singleChoiceListener != null;
+            itemClick = which =>
+            {
+                if (builder.singleChoiceListener != null) builder.singleChoiceListener.OnClick(this, which);
+                else builder.itemsHandler?.Invoke(this, new DialogClickEventArgs(which));
+            };
+            buttonTexts[0] = builder.positiveText;
+            buttonClicks[0] = () => builder.positiveHandler?.Invoke(this, new DialogClickEventArgs((int)DialogButtonType.Positive));
+            buttonTexts[1] = builder.negativeText;
+            buttonClicks[1] = () => builder.negativeHandler?.Invoke(this, new DialogClickEventArgs((int)DialogButtonType.Negative));
         }
 
         // Null until the dialog is first shown; a button that was not set is there, but gone.
-        public Button GetButton(int whichButton) => whichButton == (int)DialogButtonType.Positive ? positive : whichButton == (int)DialogButtonType.Negative ? negative : null;
-
-        protected override void OnCreate(Bundle savedInstanceState)
-        {
-            positive = CreateButton(DialogButtonType.Positive, builder.positiveText, builder.positiveHandler);
-            negative = CreateButton(DialogButtonType.Negative, builder.negativeText, builder.negativeHandler);
-        }
-
-        // A button calls its handler, then dismisses the dialog.
-        Button CreateButton(DialogButtonType which, string text, EventHandler<DialogClickEventArgs> handler)
-        {
-            var button = new Button(Context) { Text = text, Visibility = string.IsNullOrEmpty(text) ? ViewStates.Gone : ViewStates.Visible };
-            button.Click += (sender, e) =>
-            {
-                handler?.Invoke(this, new DialogClickEventArgs((int)which));
-                Dismiss();
-            };
-            return button;
-        }
+        public Button GetButton(int whichButton) => whichButton == (int)DialogButtonType.Positive ? buttons[0] : whichButton == (int)DialogButtonType.Negative ? buttons[1] : null;
 
         public class Builder : Java.Lang.Object
         {
@@ -116,6 +107,10 @@ namespace Android.Support.V7.Widget
         public Toolbar(Context context, IAttributeSet attrs = null) : base(context, attrs) { }
     }
 
+    // Its layout pass asks the adapter for every row (ItemCount, GetItemViewType, OnCreateViewHolder for a type it
+    // holds no spare row of, OnBindViewHolder) and keeps the rows as its children; it runs when the recycler view
+    // is attached and whenever the adapter, its data or the layout manager change. Without a layout manager there
+    // is no layout, and no row, as in Android.
     public class RecyclerView : ViewGroup
     {
         Adapter adapter;
@@ -123,10 +118,18 @@ namespace Android.Support.V7.Widget
         internal readonly List<ViewHolder> holders = new List<ViewHolder>();   // the rows on screen
         internal readonly List<ItemDecoration> decorations = new List<ItemDecoration>();
 
-        public RecyclerView(Context context, IAttributeSet attrs = null) : base(context, attrs) { }
+        public RecyclerView(Context context, IAttributeSet attrs = null) : base(context, attrs) { RequestLayout(); }
 
         public Adapter GetAdapter() => adapter;
-        public void SetAdapter(Adapter adapter) => this.adapter = adapter;
+
+        public void SetAdapter(Adapter adapter)
+        {
+            if (this.adapter != null) this.adapter.changed -= RequestLayout;
+            this.adapter = adapter;
+            if (adapter != null) adapter.changed += RequestLayout;
+            RequestLayout();
+        }
+
         public void AddItemDecoration(ItemDecoration decor) => decorations.Add(decor);
 
         // -1 (NO_POSITION) for a view that is not a row on screen.
@@ -134,9 +137,46 @@ namespace Android.Support.V7.Widget
 
         public void SetLayoutManager(LayoutManager layout)
         {
-            if (this.layout != null) this.layout.recyclerView = null;
+            if (this.layout != null)
+            {
+                if (window != null) this.layout.OnDetachedFromWindow(this, new Recycler());
+                this.layout.recyclerView = null;
+            }
             this.layout = layout;
-            if (layout != null) layout.recyclerView = this;
+            if (layout != null)
+            {
+                layout.recyclerView = this;
+                if (window != null) layout.OnAttachedToWindow(this);
+            }
+            RequestLayout();
+        }
+
+        internal override void OnAttached() => layout?.OnAttachedToWindow(this);
+        internal override void OnDetached() => layout?.OnDetachedFromWindow(this, new Recycler());
+
+        internal override void Layout()
+        {
+            var spare = new List<ViewHolder>(holders);
+            holders.Clear();
+            RemoveAllViews();
+            if (layout == null || adapter == null) return;
+            for (int position = 0; position < adapter.ItemCount; position++)
+            {
+                int type = adapter.GetItemViewType(position);
+                var holder = spare.Find(h => h.ItemViewType == type);
+                if (holder != null) spare.Remove(holder);
+                else
+                {
+                    holder = adapter.OnCreateViewHolder(this, type);
+                    holder.ItemViewType = type;
+                }
+                holder.position = position;
+                adapter.OnBindViewHolder(holder, position);
+                holders.Add(holder);
+                AddView(holder.ItemView);
+            }
+            foreach (var holder in holders)
+                foreach (var decoration in decorations) decoration.GetItemOffsets(new Rect(), holder.ItemView, this, new State());
         }
 
         public abstract class Adapter : Java.Lang.Object
@@ -155,6 +195,7 @@ namespace Android.Support.V7.Widget
             internal int position = -1;
             public ViewHolder(View itemView) { ItemView = itemView; }
             public View ItemView { get; }
+            public int ItemViewType { get; internal set; }
         }
 
         public abstract class LayoutManager : Java.Lang.Object
@@ -198,46 +239,63 @@ namespace Android.Support.V7.Widget
         public class State : Java.Lang.Object { }
     }
 
-    public class GridLayoutManager : RecyclerView.LayoutManager
+    public class LinearLayoutManager : RecyclerView.LayoutManager
     {
-        internal int spanCount = 1, orientation = 1;
+        internal int orientation = 1;
         internal bool reverseLayout;
 
-        protected GridLayoutManager(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+        protected LinearLayoutManager(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        // The span count and orientation of the layout attributes are not read here: the defaults hold.
-        public GridLayoutManager(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) { }
+        public LinearLayoutManager(Context context) { }
 
-        public GridLayoutManager(Context context, int spanCount) { this.spanCount = spanCount; }
-
-        public GridLayoutManager(Context context, int spanCount, int orientation, bool reverseLayout) : this(context, spanCount)
+        public LinearLayoutManager(Context context, int orientation, bool reverseLayout)
         {
             this.orientation = orientation;
             this.reverseLayout = reverseLayout;
         }
     }
+
+    public class GridLayoutManager : LinearLayoutManager
+    {
+        internal int spanCount = 1;
+
+        protected GridLayoutManager(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+        // The span count and orientation of the layout attributes are not read here: the defaults hold.
+        public GridLayoutManager(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context) { }
+
+        public GridLayoutManager(Context context, int spanCount) : base(context) { this.spanCount = spanCount; }
+
+        public GridLayoutManager(Context context, int spanCount, int orientation, bool reverseLayout) : base(context, orientation, reverseLayout) { this.spanCount = spanCount; }
+    }
 }
 
 namespace Android.Support.Design.Widget
 {
-    // Its tabs follow the pages of the view pager it is set up with.
+    // Its tabs follow the pages of the view pager it is set up with; the pager's current page is the selected tab.
     public class TabLayout : ViewGroup
     {
         readonly List<Tab> tabs = new List<Tab>();
+        Android.Support.V4.View.ViewPager viewPager;
         Android.Support.V4.View.PagerAdapter adapter;
 
         public TabLayout(Context context, IAttributeSet attrs = null) : base(context, attrs) { }
 
         public int TabCount => tabs.Count;
         public Tab GetTabAt(int index) => index >= 0 && index < tabs.Count ? tabs[index] : null;
+        internal int SelectedTab => viewPager?.CurrentItem ?? -1;
 
         public void SetupWithViewPager(Android.Support.V4.View.ViewPager viewPager)
         {
             if (adapter != null) adapter.changed -= Populate;
+            this.viewPager = viewPager;
             adapter = viewPager?.Adapter;
             if (adapter != null) adapter.changed += Populate;
             Populate();
         }
+
+        // A tap on a tab selects the pager's page.
+        internal void Select(int index) => viewPager.CurrentItem = index;
 
         // New tabs, one per page, as Android rebuilds them when the pages change.
         void Populate()

@@ -23,9 +23,8 @@ namespace EvroDex.Tests
 
         static BcpProtocolTests()
         {
-            Mvx.RegisterSingleton<IEncodingService>(new PlatformEncodingService());
-            RegisterIfMissing<INMDefaultValueStringParserService>(() => new NMDefaultValueStringParserService());
-            RegisterIfMissing<INMCsddDatatypeQueryService>(() => new NMCsddDatatypeQueryService(null));
+            // The value mapping resolves the app's encoding and datatype services, registered by its start.
+            Assert.NotNull(StartedApp.Phone);
         }
 
         [Fact]
@@ -132,34 +131,6 @@ namespace EvroDex.Tests
         {
             return new RecordItemValueDefinition(new VariableValueReference(new VariableValueReference("V_Test", 81), subIndex), AccessRightsT.rw, null,
                 new DatatypeDefinition(null, datatype), bitOffset, "Item", null);
-        }
-
-        private static void RegisterIfMissing<T>(Func<T> create) where T : class
-        {
-            try
-            {
-                Mvx.Resolve<T>();
-            }
-            catch (InvalidOperationException)
-            {
-                Mvx.RegisterSingleton(create());
-            }
-        }
-
-        /// <summary>
-        /// The platform's encodings, as the Android EncodingService gives them.
-        /// </summary>
-        private class PlatformEncodingService : AbstractEncodingService
-        {
-            public override Encoding GetUTF8Encoding(bool useExceptionFallback)
-            {
-                return Encoding.UTF8;
-            }
-
-            public override Encoding GetASCIIEncoding(bool useExceptionFallback)
-            {
-                return Encoding.ASCII;
-            }
         }
     }
 }

@@ -18,7 +18,7 @@ namespace EvroDex.Tests
 {
     /// <summary>
     /// Reads the device description shipped in 002_EvroDex/Assets, with the standard definitions, through
-    /// the IODD services registered in the Mvx container as the Iodd plugin registers them.
+    /// the IODD services the app's start registers.
     /// </summary>
     public class CsddTests
     {
@@ -26,23 +26,8 @@ namespace EvroDex.Tests
 
         private static async Task<ICtxDevice> LoadDeviceAsync()
         {
-            Mvx.RegisterSingleton<INMLocaleService>(new EnglishLocaleService());
-            Mvx.RegisterSingleton<INMCsddFileStreamService>(new AssetCsddFileStreamService());
-            Mvx.LazyConstructAndRegisterSingleton<INMCsddSerializationService, NMCsddSerializationService>();
-            Mvx.LazyConstructAndRegisterSingleton<INMCsddStandardService, NMCsddStandardService>();
-            Mvx.LazyConstructAndRegisterSingleton<INMTextResolvingService, NMTextResolvingService>();
-            Mvx.LazyConstructAndRegisterSingleton<INMCsddDatatypeQueryService, NMCsddDatatypeQueryService>();
-            Mvx.LazyConstructAndRegisterSingleton<INMValueDefinitionService, NMValueDefinitionService>();
-            Mvx.LazyConstructAndRegisterSingleton<INMCsddVariableValueDefinitionQueryService, NMCsddVariableValueDefinitionQueryService>();
-            Mvx.LazyConstructAndRegisterSingleton<INMDefaultValueStringParserService, NMDefaultValueStringParserService>();
-            Mvx.LazyConstructAndRegisterSingleton<INMKeyValueRepositoryService, NMKeyValueRepositoryService>();
-            Mvx.LazyConstructAndRegisterSingleton<INMMenuBuilderService, NMMenuBuilderService>();
-            Mvx.LazyConstructAndRegisterSingleton<INMValueRepresentationService, NMValueRepresentationService>();
-            Mvx.LazyConstructAndRegisterSingleton<INMCsddDisplayFormatService, NMCsddDisplayFormatService>();
-            Mvx.LazyConstructAndRegisterSingleton<INMValueDisplayStringService, NMValueDisplayStringService>();
-            Mvx.LazyConstructAndRegisterSingleton<INMCsddUnitQueryService, NMCsddUnitQueryService>();
-
-            await Mvx.Resolve<INMCsddStandardService>().Initialize();
+            // The app's start registers the Iodd services (its Iodd plugin) and loads the standard definitions.
+            Assert.NotNull(StartedApp.Phone);
             return await Mvx.Resolve<INMCsddSerializationService>().DeserializeIoDeviceFromCsddXml(
                 Mvx.Resolve<INMCsddFileStreamService>().GetStreamForCsddFile("devices/LS-20", "xml"));
         }
@@ -98,31 +83,6 @@ namespace EvroDex.Tests
             ICtxDevice device = await Device;
 
             Assert.Throws<IdNotFoundException>(() => Mvx.Resolve<INMMenuBuilderService>().GetMenuForId(device, "M_Unknown"));
-        }
-
-        /// <summary>
-        /// Stand-in for the platform's locale until the Android side supplies one.
-        /// </summary>
-        private class EnglishLocaleService : INMLocaleService
-        {
-            public string LanguageCode
-            {
-                get { return "en"; }
-            }
-        }
-
-        /// <summary>
-        /// Stand-in for the platform's file-stream service: opens the asset, or the asset's
-        /// "-&lt;language&gt;" variant, and gives null when there is none.
-        /// </summary>
-        private class AssetCsddFileStreamService : INMCsddFileStreamService
-        {
-            public Stream GetStreamForCsddFile(string fileName, string fileExtension, string languageCode = null)
-            {
-                string path = Path.Combine(AppContext.BaseDirectory, "Assets",
-                    fileName + (languageCode == null ? "" : "-" + languageCode) + "." + fileExtension);
-                return File.Exists(path) ? File.OpenRead(path) : null;
-            }
         }
     }
 }

@@ -1,15 +1,17 @@
+using MvvmCross.Platform;
 using MvvmCross.Platform.Plugins;
+using QuasaDex.Bluetooth.Core;
 
 namespace QuasaDex.Bluetooth.Droid
 {
     /// <summary>
-    /// Android part of the Bluetooth plugin. It registers nothing yet: the IBluetoothImplementation
-    /// on Android's Bluetooth LE API is written with the device sessions, in a later step.
+    /// Android part of the Bluetooth plugin: the Bluetooth LE radio on Android's API.
     /// </summary>
     public class Plugin : IMvxPlugin
     {
         public void Load()
         {
+            Mvx.LazyConstructAndRegisterSingleton<IBluetoothImplementation, BluetoothImplementation>();
         }
     }
 }

@@ -1,6 +1,7 @@
 using MvvmCross.Platform;
 using MvvmCross.Platform.Plugins;
 using QuasaDex.Misc.Core;
+using QuasaDex.Misc.Core.Alerts;
 using QuasaDex.Misc.Core.Device;
 using QuasaDex.Misc.Core.Url;
 using QuasaDex.Misc.Core.Version;
@@ -18,6 +19,7 @@ namespace QuasaDex.Misc.Droid
             Mvx.LazyConstructAndRegisterSingleton<INMUrlHelperService, NMUrlHelperService>();
             Mvx.LazyConstructAndRegisterSingleton<INMVersionService, NMVersionService>();
             Mvx.LazyConstructAndRegisterSingleton<INMPermissionService, NMPermissionService>();
+            Mvx.LazyConstructAndRegisterSingleton<INMAlertService, NMAlertService>();
         }
     }
 }

@@ -1,11 +1,12 @@
 // Stands in for MvvmCross 5's binding context and fluent binding sets (MvvmCross.Binding.BindingContext,
-// MvvmCross.Binding.Bindings). A context holds the view's data context (its view model) and the binding
-// descriptions applied to it; making them live (reading the source path, following changes, setting the target)
-// is the binding engine's work.
+// MvvmCross.Binding.Bindings). A context holds the view's data context (its view model) and the live bindings
+// registered in it; a new data context rebinds them all.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Linq.Expressions;
 using MvvmCross.Binding.Bindings;
+using MvvmCross.Platform.Converters;
 
 namespace MvvmCross.Binding.Bindings
 {
@@ -15,6 +16,9 @@ namespace MvvmCross.Binding.Bindings
         public object Target { get; set; }
         public string TargetName { get; set; }
         public string SourcePath { get; set; }
+        public IMvxValueConverter Converter { get; set; }
+        public object ConverterParameter { get; set; }
+        public MvxBindingMode Mode { get; set; }
     }
 }
 
@@ -23,7 +27,11 @@ namespace MvvmCross.Binding.BindingContext
     public interface IMvxBindingContext
     {
         object DataContext { get; set; }
-        IList<MvxBindingDescription> Bindings { get; }
+
+        /// <summary>Makes the description live against the data context, now and after each change of it.</summary>
+        void RegisterBinding(MvxBindingDescription description);
+
+        void ClearAllBindings();
     }
 
     public interface IMvxBindingContextOwner
@@ -33,13 +41,40 @@ namespace MvvmCross.Binding.BindingContext
 
     public class MvxBindingContext : IMvxBindingContext
     {
+        private readonly List<MvxFullBinding> _bindings = new List<MvxFullBinding>();
+        private object _dataContext;
+
         public MvxBindingContext(object dataContext = null)
         {
-            DataContext = dataContext;
+            _dataContext = dataContext;
         }
 
-        public object DataContext { get; set; }
-        public IList<MvxBindingDescription> Bindings { get; } = new List<MvxBindingDescription>();
+        public object DataContext
+        {
+            get => _dataContext;
+            set
+            {
+                if (ReferenceEquals(_dataContext, value))
+                    return;
+                _dataContext = value;
+                foreach (var binding in _bindings.ToList())
+                    binding.DataContext = value;
+            }
+        }
+
+        /// <summary>A description whose target cannot be bound is left out (with a warning), as MvvmCross does.</summary>
+        public void RegisterBinding(MvxBindingDescription description)
+        {
+            var binding = MvxFullBinding.Create(description, _dataContext);
+            if (binding != null)
+                _bindings.Add(binding);
+        }
+
+        public void ClearAllBindings()
+        {
+            _bindings.ForEach(binding => binding.Dispose());
+            _bindings.Clear();
+        }
     }
 
     public static class MvxBindingContextOwnerExtensions
@@ -103,7 +138,7 @@ namespace MvvmCross.Binding.BindingContext
             return this;
         }
 
-        public void Apply() => _owner.BindingContext.Bindings.Add(_description);
+        public void Apply() => _owner.BindingContext.RegisterBinding(_description);
     }
 
     /// <summary>

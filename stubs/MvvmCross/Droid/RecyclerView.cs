@@ -25,9 +25,14 @@ namespace MvvmCross.Droid.Support.V7.RecyclerView
 
     public class MvxRecyclerView : RecyclerView
     {
+        /// <summary>The item template is the layout local:MvxItemTemplate names ("@layout/name").</summary>
         public MvxRecyclerView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
             Adapter = new MvxRecyclerAdapter();
+            SetLayoutManager(new Android.Support.V7.Widget.LinearLayoutManager(context)); // a vertical list until the view sets another
+            var template = attrs?.GetAttributeValue(MvxBindingLayoutInflaterFactory.ResAutoNamespace, "MvxItemTemplate");
+            if (template != null)
+                ItemTemplateId = context.Resources.GetIdentifier(template.TrimStart('@'), "layout", context.PackageName);
         }
 
         /// <summary>A new adapter takes over the items, template and click of the one before.</summary>
@@ -120,9 +125,11 @@ namespace MvvmCross.Droid.Support.V7.RecyclerView
             return bindingContext.BindingInflate(viewType, parent, false);
         }
 
+        /// <summary>A recycled row takes the item, and the item click as it is now.</summary>
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
         {
             ((MvxRecyclerViewHolder)holder).DataContext = GetItem(position);
+            ((MvxRecyclerViewHolder)holder).Click = ItemClick;
         }
 
         private void OnItemsSourceCollectionChanged(object sender, NotifyCollectionChangedEventArgs e) => NotifyDataSetChanged();

@@ -4,11 +4,16 @@ using System;
 using System.Linq;
 using System.Reflection;
 using Android.Content;
+using Android.Views;
+using Android.Widget;
+using MvvmCross.Binding.Bindings.Target;
 using MvvmCross.Binding.Bindings.Target.Construction;
+using MvvmCross.Binding.Droid.Target;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Core.Views;
 using MvvmCross.Droid.Views;
 using MvvmCross.Platform;
+using MvvmCross.Platform.Converters;
 using MvvmCross.Platform.Core;
 using MvvmCross.Platform.Droid;
 using MvvmCross.Platform.Droid.Platform;
@@ -39,7 +44,8 @@ namespace MvvmCross.Droid.Platform
         /// <summary>
         /// IoC basics, trace, main-thread dispatcher, Android globals, top-activity tracking, platform services,
         /// plugins (the bootstrap actions of the app's assembly), the navigation serializer, the app and its
-        /// Initialize, views and presenter, binding target factories, last chance.
+        /// Initialize, views and presenter, value converters (of the app's and the setup's assemblies), binding target
+        /// factories (the Android ones, then the app's), last chance.
         /// </summary>
         public virtual void Initialize()
         {
@@ -80,7 +86,14 @@ namespace MvvmCross.Droid.Platform
             Mvx.RegisterSingleton<IMvxViewPresenter>(presenter);
             Mvx.RegisterSingleton<IMvxViewDispatcher>(new MvxViewDispatcher(presenter, Mvx.Resolve<IMvxMainThreadDispatcher>()));
 
+            var converters = new MvxValueConverterRegistry();
+            converters.Fill(new[] { app.GetType().Assembly, appAssembly });
+            Mvx.RegisterSingleton<IMvxValueConverterLookup>(converters);
+
             var registry = new MvxTargetBindingFactoryRegistry();
+            registry.RegisterFactory(new MvxCustomBindingFactory<View>("Click", view => new MvxViewClickBinding(view)));
+            registry.RegisterFactory(new MvxCustomBindingFactory<EditText>("Text", view => new MvxPropertyInfoTargetBinding(view, "Text", changed => view.AfterTextChanged += changed)));
+            registry.RegisterFactory(new MvxCustomBindingFactory<CompoundButton>("Checked", view => new MvxPropertyInfoTargetBinding(view, "Checked", changed => view.CheckedChange += changed)));
             FillTargetFactories(registry);
             Mvx.RegisterSingleton<IMvxTargetBindingFactoryRegistry>(registry);
 
@@ -97,7 +110,7 @@ namespace MvvmCross.Droid.Platform
 
         protected virtual IMvxAndroidViewPresenter CreateViewPresenter() => new MvxAndroidViewPresenter();
 
-        /// <summary>Registers the custom binding targets; the stand-in has none of its own.</summary>
+        /// <summary>Registers the app's custom binding targets (the Android ones are registered before).</summary>
         protected virtual void FillTargetFactories(IMvxTargetBindingFactoryRegistry registry)
         {
         }

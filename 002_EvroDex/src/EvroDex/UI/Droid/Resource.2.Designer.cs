@@ -509,6 +509,12 @@ namespace EvroDex.UI.Droid
 			// aapt resource value: 0x7f0200a6
 			public const int tools = 2130837670;
 			
+			// aapt resource value: 0x7f0200a7
+			public const int img_ls_20 = 2130837671;
+			
+			// aapt resource value: 0x7f0200a8
+			public const int img_ds_10 = 2130837672;
+			
 			static Drawable()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

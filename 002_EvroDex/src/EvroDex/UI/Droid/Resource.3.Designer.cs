@@ -409,6 +409,9 @@ namespace EvroDex.UI.Droid {
 			// aapt resource value: 0x7f0d0103
 			public const int EditTimeSpanViewModelThreeDigitsHint = 2131558659;
 			
+			// aapt resource value: 0x7f0d0104
+			public const int CommonUnexpectedException = 2131558660;
+			
 			// aapt resource value: 0x7f0d00f4
 			public const int EditTimeSpanViewModelTitle = 2131558644;
 			
