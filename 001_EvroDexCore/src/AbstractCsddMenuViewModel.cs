@@ -563,9 +563,9 @@ namespace EvroDex.Core
 
 			var input = new
 			{
-				DeviceId = _deviceId,
-				ExludedDeviceTemplateId = excludedDeviceTemplateId,
-				SelectedDeviceTemplateIdKey = _selectedDeviceTemplateIdKey,
+				deviceId = _deviceId,
+				excludedDeviceTemplateId = excludedDeviceTemplateId,
+				selectedDeviceTemplateIdKey = _selectedDeviceTemplateIdKey,
 			};
 
 			ShowViewModel<LoadFromViewModel>(input);

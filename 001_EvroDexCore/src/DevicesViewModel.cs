@@ -289,7 +289,7 @@ namespace EvroDex.Core
                     // The Guid is passed as a string navigation parameter. The target view model
                     // has to parse it back.
                     string bluetoothDeviceGuid = item.BluetoothDeviceGuid.ToString();
-                    ShowViewModel<DeviceViewModel>(new { bluetoothDeviceGuid });
+                    ShowViewModel<DeviceViewModel>(new { bcpDeviceId = bluetoothDeviceGuid });
                 });
             } 
         }

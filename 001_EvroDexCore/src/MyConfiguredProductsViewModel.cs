@@ -101,7 +101,7 @@ namespace EvroDex.Core
             {
                 return new MvxCommand<ConfiguredOrPairedDeviceViewItem>((item) => 
                 {
-                    ShowViewModel<ConfiguredProductViewModel>(new { id = item.Id });
+                    ShowViewModel<ConfiguredProductViewModel>(new { templateId = item.Id });
                 });
             }
         }

@@ -281,7 +281,7 @@ namespace EvroDex.Core
 
                 ShowViewModel<ConfiguredProductViewModel>(new
                     {
-                        id = template.Id
+                        templateId = template.Id
                     });
             }
             else
