@@ -84,10 +84,10 @@ namespace EvroDex.Core
                     // most once.
                     _activeFilters = _activeFilters.Where(x => !string.Equals(x, item.Category)).ToList();
 
-                    // Value true means the switch is on, and this adds the category to the active
-                    // filters; CreateFilterItemsList sets Value to the opposite, true when the
-                    // category is not filtered.
-                    if (item.Value)
+                    // Value false means the switch is off, and this adds the category to the active
+                    // filters, as CreateFilterItemsList sets Value true when the category is not
+                    // filtered.
+                    if (!item.Value)
                     {
                         _activeFilters.Add(item.Category);
                     }

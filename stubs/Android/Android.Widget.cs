@@ -130,9 +130,16 @@ namespace Android.Widget
         public CheckBox(Context context, IAttributeSet attrs = null) : base(context, attrs) { }
     }
 
+    public class Switch : CompoundButton
+    {
+        public Switch(Context context, IAttributeSet attrs = null) : base(context, attrs) { }
+    }
+
     public class ImageView : View
     {
+        internal int resource;
         public ImageView(Context context, IAttributeSet attrs = null) : base(context, attrs) { }
+        public void SetImageResource(int resId) => resource = resId;
     }
 
     public class ImageButton : ImageView
@@ -218,7 +225,12 @@ namespace Android.Webkit
     public class WebViewClient : Java.Lang.Object
     {
         public virtual bool ShouldOverrideUrlLoading(WebView view, string url) => false;
-        public virtual bool ShouldOverrideUrlLoading(WebView view, IWebResourceRequest request) => false;
+        public virtual bool ShouldOverrideUrlLoading(WebView view, IWebResourceRequest request) => ShouldOverrideUrlLoading(view, request.Url.ToString());
+    }
+
+    class WebResourceRequest : IWebResourceRequest
+    {
+        public Android.Net.Uri Url { get; set; }
     }
 
     // No page is fetched or shown here: the view keeps the URL it was asked to load.
@@ -233,5 +245,11 @@ namespace Android.Webkit
 
         public void LoadUrl(string url) => this.url = url;
         public void SetWebViewClient(WebViewClient client) => this.client = client;
+
+        // A tap on a link of the page: the client may take it over, else the view loads it.
+        internal void FollowLink(string url)
+        {
+            if (client?.ShouldOverrideUrlLoading(this, new WebResourceRequest { Url = Android.Net.Uri.Parse(url) }) != true) this.url = url;
+        }
     }
 }

@@ -65,15 +65,16 @@ namespace Android.StandIn
 
         // A tap on the app's icon: Android starts the app's process if it does not run (its [Application] class is
         // created and its OnCreate runs), then the launcher activity ([Activity(MainLauncher = true)]) in a new task.
-        // A task left by an earlier start is finished first. Runs on the main thread.
-        public static void Start(Assembly app)
+        // A task left by an earlier start is finished first. Runs on the main thread. With a URI, another app opens
+        // it: a VIEW intent on it starts the activity whose intent filter takes VIEW instead.
+        public static void Start(Assembly app, Net.Uri view = null)
         {
             App = app;
             if (Application.current == null)
                 ((Application)Create(app.GetTypes().Single(t => t.IsDefined(typeof(ApplicationAttribute), false)))).OnCreate();
             foreach (var record in task) Finish(record);
-            var launcher = app.GetTypes().Single(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
-            StartActivity(Application.Context, new Intent(Application.Context, launcher) { Action = "android.intent.action.MAIN", Flags = ActivityFlags.NewTask }, -1);
+            var launcher = app.GetTypes().Single(t => view == null ? t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true : t.GetCustomAttributes<IntentFilterAttribute>().Any(f => f.Actions.Contains(Intent.ActionView)));
+            StartActivity(Application.Context, new Intent(Application.Context, launcher) { Action = view == null ? "android.intent.action.MAIN" : Intent.ActionView, Data = view, Flags = ActivityFlags.NewTask }, -1);
         }
 
         // Through the parameterless constructor, else the one Android's runtime uses, (IntPtr, JniHandleOwnership).

@@ -1,7 +1,8 @@
 // The phone's part (stands in for the device and its OS shell, not an Android API): it sets up the Android
 // stand-in's OS (the package of 002_EvroDex/AndroidManifest.xml, the app's assets and resources, a data folder, an
-// en-US phone), starts the app as a tap on its icon does, runs the main thread's queue until the app's work
-// settles, shows the screen on top as text and hands a person's actions to the app as touches and keys.
+// en-US phone, the Bluetooth devices of stubs/Android/devices around it), starts the app as a tap on its icon does,
+// runs the main thread's queue until the app's work settles, shows the screen on top as text and hands a person's
+// actions to the app as touches and keys.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -29,6 +30,7 @@ namespace Host
     {
         int busyBaseline;
         long timerBaseline;
+        DateTime waitUntil;
 
         Phone() { }
 
@@ -37,8 +39,9 @@ namespace Host
 
         // Sets up the phone (the app's data in the given folder, else the one of an earlier start in this process,
         // else a new one in the temp folder) and starts the app; in a process where the app runs already (its setup
-        // and services stay), its task is finished and the launcher starts again.
-        public static Phone Start(string dataDirectory = null)
+        // and services stay), its task is finished and the launcher starts again. With a file, the app starts as when
+        // another app opens that file (a VIEW intent on its file: URI).
+        public static Phone Start(string dataDirectory = null, string viewFile = null)
         {
             var root = AppContext.BaseDirectory;
             while (!Directory.Exists(Path.Combine(root, "002_EvroDex"))) root = Path.GetDirectoryName(root.TrimEnd('/')) ?? throw new DirectoryNotFoundException("002_EvroDex");
@@ -52,7 +55,9 @@ namespace Host
             Os.Configuration.SmallestScreenWidthDp = 360;
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = new CultureInfo("en-US");
             var phone = new Phone { busyBaseline = Busy(), timerBaseline = Timer.ActiveCount };
-            Os.Post(() => Os.Start(Assembly.Load("EvroDex")));
+            Os.LoadBluetoothDevices(Path.Combine(root, "stubs", "Android", "devices"));
+            var view = viewFile == null ? null : Android.Net.Uri.Parse("file://" + Android.Net.Uri.Encode(Path.GetFullPath(viewFile), "/"));
+            Os.Post(() => Os.Start(Assembly.Load("EvroDex"), view));
             phone.Settle();
             return phone;
         }
@@ -68,6 +73,10 @@ namespace Host
         //   date <yyyy-mm-dd> | time <hh:mm>   sets the picker on screen (then: button OK)
         //   tab [<id>] <n>             a tab (of the tab layout, else the pager, with that id or the first shown)
         //   permission grant|deny [never]      answers the permission prompt ("never": don't ask again)
+        //   bluetooth on|off           switches the phone's Bluetooth
+        //   range <name> in|out        takes the Bluetooth device with that name into or out of range
+        //   wait <seconds>             lets the app run that long (live values move on)
+        //   link <url>                 taps a link to that URL on the web page on screen
         // An action that cannot be done on this screen throws ActionException; the app's own exceptions come through.
         public string Do(string action)
         {
@@ -148,8 +157,26 @@ namespace Host
                     if (Os.PermissionRequest == null) throw new ActionException("no permission prompt shows");
                     if (rest != "grant" && !rest.StartsWith("deny")) throw new ActionException("permission grant|deny [never]");
                     return () => Os.AnswerPermissionRequest(rest == "grant", rest == "deny never");
+                case "bluetooth":
+                    if (rest != "on" && rest != "off") throw new ActionException("bluetooth on|off");
+                    return () => Os.SetBluetoothOn(rest == "on");
+                case "wait":
+                    if (!int.TryParse(rest, out int seconds) || seconds < 0) throw new ActionException("wait <seconds>");
+                    return () => waitUntil = DateTime.UtcNow.AddSeconds(seconds);
+                case "range":
+                {
+                    int space = rest.LastIndexOf(' ');
+                    var device = space > 0 ? Os.BluetoothDevices.FirstOrDefault(d => d.Name == rest[..space]) : null;
+                    if (device == null || !(rest.EndsWith(" in") || rest.EndsWith(" out"))) throw new ActionException("range <name> in|out (" + string.Join(", ", Os.BluetoothDevices.Select(d => d.Name)) + ")");
+                    return () => device.InRange = rest.EndsWith(" in");
+                }
+                case "link":
+                {
+                    var web = Shown(Window(), "").Select(s => s.View).OfType<WebView>().FirstOrDefault() ?? throw new ActionException("no web page on the screen");
+                    return () => web.FollowLink(rest);
+                }
                 default:
-                    throw new ActionException("unknown action " + verb + " (tap, type, row, back, up, menu, button, item, date, time, tab, permission)");
+                    throw new ActionException("unknown action " + verb + " (tap, type, row, back, up, menu, button, item, date, time, tab, permission, bluetooth, range, wait, link)");
             }
         }
 
@@ -209,14 +236,14 @@ namespace Host
 
         // Runs the main thread's messages until nothing more comes: the queue empty and no more thread-pool threads
         // busy than before the app started, for a short while, or for half a second while more timers run than
-        // then (a Task.Delay of the app); at most MaxWait.
+        // then (a Task.Delay of the app); at most MaxWait, at least until a wait has passed.
         void Settle()
         {
             var deadline = DateTime.UtcNow + MaxWait;
-            for (var quietSince = DateTime.UtcNow; DateTime.UtcNow < deadline; Os.Looper.Wait(10))
+            for (var quietSince = DateTime.UtcNow; DateTime.UtcNow < deadline || DateTime.UtcNow < waitUntil; Os.Looper.Wait(10))
             {
                 if (Os.Looper.RunPending() > 0 || Busy() > busyBaseline || ThreadPool.PendingWorkItemCount > 0) quietSince = DateTime.UtcNow;
-                else if (DateTime.UtcNow - quietSince > TimeSpan.FromMilliseconds(Timer.ActiveCount > timerBaseline ? 500 : 30)) return;
+                else if (DateTime.UtcNow >= waitUntil && DateTime.UtcNow - quietSince > TimeSpan.FromMilliseconds(Timer.ActiveCount > timerBaseline ? 500 : 30)) return;
             }
         }
 
@@ -288,7 +315,7 @@ namespace Host
             .Select(s => Describe(s.View, s.Label, false)));
 
         // Its id's name (or its label when it has neither id nor text but takes taps), kind, text or hint, check,
-        // state, and the simple properties an app view declares.
+        // state, the image shown and the simple properties an app view declares.
         static string Describe(View view, string label, bool kind)
         {
             var parts = new List<string>();
@@ -306,6 +333,7 @@ namespace Host
             if (view is DatePicker date) parts.Add($"{date.year:0000}-{date.month + 1:00}-{date.dayOfMonth:00}");
             if (view is TimePicker time) parts.Add($"{time.hour:00}:{time.minute:00}");
             if (view is WebView web) parts.Add("url " + web.url);
+            if (view is ImageView image && image.resource != 0) parts.Add(Name(image.resource));
             if (!view.Enabled) parts.Add("(disabled)");
             parts.AddRange(Custom(view));
             return string.Join(" ", parts);

@@ -83,12 +83,15 @@ namespace EvroDex.Tests
             Assert.Contains("row 2: titleTextView: \"Distance sensors\"", products);
             Assert.Contains("row 3: titleTextView: \"DS\"", products);
 
-            // The first visit of the devices tab asks for the location permission, as the code does.
+            // The first visit of the devices tab (in this run, maybe by another test) asks for the location permission.
             string devices = StartedApp.Phone.Do("tab 1");
             Assert.Contains("1 my_products (selected)", devices);
-            Assert.Contains("-- dialog \"Location permission\"", devices);
-            StartedApp.Phone.Do("button OK");
-            Assert.DoesNotContain("Button \"Allow\"", StartedApp.Phone.Do("permission grant"));
+            if (devices.Contains("-- dialog \"Location permission\""))
+            {
+                StartedApp.Phone.Do("button OK");
+                devices = StartedApp.Phone.Do("permission grant");
+            }
+            Assert.DoesNotContain("Button \"Allow\"", devices);
 
             Assert.Contains("titleTextView: \"Version\"  SubTitleTextView: \"1.0\"", StartedApp.Phone.Do("tab 2"));
         }

@@ -10,11 +10,11 @@ namespace QuasaDex.Iodd.Core
         }
 
         /// <summary>
-        /// Only records get a display format here; every other type gets null.
+        /// Records get null here (their items take the subindex overload); every other type gets a display format.
         /// </summary>
         public DisplayFormatDefinition GetDisplayFormatDefinitionForId(ICtxDevice ctxDevice, string processDataInOutId, Datatype type)
         {
-            if (type != Datatype.Record)
+            if (type == Datatype.Record)
             {
                 return null;
             }

@@ -83,8 +83,7 @@ namespace QuasaDex.Iodd.Core
                 if (arrayValueDefinition != null)
                 {
                     // Every array element shares one display format, looked up with the element
-                    // type; that lookup only returns a format for Record, so other element types
-                    // get null.
+                    // type.
                     var displayFormat = _processDataRefQueryService.GetDisplayFormatDefinitionForId(ctxDevice,
                                                                                                     processDataItem.id, 
                                                                                                     arrayValueDefinition.SubTypeDatatypeDefinition.Datatype
@@ -105,8 +104,7 @@ namespace QuasaDex.Iodd.Core
             } 
 
             {
-                // Single values get a format only when their own type is Record, so other types
-                // get null.
+                // Single values get a format for their own type (null for a Record).
                 var displayFormat = _processDataRefQueryService.GetDisplayFormatDefinitionForId(ctxDevice,
                                                                                   processDataItem.id, 
                                                                                   valueDefinition.DatatypeDefinition.Datatype

@@ -4,6 +4,7 @@ using Android.Content;
 using Android.Content.PM;
 using Android.OS;
 using MvvmCross.Core.ViewModels;
+using MvvmCross.Droid.Platform;
 using MvvmCross.Droid.Support.V7.AppCompat;
 using MvvmCross.Platform;
 using MvvmCross.Plugins.Messenger;
@@ -29,7 +30,9 @@ namespace QuasaDex.Core.Droid
         protected override void OnCreate(Bundle bundle)
         {
             // Registered before base.OnCreate, where the view model's Start may already ask for
-            // the fragments this activity shows.
+            // the fragments this activity shows; an activity started first (from another app's
+            // intent) runs the setup here.
+            MvxAndroidSetupSingleton.EnsureSingletonAvailable(Application).EnsureInitialized();
             Mvx.Resolve<INMSupportFragmentHostsSupportingPresenter>().RegisterHost(this);
 
             base.OnCreate(bundle);

@@ -138,7 +138,15 @@ namespace MvvmCross.Binding.Bindings
                 Mvx.TaggedWarning(Tag, "No source property {0} on {1}", name, source.GetType().Name);
                 return false;
             }
-            value = property.GetValue(source);
+            try
+            {
+                value = property.GetValue(source);
+            }
+            catch (TargetInvocationException e)
+            {
+                Mvx.TaggedWarning(Tag, "Problem reading {0} on {1}: {2}", name, source.GetType().Name, e.InnerException?.Message);
+                return false;
+            }
             return true;
         }
 

@@ -159,4 +159,16 @@ namespace MvvmCross.Binding.Droid.Target
 
         protected override void SetValueImpl(object target, object value) => _command = (ICommand)value;
     }
+
+    /// <summary>DrawableId: the image view shows the drawable of that resource id.</summary>
+    public class MvxImageViewDrawableTargetBinding : MvxAndroidTargetBinding
+    {
+        public MvxImageViewDrawableTargetBinding(ImageView view) : base(view)
+        {
+        }
+
+        public override Type TargetType => typeof(int);
+
+        protected override void SetValueImpl(object target, object value) => ((ImageView)target).SetImageResource((int)value);
+    }
 }

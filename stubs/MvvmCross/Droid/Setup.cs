@@ -94,6 +94,7 @@ namespace MvvmCross.Droid.Platform
             registry.RegisterFactory(new MvxCustomBindingFactory<View>("Click", view => new MvxViewClickBinding(view)));
             registry.RegisterFactory(new MvxCustomBindingFactory<EditText>("Text", view => new MvxPropertyInfoTargetBinding(view, "Text", changed => view.AfterTextChanged += changed)));
             registry.RegisterFactory(new MvxCustomBindingFactory<CompoundButton>("Checked", view => new MvxPropertyInfoTargetBinding(view, "Checked", changed => view.CheckedChange += changed)));
+            registry.RegisterFactory(new MvxCustomBindingFactory<ImageView>("DrawableId", view => new MvxImageViewDrawableTargetBinding(view)));
             FillTargetFactories(registry);
             Mvx.RegisterSingleton<IMvxTargetBindingFactoryRegistry>(registry);
 

@@ -1,0 +1,201 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
+using Android.StandIn;
+using EvroDex.Core;
+using Host;
+using MvvmCross.Platform;
+using Xunit;
+
+namespace EvroDex.Tests
+{
+    /// <summary>
+    /// The devices tab with the simulated devices: the scan, a session with a device, its live data, the refusals.
+    /// </summary>
+    public class DevicesTests
+    {
+        private static Phone Phone
+        {
+            get { return StartedApp.Phone; }
+        }
+
+        // The devices the host puts around the phone at start.
+        private static string DefaultDevices
+        {
+            get { return Path.GetFullPath(Path.Combine(Os.AssetsDirectory, "..", "..", "stubs", "Android", "devices")); }
+        }
+
+        // Test-only devices in a folder of their own, in range in place of the others: each the default device
+        // (LS-20 Tank 1) with its file changed by one edit.
+        private static void LoadDevices(params Action<JsonObject>[] edits)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "evrodex-devices-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            for (int i = 0; i < edits.Length; i++)
+            {
+                var device = JsonNode.Parse(File.ReadAllText(Path.Combine(DefaultDevices, "LS-20.json"))).AsObject();
+                edits[i](device);
+                File.WriteAllText(Path.Combine(folder, i + ".json"), device.ToJsonString());
+            }
+            // The devices read their files as they load.
+            Os.LoadBluetoothDevices(folder);
+            Directory.Delete(folder, true);
+            Os.WaitForRadio();
+        }
+
+        // The devices tab, scanning anew (its first visit's permission request granted).
+        private static string Devices()
+        {
+            Phone.Do("tab 0");
+            string devices = Phone.Do("tab 1");
+            if (devices.Contains("-- dialog \"Location permission\""))
+            {
+                Phone.Do("button OK");
+                devices = Phone.Do("permission grant");
+            }
+            return devices;
+        }
+
+        // Back at the root screen on the products tab, Bluetooth on, the default devices around.
+        private static void Restore()
+        {
+            string screen;
+            for (int i = 0; i < 5 && !((screen = Phone.Screen()).StartsWith("== RootView") && !screen.Contains("\n-- dialog")); i++)
+            {
+                Phone.Do("back");
+            }
+            if (!Os.BluetoothOn)
+            {
+                Phone.Do("bluetooth on");
+            }
+            Os.LoadBluetoothDevices(DefaultDevices);
+            Os.WaitForRadio();
+            Phone.Do("tab 0");
+        }
+
+        private static string Value(string screen, string title)
+        {
+            return Regex.Match(screen, "titleTextView: \"" + title + "\"  SubTitleTextView: \"([^\"]*)\"").Groups[1].Value;
+        }
+
+        [Fact]
+        public void ScanListsCataloguedDevicesInRangeUntilTheyLeave()
+        {
+            LoadDevices(
+                device => { },
+                device => { device["name"] = "LS-20 Tank 2"; device["rssi"] = -50; },
+                device => { device["name"] = "Unknown sensor"; device["deviceId"] = 0x0A0B0C; });
+            try
+            {
+                string devices = Devices();
+                Assert.Contains("DevicesView_RecyclerView: MvxRecyclerView, 2 rows", devices);
+                Assert.Contains(": ImageView img_ls_20  titleTextView: \"LS-20 Tank 1\"  SubTitleTextView: \"LS-20\"  \"Level sensor\"  \"Range 10 to 1000 mm\"  ImageView ic_signal_circle_medium\n", devices);
+                Assert.Contains("\"LS-20 Tank 2\"  SubTitleTextView: \"LS-20\"  \"Level sensor\"  \"Range 10 to 1000 mm\"  ImageView ic_signal_circle_high\n", devices);
+                // Its id is in no product of the catalogue.
+                Assert.DoesNotContain("Unknown sensor", devices);
+
+                devices = Phone.Do("range LS-20 Tank 2 out");
+                Assert.Contains("DevicesView_RecyclerView: MvxRecyclerView, 1 rows", devices);
+                Assert.DoesNotContain("LS-20 Tank 2", devices);
+            }
+            finally
+            {
+                Restore();
+            }
+        }
+
+        [Fact]
+        public void BluetoothOffShowsItsHintAndStopsTheScanUntilItIsOnAgain()
+        {
+            var connections = Mvx.Resolve<IBcpDeviceConnectionService>();
+            try
+            {
+                Assert.Contains("\"LS-20 Tank 1\"", Devices());
+
+                string off = Phone.Do("bluetooth off");
+                Assert.Contains("TextView \"Bluetooth is turned off. Turn it on to find devices.\"", off);
+                Assert.Contains("DevicesView_RecyclerView: MvxRecyclerView (gone)", off);
+                Assert.False(connections.IsScanningForBcpDevices);
+
+                Assert.Contains("row 0: ImageView img_ls_20  titleTextView: \"LS-20 Tank 1\"", Phone.Do("bluetooth on"));
+                Assert.True(connections.IsScanningForBcpDevices);
+            }
+            finally
+            {
+                Restore();
+            }
+        }
+
+        [Fact]
+        public void TappedDeviceShowsTheMenusOfTheUserLevelWithTheValuesItHolds()
+        {
+            // Application tag (index 24): "Silo 7" instead of the description's default.
+            LoadDevices(device => device["parameters"]["24"] = "53696C6F203700000000000000000000");
+            try
+            {
+                Devices();
+                string device = Phone.Do("row DevicesView_RecyclerView 0");
+                Assert.StartsWith("== DeviceView \"Device\"  [up]", device);
+                Assert.Contains("CsddMenuViewLoadingIndicator: ProgressBar (gone)", device);
+                Assert.Equal("Observer", Value(device, "User level"));
+                Assert.Equal("Silo 7", Value(device, "Application tag"));
+                Assert.Equal("00000001h", Value(device, "Station address"));
+                Assert.Equal("23 °C", Value(device, "Device temperature"));
+                // The parameters menu is the maintenance level's.
+                Assert.DoesNotContain("Operating mode", device);
+                // The process data sections and the event the device reports.
+                Assert.Contains("titleTextView: \"Level and switching signal\"", device);
+                Assert.Equal("true", Value(device, "Switching signal"));
+                Assert.Contains("iconImageView: ImageView ic_warning  titleTextView: \"Warning: Lens dirty\"", device);
+                Assert.True(Mvx.Resolve<IDeviceManagementSessionService>().IsSessionStarted);
+
+                Assert.StartsWith("== RootView", Phone.Do("back"));
+                Os.WaitForRadio();
+                Assert.False(Os.BluetoothDevices.Single().IsConnected);
+            }
+            finally
+            {
+                Restore();
+            }
+        }
+
+        [Fact]
+        public void ProcessDataOnScreenMovesOnWithTheCycle()
+        {
+            try
+            {
+                Devices();
+                string level = Value(Phone.Do("row DevicesView_RecyclerView 0"), "Level");
+                Assert.EndsWith(" %", level);
+                Assert.NotEqual(level, Value(Phone.Do("wait 2"), "Level"));
+            }
+            finally
+            {
+                Restore();
+            }
+        }
+
+        [Fact]
+        public void DeviceWhoseIdBytesDoNotMatchItsAdvertisementIsRefused()
+        {
+            // Index 0 holds the device id 66052 (sub-indices 10 to 12) while the device advertises 66051.
+            LoadDevices(device => device["parameters"]["0"]["12"] = "04");
+            try
+            {
+                Devices();
+                string refused = Phone.Do("row DevicesView_RecyclerView 0");
+                Assert.Contains("-- dialog \"Error\"\n  TextView \"Something went wrong. Please try again.\"", refused);
+                Assert.False(Mvx.Resolve<IDeviceManagementSessionService>().IsSessionStarted);
+
+                Assert.Contains("titleTextView: \"LS-20 Tank 1\"", Phone.Do("button OK"));
+                Assert.False(Os.BluetoothDevices.Single().IsConnected);
+            }
+            finally
+            {
+                Restore();
+            }
+        }
+    }
+}
