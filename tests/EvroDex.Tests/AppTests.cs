@@ -75,7 +75,8 @@ namespace EvroDex.Tests
         [Fact]
         public void StartShowsTheRootScreenWithItsThreeTabs()
         {
-            string products = StartedApp.Phone.Do("tab 0");
+            StartedApp.Phone.Do("tab 0");
+            string products = StartedApp.Phone.Do("tap segmentedControl/0");
             Assert.Contains("TabLayout: 0 shop (selected)  1 my_products  2 tools", products);
             // The catalogue's categories and families, from DeviceDatabase.json.
             Assert.Contains("row 0: titleTextView: \"Level sensors\"", products);

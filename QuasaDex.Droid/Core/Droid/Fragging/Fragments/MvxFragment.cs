@@ -56,5 +56,14 @@ namespace QuasaDex.Core.Droid.Fragging.Fragments
 
             return base.OnCreateView(inflater, container, savedInstanceState);
         }
+
+        /// <summary>
+        /// The view's bindings go with it; a view created again binds anew.
+        /// </summary>
+        public override void OnDestroyView()
+        {
+            base.OnDestroyView();
+            BindingContext.ClearAllBindings();
+        }
     }
 }
