@@ -148,7 +148,7 @@ namespace EvroDex.Core
 
             IsContinuouslyTransferringData = _deviceManagementSessionService.IsCyclicUploadStarted;
 
-            // Set only on iOS, where the password is entered on a separate screen. When this view
+            // Set only on iOS and Android, where the password is entered on a separate screen. When this view
             // reappears, the password is read from the data container under a one-time key, and
             // the pending level change is finished.
             if (_enteredPasswordKey != null)
@@ -431,7 +431,7 @@ namespace EvroDex.Core
                     {
                         await PerformUserLevelChange(newlySelectedIndex, string.Empty);
                     }
-                    else if (_deviceInfoService.Platform == NMPlatform.Ios)
+                    else if (_deviceInfoService.Platform == NMPlatform.Ios || _deviceInfoService.Platform == NMPlatform.Android)
                     {
                         var message = string.Format(NMResources.GetString("EnterPasswordViewModelPasswordHint"), _userLevelStrings[newlySelectedIndex]);
                         // A new GUID gives each password entry its own data-container key, so a

@@ -112,9 +112,9 @@ namespace EvroDex.Core
 		}
 
 		/// <summary>
-		/// Numeric types get their specified-value rules, booleans get basic options, and strings
-		/// get length and encoding. All other types yield null options. For strings, Encoding must
-		/// be set.
+		/// Numeric types get their specified-value rules, booleans and octet strings get basic
+		/// options, and strings get length and encoding. All other types yield null options. For
+		/// strings, Encoding must be set.
 		/// </summary>
 		VariableEditorConfigOptions GetEditorConfig(DatatypeDefinition datatypeDefinition)
 		{		
@@ -122,7 +122,7 @@ namespace EvroDex.Core
 			{
 				return new NumericalVariableEditorConfigOptions(datatypeDefinition.Datatype, datatypeDefinition.BitLength, datatypeDefinition.SpecifiedValues);
 			}
-			else if (datatypeDefinition.Datatype == Datatype.Boolean)
+			else if (datatypeDefinition.Datatype == Datatype.Boolean || datatypeDefinition.Datatype == Datatype.OctetString)
 			{
 				return new VariableEditorConfigOptions(datatypeDefinition.Datatype, datatypeDefinition.BitLength);
 			}

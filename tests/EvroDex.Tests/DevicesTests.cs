@@ -162,6 +162,31 @@ namespace EvroDex.Tests
         }
 
         [Fact]
+        public void SubMenuOfTheObserverMenusShowsTheValuesTheDeviceHoldsAndBackKeepsTheSession()
+        {
+            // The second switch threshold (index 87, sub-index 2): 25 instead of 20.
+            LoadDevices(device => device["parameters"]["87"]["2"] = "19");
+            try
+            {
+                Devices();
+                Phone.Do("row DevicesView_RecyclerView 0");
+                string subMenu = Phone.Do("tap Advanced");
+                Assert.StartsWith("== DeviceView \"Device\"  [up]", subMenu);
+                Assert.Contains("row 0: titleTextView: \"Advanced\"\n", subMenu);
+                Assert.Equal("25", Value(subMenu, "#2"));
+                Assert.Equal("true", Value(subMenu, "Active high"));
+
+                // Back pops the sub-menu only; the session goes on.
+                Assert.Equal("Observer", Value(Phone.Do("back"), "User level"));
+                Assert.True(Mvx.Resolve<IDeviceManagementSessionService>().IsSessionStarted);
+            }
+            finally
+            {
+                Restore();
+            }
+        }
+
+        [Fact]
         public void ProcessDataOnScreenMovesOnWithTheCycle()
         {
             try
