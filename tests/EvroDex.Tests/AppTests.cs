@@ -1,8 +1,10 @@
 using System.Globalization;
+using System.IO;
 using System.Text;
 using EvroDex.Core;
 using EvroDex.Shared;
 using EvroDex.UI.Droid;
+using Android.StandIn;
 using Android.Views;
 using Host;
 using MvvmCross.Core.ViewModels;
@@ -10,6 +12,7 @@ using MvvmCross.Droid.Views;
 using MvvmCross.Platform;
 using MvvmCross.Platform.Converters;
 using QuasaDex.Iodd;
+using QuasaDex.Iodd.Core;
 using QuasaDex.Misc.Core.Alerts;
 using Xunit;
 
@@ -25,6 +28,39 @@ namespace EvroDex.Tests
         public static Phone Phone
         {
             get { return _phone ?? (_phone = Phone.Start()); }
+        }
+
+        // A configuration as the app keeps it (LS-20 unless another product id is given), added through its own service.
+        public static DeviceTemplate AddConfiguration(string name, string deviceId = "66051", params StagedValueChangeModel[] values)
+        {
+            Assert.NotNull(Phone);
+            var template = new DeviceTemplate(name, deviceId);
+            foreach (var value in values) template.Values.Add(new DeviceTemplateVariableValue(value));
+            Mvx.Resolve<IDeviceTemplateProcessService>().AddDeviceTemplate(template).Wait();
+            return template;
+        }
+
+        // The configuration opened from My configurations.
+        public static string OpenConfiguration(string name)
+        {
+            Phone.Do("tab 0");
+            Phone.Do("tap segmentedControl/1");
+            return Phone.Do("tap " + name);
+        }
+
+        // A new LS-20 configuration with the given values, opened at the Maintenance level (parameters shown).
+        public static string OpenAtMaintenanceLevel(string name, params StagedValueChangeModel[] values)
+        {
+            AddConfiguration(name, "66051", values);
+            OpenConfiguration(name);
+            Phone.Do("row recyclerView 0");
+            return Phone.Do("item 1");
+        }
+
+        // The configurations file the app writes in its files folder.
+        public static string SavedConfigurationsFile()
+        {
+            return Path.Combine(Os.DataDirectory, "files", "device-templates.json");
         }
     }
 

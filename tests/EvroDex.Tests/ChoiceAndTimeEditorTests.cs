@@ -18,20 +18,6 @@ namespace EvroDex.Tests
             get { return StartedApp.Phone; }
         }
 
-        // A saved configuration of the LS-20 with the given values, opened at the maintenance level (parameters shown).
-        private static string Open(string name, params (string Reference, object Value)[] values)
-        {
-            Assert.NotNull(Phone);
-            var template = new DeviceTemplate(name, "66051");
-            foreach (var value in values) template.Values.Add(new DeviceTemplateVariableValue(new StagedValueChangeModel(value.Reference, value.Value)));
-            Mvx.Resolve<IDeviceTemplateProcessService>().AddDeviceTemplate(template).Wait();
-            Phone.Do("tab 0");
-            Phone.Do("tap segmentedControl/1");
-            Phone.Do("tap " + name);
-            Phone.Do("row recyclerView 0");
-            return Phone.Do("item 1");
-        }
-
         private static object Staged(string reference)
         {
             object value;
@@ -42,7 +28,7 @@ namespace EvroDex.Tests
         [Fact]
         public void BooleanEditorOffersTheCsddNamesPreselectsTheValueAndStagesTheChoice()
         {
-            Assert.Contains("titleTextView: \"Output logic\"  SubTitleTextView: \"Inverted\"", Open("Choice A", ("vvr:V_Invert(84)", true)));
+            Assert.Contains("titleTextView: \"Output logic\"  SubTitleTextView: \"Inverted\"", StartedApp.OpenAtMaintenanceLevel("Choice A", new StagedValueChangeModel("vvr:V_Invert(84)", true)));
             string editor = Phone.Do("tap Output logic");
             Assert.Contains("== EditBooleanValueView  (over ConfiguredProductView)\n-- dialog \"Output logic\"\n  item 0: [ ] \"Normal\"\n  item 1: [x] \"Inverted\"\n  Button \"Cancel\"\n  Button \"OK\"", editor);
             Assert.Contains("item 0: [x] \"Normal\"", Phone.Do("item 0"));
@@ -54,7 +40,7 @@ namespace EvroDex.Tests
         [Fact]
         public void DateTimeEditorTakesThePickersAndStagesTheValueInUtc()
         {
-            Open("When A");
+            StartedApp.OpenAtMaintenanceLevel("When A");
             Phone.Do("tap Advanced");
             string editor = Phone.Do("tap Commissioning date");
             Assert.Contains("-- dialog \"Commissioning date\"\n  TextView \"Date\"\n  DateButton: TextView", editor);
@@ -78,7 +64,7 @@ namespace EvroDex.Tests
         [Fact]
         public void DateTimeEditorRefusesSecondsAndMillisecondsOutOfBounds()
         {
-            Open("When B");
+            StartedApp.OpenAtMaintenanceLevel("When B");
             Phone.Do("tap Advanced");
             Phone.Do("tap Commissioning date");
             Assert.Contains("EditTextSeconds: EditText \"75\"\n  TextView \"Milliseconds\"\n  EditTextMilliseconds: EditText \"0\"\n  Button \"Cancel\"\n  Button \"OK\" (disabled)", Phone.Do("type EditTextSeconds 75"));
@@ -93,7 +79,7 @@ namespace EvroDex.Tests
         [Fact]
         public void TimeSpanEditorShowsTheSixFieldsAndStagesTheSpan()
         {
-            Assert.Contains("titleTextView: \"Switching delay\"  SubTitleTextView: \"+00:00:00.500\"", Open("Delay A"));
+            Assert.Contains("titleTextView: \"Switching delay\"  SubTitleTextView: \"+00:00:00.500\"", StartedApp.OpenAtMaintenanceLevel("Delay A"));
             string editor = Phone.Do("tap Switching delay");
             Assert.Contains("-- dialog \"Switching delay\"\n  TextView \"Years\"\n  EditTextYears: EditText \"0\"\n  TextView \"Days\"\n  EditTextDays: EditText \"0\"\n"
                 + "  TextView \"Hours\"\n  EditTextHours: EditText \"0\"\n  TextView \"Minutes\"\n  EditTextMinutes: EditText \"0\"\n"
@@ -110,7 +96,7 @@ namespace EvroDex.Tests
         [Fact]
         public void TimeSpanEditorRefusesASpanBeyondItsBounds()
         {
-            Open("Delay B");
+            StartedApp.OpenAtMaintenanceLevel("Delay B");
             Phone.Do("tap Switching delay");
             // 68 years and 364 days are each within their field, together beyond 2^31 seconds.
             Assert.Contains("Button \"OK\"\n", Phone.Do("type EditTextYears 68"));
@@ -125,7 +111,7 @@ namespace EvroDex.Tests
         [Fact]
         public void ReadOnlyEntryOpensWithOnlyClose()
         {
-            Open("Serial A");
+            StartedApp.OpenAtMaintenanceLevel("Serial A");
             string editor = Phone.Do("tap Serial number");
             Assert.Contains("-- dialog \"Serial number\"", editor);
             Assert.Contains("Button \"Close\"", editor);

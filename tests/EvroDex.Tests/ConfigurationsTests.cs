@@ -24,7 +24,7 @@ namespace EvroDex.Tests
 
         private static string SavedFile()
         {
-            return File.ReadAllText(Path.Combine(Os.DataDirectory, "files", "device-templates.json"));
+            return File.ReadAllText(StartedApp.SavedConfigurationsFile());
         }
 
         private static List<DeviceTemplate> Saved()
@@ -35,18 +35,7 @@ namespace EvroDex.Tests
         // A configuration as the app keeps it (LS-20 unless another product id is given), its application tag set.
         private static DeviceTemplate Add(string name, string tag = null, string deviceId = "66051")
         {
-            Assert.NotNull(Phone);
-            var template = new DeviceTemplate(name, deviceId);
-            if (tag != null) template.Values.Add(new DeviceTemplateVariableValue(new StagedValueChangeModel("vvr:V_Tag(24)", tag)));
-            Mvx.Resolve<IDeviceTemplateProcessService>().AddDeviceTemplate(template).Wait();
-            return template;
-        }
-
-        private static string Open(string name)
-        {
-            Phone.Do("tab 0");
-            Phone.Do("tap segmentedControl/1");
-            return Phone.Do("tap " + name);
+            return StartedApp.AddConfiguration(name, deviceId, tag == null ? new StagedValueChangeModel[0] : new[] { new StagedValueChangeModel("vvr:V_Tag(24)", tag) });
         }
 
         [Fact]
@@ -80,7 +69,7 @@ namespace EvroDex.Tests
             Assert.StartsWith("== RootView", Phone.Start().Screen());
             Assert.Contains("{\"ValueReferenceUniqueId\":\"vvr:V_Gain(83)\",\"Value\":{\"$type\":\"System.Single\",\"$value\":2.5}}", SavedFile());
             Assert.Equal(2.5f, Saved().Single(t => t.Name == "Tank A").Values.Single().Value);
-            Open("Tank A");
+            StartedApp.OpenConfiguration("Tank A");
             Phone.Do("row recyclerView 0");
             Assert.Contains("titleTextView: \"Gain\"  SubTitleTextView: \"2.50\"", Phone.Do("item 1"));
             Assert.StartsWith("== RootView", Phone.Do("up"));
@@ -90,7 +79,7 @@ namespace EvroDex.Tests
         public void DuplicatedSharedAndDeletedConfiguration()
         {
             var template = Add("Tank B", "B tag");
-            Open("Tank B");
+            StartedApp.OpenConfiguration("Tank B");
             Assert.Contains("-- dialog \"Save configuration\"", Phone.Do("tap Duplicate"));
             Phone.Do("type TextInput Tank B copy");
             Phone.Do("button Save");
@@ -116,7 +105,7 @@ namespace EvroDex.Tests
         public void DuplicateRefusesAnEmptyName()
         {
             Add("Tank G");
-            Open("Tank G");
+            StartedApp.OpenConfiguration("Tank G");
             Phone.Do("tap Duplicate");
             Assert.Contains("-- dialog \"Invalid name\"\n  TextView \"Please enter a name.\"", Phone.Do("button Save"));
             Phone.Do("button OK");
@@ -128,7 +117,7 @@ namespace EvroDex.Tests
         public void DeleteCancelledKeepsTheConfiguration()
         {
             Add("Tank H");
-            Open("Tank H");
+            StartedApp.OpenConfiguration("Tank H");
             Phone.Do("tap Delete");
             Assert.StartsWith("== ConfiguredProductView \"Tank H\"", Phone.Do("button Cancel"));
             Assert.Contains(Saved(), t => t.Name == "Tank H");
@@ -141,7 +130,7 @@ namespace EvroDex.Tests
             Add("Tank C");
             Add("Tank C source", "C tag");
             Add("Distance C", "other tag", "66052");
-            Assert.Contains("titleTextView: \"Application tag\"  SubTitleTextView: \"LS-20\"", Open("Tank C"));
+            Assert.Contains("titleTextView: \"Application tag\"  SubTitleTextView: \"LS-20\"", StartedApp.OpenConfiguration("Tank C"));
             string list = Phone.Do("tap Load from my configured products");
             Assert.StartsWith("== LoadFromView \"Load from\"  [up]", list);
             Assert.Contains("titleTextView: \"Tank C source\"", list);
@@ -162,7 +151,7 @@ namespace EvroDex.Tests
             var template = Add("Distance I", null, "66052");
             var processes = Mvx.Resolve<IDeviceTemplateProcessService>();
             foreach (var other in processes.GetAllDeviceTemplates().Where(t => t.DeviceId == "66052" && t.Id != template.Id)) processes.DeleteDeviceTemplate(other).Wait();
-            Open("Distance I");
+            StartedApp.OpenConfiguration("Distance I");
             string list = Phone.Do("tap Load from my configured products");
             Assert.Contains("TextView \"There are no configurations for this product.\"", list);
             Assert.Contains("myConfiguredProductsList: MvxRecyclerView (gone)", list);

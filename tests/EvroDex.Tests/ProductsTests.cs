@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using Android.StandIn;
 using Host;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -21,7 +20,7 @@ namespace EvroDex.Tests
         // The configurations the app saved, as written in its files folder.
         private static JArray SavedConfigurations()
         {
-            var file = Path.Combine(Os.DataDirectory, "files", "device-templates.json");
+            var file = StartedApp.SavedConfigurationsFile();
             return File.Exists(file) ? JArray.Parse(File.ReadAllText(file)) : new JArray();
         }
 

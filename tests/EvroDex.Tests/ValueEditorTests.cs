@@ -18,24 +18,10 @@ namespace EvroDex.Tests
             get { return StartedApp.Phone; }
         }
 
-        // A saved configuration of LS-20 (with the given staged value), opened at the Maintenance level.
-        private static string Open(string name, StagedValueChangeModel value = null)
-        {
-            Assert.NotNull(Phone);
-            var template = new DeviceTemplate(name, "66051");
-            if (value != null) template.Values.Add(new DeviceTemplateVariableValue(value));
-            Mvx.Resolve<IDeviceTemplateProcessService>().AddDeviceTemplate(template).Wait();
-            Phone.Do("tab 0");
-            Phone.Do("tap segmentedControl/1");
-            Phone.Do("tap " + name);
-            Phone.Do("row recyclerView 0");
-            return Phone.Do("item 1");
-        }
-
         [Fact]
         public void RangeEditorStagesAValueWithinItsBounds()
         {
-            Open("Values A");
+            StartedApp.OpenAtMaintenanceLevel("Values A");
             string editor = Phone.Do("tap Measuring range");
             Assert.Contains("-- dialog \"Measuring range\"\n  rangeValueDescription: TextView \"Enter a value from 10 mm to 1000 mm.\"", editor);
             // The current value in its display format; the field's filter takes the unit's letters.
@@ -48,7 +34,7 @@ namespace EvroDex.Tests
         [Fact]
         public void RangeEditorRefusesAValueOutOfRangeOrUnparsable()
         {
-            Open("Values B");
+            StartedApp.OpenAtMaintenanceLevel("Values B");
             Phone.Do("tap Measuring range");
             Assert.Contains("EditText \"1001\"\n  Button \"Cancel\"\n  Button \"OK\" (disabled)", Phone.Do("type RangeValue_EditText 1001"));
             Assert.Contains("EditText \"5 m\"\n  Button \"Cancel\"\n  Button \"OK\" (disabled)", Phone.Do("type RangeValue_EditText 5 m"));
@@ -61,7 +47,7 @@ namespace EvroDex.Tests
         [Fact]
         public void ListEditorStagesASingleValueOrLeadsToTheRangeEditor()
         {
-            Open("Values C");
+            StartedApp.OpenAtMaintenanceLevel("Values C");
             Assert.Contains("-- dialog \"Operating mode\"\n  item 0: [ ] \"Off\"\n  item 1: [x] \"Automatic\"\n  item 2: [ ] \"Manual\"", Phone.Do("tap Operating mode"));
             Phone.Do("item 2");
             Assert.Contains("titleTextView: \"Operating mode\"  SubTitleTextView: \"Manual\"", Phone.Do("button OK"));
@@ -85,7 +71,7 @@ namespace EvroDex.Tests
         [Fact]
         public void TextEditorStagesTheText()
         {
-            Open("Values D");
+            StartedApp.OpenAtMaintenanceLevel("Values D");
             Assert.Contains("-- dialog \"Application tag\"\n  EditText: EditText \"LS-20\"", Phone.Do("tap Application tag"));
             Phone.Do("type EditText Tank D");
             Assert.Contains("titleTextView: \"Application tag\"  SubTitleTextView: \"Tank D\"", Phone.Do("button OK"));
@@ -95,7 +81,7 @@ namespace EvroDex.Tests
         [Fact]
         public void TextEditorRefusesMoreBytesThanTheFixedLength()
         {
-            Open("Values E");
+            StartedApp.OpenAtMaintenanceLevel("Values E");
             Phone.Do("tap Application tag");
             Assert.Contains("EditText: EditText \"0123456789abcdef\"", Phone.Do("type EditText 0123456789abcdefgh"));
             // In UTF-8 "ä" takes two bytes: a 17th byte.
@@ -107,7 +93,7 @@ namespace EvroDex.Tests
         [Fact]
         public void HexEditorStagesOneByteAFieldBlanksAsZero()
         {
-            Open("Values F");
+            StartedApp.OpenAtMaintenanceLevel("Values F");
             string editor = Phone.Do("tap Station address");
             Assert.Contains("-- dialog \"Station address\"\n  Items: MvxRecyclerView, 4 rows\n    row 0: \"001\"  \"0x\"  HexValueEditText: \"00\"\n"
                 + "    row 1: \"002\"  \"0x\"  HexValueEditText: \"00\"\n    row 2: \"003\"  \"0x\"  HexValueEditText: \"00\"\n    row 3: \"004\"  \"0x\"  HexValueEditText: \"01\"", editor);
@@ -123,7 +109,7 @@ namespace EvroDex.Tests
         public void HexEditorRefusesWhatIsNoHexByte()
         {
             // A configuration whose first byte is no hex (as a hand-edited shared file may hold).
-            Open("Values G", new StagedValueChangeModel("vvr:V_Address(25)", new List<string> { "0G", "00", "00", "01" }));
+            StartedApp.OpenAtMaintenanceLevel("Values G", new StagedValueChangeModel("vvr:V_Address(25)", new List<string> { "0G", "00", "00", "01" }));
             Assert.Contains("HexValueEditText: \"0G\"", Phone.Do("tap Station address"));
             Assert.Contains("Button \"OK\" (disabled)", Phone.Screen());
             // Typed keys that are no hex digits are not taken.
