@@ -6,16 +6,12 @@ namespace QuasaDex.Iodd.Serialization
 {
     /// <summary>
     /// Reads a CSDD file into a <see cref="CtxDevice"/> on a worker thread; a null stream (a file
-    /// that does not exist) gives null.
+    /// that does not exist) fails there, as a load failure.
     /// </summary>
     public class NMCsddSerializationService : INMCsddSerializationService
     {
         public Task<ICtxDevice> DeserializeIoDeviceFromCsddXml(Stream stream)
         {
-            if (stream == null)
-            {
-                return Task.FromResult<ICtxDevice>(null);
-            }
 
             return Task.Run(() =>
             {
