@@ -118,6 +118,7 @@ namespace EvroDex.Core
                 _keyValueRepositoryService.Clear();
                 UserLevel = UserLevel.Observer;
                 _bcpClient = null;
+                _expectDeviceDisconnection = false;
                 _ctxDevice = null;
                 _bcpDevice.DeviceDisconnected -= OnDeviceDisconnected;
                 _bcpDevice = null;
@@ -1058,7 +1059,6 @@ namespace EvroDex.Core
         {
             if (_bcpClient != null && !_expectDeviceDisconnection)
             {
-                _expectDeviceDisconnection = false;
                 _mainThreadDispatcher.RequestMainThreadAction(() => DeviceDisconnectedUnexpectedly_OnMainThread?.Invoke(this, EventArgs.Empty));
             }
         }

@@ -498,7 +498,8 @@ namespace Android.StandIn
         public string Address { get; }
         public int Rssi { get; }
         public bool IsConnected => link != null;
-        // What the device holds at an index (its sub-indices in order), as written or, with saved, as last saved.
+        // Its pending events; what it holds at an index (its sub-indices in order), as written or, with saved, as last saved.
+        public IReadOnlyList<byte[]> Events => events;
         public byte[] Stored(int index, bool saved = false) => (saved ? this.saved : parameters)[index].Values.SelectMany(bytes => bytes).ToArray();
 
         // Going out of range ends the connection; scans report the device found or lost.

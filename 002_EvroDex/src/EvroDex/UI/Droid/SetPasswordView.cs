@@ -42,7 +42,7 @@ namespace EvroDex.UI.Droid
 
             // Ties the view model's validation message to the action above, so each change to the
             // message updates the field error.
-            set.Bind(textInputLayoutErrorTextAction).For(nameof(textInputLayoutErrorTextAction.Target)).To(vm => vm.PasswordValidationResultMessage);
+            set.Bind(textInputLayoutErrorTextAction).For("Object").To(vm => vm.PasswordValidationResultMessage);
 
             // Without Apply, none of the bindings in the set take effect.
             set.Apply();
