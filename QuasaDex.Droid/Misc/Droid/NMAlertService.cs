@@ -8,7 +8,7 @@ namespace QuasaDex.Misc.Droid
 {
     /// <summary>
     /// Default Android alert service: plain AlertDialogs on the top activity. The dialogs are not
-    /// cancelable, so they close only through a button or an item and one callback pair always runs.
+    /// cancelable, so they close only through a button and one callback pair always runs.
     /// </summary>
     public class NMAlertService : NMMainThreadDispatchingAlertService
     {
@@ -28,25 +28,6 @@ namespace QuasaDex.Misc.Droid
                 .SetPositiveButton(buttonTextConfirm, (s, e) => { onConfirm?.Invoke(); onDismissedWithConfirm?.Invoke(); })
                 .SetNegativeButton(buttonTextDecline, (s, e) => { onDecline?.Invoke(); onDismissedWithDecline?.Invoke(); })
                 .Create().Show();
-        }
-
-        protected override void ShowMultiOptionAlertOnMainThread(string title, string[] buttonTexts,
-            string buttonTextDecline, Action<int> onConfirm, Action onDecline,
-            Action<int> onDismissedWithConfirm = null, Action onDismissedWithDecline = null)
-        {
-            CreateBuilder(title)?
-                .SetItems(buttonTexts, (s, e) => { onConfirm?.Invoke(e.Which); onDismissedWithConfirm?.Invoke(e.Which); })
-                .SetNegativeButton(buttonTextDecline, (s, e) => { onDecline?.Invoke(); onDismissedWithDecline?.Invoke(); })
-                .Create().Show();
-        }
-
-        protected override void ShowMultiOptionAlertOnMainThread(string title, string message, string[] buttonTexts,
-            string buttonTextDecline, Action<int> onConfirm, Action onDecline,
-            Action<int> onDismissedWithConfirm = null, Action onDismissedWithDecline = null,
-            string continueButtonText = "OK", string choiceDialogTitle = null)
-        {
-            ShowInfoAlertOnMainThread(title, message, continueButtonText, null, () => ShowMultiOptionAlertOnMainThread(
-                choiceDialogTitle, buttonTexts, buttonTextDecline, onConfirm, onDecline, onDismissedWithConfirm, onDismissedWithDecline));
         }
 
         /// <summary>

@@ -50,19 +50,26 @@ namespace QuasaDex.Misc.Core.Alerts.Contracts
             Action onDismissedWithConfirm, Action onDismissedWithDecline);
 
         /// <summary>
-        /// Shows a list of choices; the callbacks get the zero-based index of the chosen one.
+        /// Shows a list of choices; the callbacks get the zero-based index of the chosen one. No
+        /// member of INMAlertService asks for it: a platform service may offer it to its own callers.
         /// </summary>
-        protected abstract void ShowMultiOptionAlertOnMainThread(string title, string[] buttonTexts,
+        protected virtual void ShowMultiOptionAlertOnMainThread(string title, string[] buttonTexts,
             string buttonTextDecline, Action<int> onConfirm, Action onDecline,
-            Action<int> onDismissedWithConfirm = null, Action onDismissedWithDecline = null);
+            Action<int> onDismissedWithConfirm = null, Action onDismissedWithDecline = null)
+        {
+            throw new NotSupportedException();
+        }
 
         /// <summary>
-        /// Shows the message first and the list of choices once it has been confirmed.
+        /// Shows the message first and the list of choices once it has been confirmed; as above.
         /// </summary>
-        protected abstract void ShowMultiOptionAlertOnMainThread(string title, string message, string[] buttonTexts,
+        protected virtual void ShowMultiOptionAlertOnMainThread(string title, string message, string[] buttonTexts,
             string buttonTextDecline, Action<int> onConfirm, Action onDecline,
             Action<int> onDismissedWithConfirm = null, Action onDismissedWithDecline = null,
-            string continueButtonText = "OK", string choiceDialogTitle = null);
+            string continueButtonText = "OK", string choiceDialogTitle = null)
+        {
+            throw new NotSupportedException();
+        }
 
         private static void RunOnMainThread(Action action)
         {
