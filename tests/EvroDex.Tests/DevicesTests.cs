@@ -31,6 +31,7 @@ namespace EvroDex.Tests
         // (LS-20 Tank 1) with its file changed by one edit.
         private static void LoadDevices(params Action<JsonObject>[] edits)
         {
+            Assert.NotNull(Phone);
             string folder = Path.Combine(Path.GetTempPath(), "evrodex-devices-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             for (int i = 0; i < edits.Length; i++)
@@ -198,6 +199,38 @@ namespace EvroDex.Tests
             }
             finally
             {
+                Restore();
+            }
+        }
+
+        [Fact]
+        public void DeviceWhoseProductHasNoCsddIsRefusedBeforeItConnects()
+        {
+            // A DS-10 in range while the app's assets lack the DS-10 description.
+            LoadDevices(device => { device["name"] = "DS-10 Bay 3"; device["deviceId"] = 66052; });
+            string assets = Os.AssetsDirectory;
+            string copy = Path.Combine(Path.GetTempPath(), "evrodex-assets-" + Guid.NewGuid().ToString("N"));
+            foreach (string file in Directory.GetFiles(assets, "*", SearchOption.AllDirectories).Where(file => !file.Contains("DS-10")))
+            {
+                string target = Path.Combine(copy, Path.GetRelativePath(assets, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+            }
+            Os.AssetsDirectory = copy;
+            try
+            {
+                Devices();
+                string refused = Phone.Do("row DevicesView_RecyclerView 0");
+                Assert.Contains("-- dialog \"Error\"\n  TextView \"Something went wrong. Please try again.\"", refused);
+
+                Assert.Contains("titleTextView: \"DS-10 Bay 3\"", Phone.Do("button OK"));
+                Assert.False(Mvx.Resolve<IDeviceManagementSessionService>().IsSessionStarted);
+                Assert.False(Os.BluetoothDevices.Single().IsConnected);
+            }
+            finally
+            {
+                Os.AssetsDirectory = assets;
+                Directory.Delete(copy, true);
                 Restore();
             }
         }
