@@ -72,8 +72,7 @@ namespace MvvmCross.Binding.Bindings
             set
             {
                 _dataContext = value;
-                Subscribe();
-                UpdateTarget();
+                UpdateTarget(Subscribe(out var source), source);
             }
         }
 
@@ -90,29 +89,31 @@ namespace MvvmCross.Binding.Bindings
             _unsubscribes.Clear();
         }
 
-        private void Subscribe()
+        /// <summary>
+        /// Reads the path, following each object along it that notifies property changes (unless one-time); the value
+        /// at its end, false when it cannot be read that far.
+        /// </summary>
+        private bool Subscribe(out object value)
         {
             Unsubscribe();
-            var source = _dataContext;
-            for (var i = 0; _mode != MvxBindingMode.OneTime && i < _path.Length && source != null; i++)
+            value = _dataContext;
+            for (var i = 0; i < _path.Length; i++)
             {
-                if (source is INotifyPropertyChanged notifying)
+                if (_mode != MvxBindingMode.OneTime && value is INotifyPropertyChanged notifying)
                 {
                     var name = _path[i];
                     PropertyChangedEventHandler handler = (sender, e) =>
                     {
                         if (string.IsNullOrEmpty(e.PropertyName) || e.PropertyName == name)
-                        {
-                            Subscribe();
-                            UpdateTarget();
-                        }
+                            UpdateTarget(Subscribe(out var source), source);
                     };
                     notifying.PropertyChanged += handler;
                     _unsubscribes.Add(() => notifying.PropertyChanged -= handler);
                 }
-                if (!TryRead(source, _path[i], out source))
-                    break;
+                if (!TryRead(value, _path[i], out value))
+                    return false;
             }
+            return true;
         }
 
         /// <summary>The value after the first count steps of the path; false when it cannot be read that far.</summary>
@@ -150,14 +151,14 @@ namespace MvvmCross.Binding.Bindings
             return true;
         }
 
-        /// <summary>Errors are logged and the binding goes on, as in MvvmCross.</summary>
-        private void UpdateTarget()
+        /// <summary>The path's value (read says whether it could be read) through the converter; errors are logged and the binding goes on, as in MvvmCross.</summary>
+        private void UpdateTarget(bool read, object source)
         {
             _updatingTarget = true;
             try
             {
                 object value = null;
-                if (TryReadPath(_path.Length, out var source))
+                if (read)
                     value = _description.Converter == null ? source : _description.Converter.Convert(source, _target.TargetType, _description.ConverterParameter, CultureInfo.CurrentUICulture);
                 _target.SetValue(MakeSafeValue(_target.TargetType, value));
             }
