@@ -11,7 +11,6 @@ namespace QuasaDex.Core.Droid
     public class NMRequestBasedSupportFragmentPagerAdapter : FragmentPagerAdapter
     {
         private readonly List<Fragment> _fragments = new List<Fragment>();
-        private readonly List<string> _titles = new List<string>();
 
         public NMRequestBasedSupportFragmentPagerAdapter(FragmentManager fragmentManager)
             : base(fragmentManager)
@@ -20,10 +19,12 @@ namespace QuasaDex.Core.Droid
 
         public override int Count => _fragments.Count;
 
+        /// <summary>
+        /// Pages have no title; the title is not used.
+        /// </summary>
         public void AddPageForRequest(MvxViewModelRequest request, Fragment fragment, string title = null)
         {
             _fragments.Add(fragment);
-            _titles.Add(title);
 
             NotifyDataSetChanged();
         }
@@ -31,14 +32,6 @@ namespace QuasaDex.Core.Droid
         public override Fragment GetItem(int position)
         {
             return _fragments[position];
-        }
-
-        /// <summary>
-        /// A page added without a title has none.
-        /// </summary>
-        public override Java.Lang.ICharSequence GetPageTitleFormatted(int position)
-        {
-            return _titles[position] == null ? null : new Java.Lang.String(_titles[position]);
         }
     }
 }

@@ -14,12 +14,20 @@ namespace QuasaDex.Core.Droid
     /// </summary>
     public abstract class NMSectionedRecyclerViewAdapter<TSection> : NMBaseRecyclerViewAdapter
     {
+        private enum Part
+        {
+            Header,
+            Row,
+            Footer
+        }
+
         /// <summary>
-        /// A row that follows its section's items: Row is -1 for a header, Items.Count for a footer.
+        /// A section's header, one of its rows, or its footer.
         /// </summary>
         private struct Element
         {
             public int Section;
+            public Part Part;
             public int Row;
         }
 
@@ -43,17 +51,15 @@ namespace QuasaDex.Core.Droid
         {
             var element = Elements()[position];
 
-            if (element.Row < 0)
+            switch (element.Part)
             {
-                return GetItemForSectionHeader(element.Section);
+                case Part.Header:
+                    return GetItemForSectionHeader(element.Section);
+                case Part.Row:
+                    return GetItemForSectionAndRow(element.Section, element.Row);
+                default:
+                    return GetItemForSectionFooter(element.Section);
             }
-
-            if (element.Row < SectionItems(element.Section).Count)
-            {
-                return GetItemForSectionAndRow(element.Section, element.Row);
-            }
-
-            return GetItemForSectionFooter(element.Section);
         }
 
         public override int GetItemViewType(int position)
@@ -66,7 +72,7 @@ namespace QuasaDex.Core.Droid
             base.OnBindViewHolder(holder, position);
 
             var element = Elements()[position];
-            if (element.Row >= 0 && element.Row < SectionItems(element.Section).Count)
+            if (element.Part == Part.Row)
             {
                 OnPostBindViewHolderForSectionAndRow(element.Section, element.Row, GetItem(position), holder);
             }
@@ -108,7 +114,7 @@ namespace QuasaDex.Core.Droid
 
         #region Private
 
-        private IList<object> Sections => ItemsSource?.Cast<object>().ToList() ?? new List<object>();
+        private IEnumerable<object> Sections => ItemsSource?.Cast<object>() ?? Enumerable.Empty<object>();
 
         /// <summary>
         /// The section's Header, Items and Footer are read late-bound, as they are typed by the
@@ -116,7 +122,7 @@ namespace QuasaDex.Core.Droid
         /// </summary>
         private dynamic Section(int section)
         {
-            return Sections[section];
+            return Sections.ElementAt(section);
         }
 
         private IList SectionItems(int section)
@@ -127,26 +133,28 @@ namespace QuasaDex.Core.Droid
         private List<Element> Elements()
         {
             var elements = new List<Element>();
-            int sectionCount = Sections.Count;
+            int section = 0;
 
-            for (int section = 0; section < sectionCount; section++)
+            foreach (dynamic each in Sections)
             {
-                int rowCount = SectionItems(section).Count;
+                int rowCount = ((IList)each.Items).Count;
 
                 if (GetItemForSectionHeader(section) != null)
                 {
-                    AddIfShown(elements, new Element { Section = section, Row = -1 });
+                    AddIfShown(elements, new Element { Section = section, Part = Part.Header });
                 }
 
                 for (int row = 0; row < rowCount; row++)
                 {
-                    AddIfShown(elements, new Element { Section = section, Row = row });
+                    AddIfShown(elements, new Element { Section = section, Part = Part.Row, Row = row });
                 }
 
                 if (GetItemForSectionFooter(section) != null)
                 {
-                    AddIfShown(elements, new Element { Section = section, Row = rowCount });
+                    AddIfShown(elements, new Element { Section = section, Part = Part.Footer });
                 }
+
+                section++;
             }
 
             return elements;
@@ -162,24 +170,22 @@ namespace QuasaDex.Core.Droid
 
         private int ViewTypeFor(Element element)
         {
-            if (element.Row < 0)
+            switch (element.Part)
             {
-                return GetItemViewTypeForSectionHeader(element.Section);
+                case Part.Header:
+                    return GetItemViewTypeForSectionHeader(element.Section);
+                case Part.Row:
+                    return GetItemViewTypeForSectionAndRow(element.Section, element.Row);
+                default:
+                    return GetItemViewTypeForSectionFooter(element.Section);
             }
-
-            if (element.Row < SectionItems(element.Section).Count)
-            {
-                return GetItemViewTypeForSectionAndRow(element.Section, element.Row);
-            }
-
-            return GetItemViewTypeForSectionFooter(element.Section);
         }
 
         private void FollowSectionItems(bool follow)
         {
-            for (int section = 0; section < Sections.Count; section++)
+            foreach (dynamic section in Sections)
             {
-                var items = SectionItems(section) as INotifyCollectionChanged;
+                var items = (IList)section.Items as INotifyCollectionChanged;
                 if (items == null)
                 {
                     continue;
