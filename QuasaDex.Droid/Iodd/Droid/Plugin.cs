@@ -16,7 +16,6 @@ namespace QuasaDex.Iodd.Droid
         {
             Mvx.LazyConstructAndRegisterSingleton<INMCsddFileStreamService, NMCsddFileStreamService>();
             Mvx.LazyConstructAndRegisterSingleton<INMCsddSerializationService, NMCsddSerializationService>();
-            Mvx.LazyConstructAndRegisterSingleton<INMIoddSerializationService, NMIoddSerializationService>();
             Mvx.LazyConstructAndRegisterSingleton<INMCsddStandardService, NMCsddStandardService>();
             Mvx.LazyConstructAndRegisterSingleton<INMTextResolvingService, NMTextResolvingService>();
             Mvx.LazyConstructAndRegisterSingleton<INMCsddDatatypeQueryService, NMCsddDatatypeQueryService>();
