@@ -4,7 +4,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Android.Content;
 using Android.Content.PM;
 using Android.Content.Res;
@@ -125,7 +124,7 @@ namespace Android.App
         {
             this.record = record;
             Intent = record.Intent;
-            var (floating, translucent) = Resources.Package.WindowFlags(record.type.GetCustomAttribute<ActivityAttribute>().Theme);
+            var (floating, translucent) = record.windowFlags;
             Window.WindowStyle.values[4] = floating;      // R.styleable.Window_windowIsFloating
             Window.WindowStyle.values[5] = translucent;   // R.styleable.Window_windowIsTranslucent
         }
@@ -185,7 +184,7 @@ namespace Android.App
             state = Destroyed;
             OnDestroy();
             Window.Detach();
-            foreach (var dialog in Os.Dialogs.Where(d => d.Context == this).ToList()) dialog.Remove();
+            foreach (var dialog in Os.DialogsOf(record)) dialog.Remove();
         }
 
         internal void DispatchActivityResult(int requestCode, Result resultCode, Intent data) => OnActivityResult(requestCode, resultCode, data);
@@ -436,11 +435,8 @@ namespace Android.App
 
     public class TimePickerDialog : Dialog
     {
-        internal readonly bool is24HourView;
-
         public TimePickerDialog(Context context, IOnTimeSetListener listener, int hourOfDay, int minute, bool is24HourView) : base(context)
         {
-            this.is24HourView = is24HourView;
             var picker = new TimePicker(context) { hour = hourOfDay, minute = minute };
             content = picker;
             buttonTexts[0] = "OK";

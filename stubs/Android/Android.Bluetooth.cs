@@ -500,7 +500,7 @@ namespace Android.StandIn
         public bool IsConnected => link != null;
         // Its pending events; what it holds at an index (its sub-indices in order), as written or, with saved, as last saved.
         public IReadOnlyList<byte[]> Events => events;
-        public byte[] Stored(int index, bool saved = false) => (saved ? this.saved : parameters)[index].Values.SelectMany(bytes => bytes).ToArray();
+        public byte[] Stored(int index, bool saved = false) => WholeIndex((saved ? this.saved : parameters)[index]);
 
         // Going out of range ends the connection; scans report the device found or lost.
         public bool InRange
@@ -594,7 +594,7 @@ namespace Android.StandIn
 
         // Replies start with the index (and sub-index); a value follows with its bit length, an error with its code.
         byte[] GetIndex(int index) => parameters.TryGetValue(index, out var subIndices)
-            ? Reply(index, -1, Value(subIndices.Values.SelectMany(bytes => bytes).ToArray()))
+            ? Reply(index, -1, Value(WholeIndex(subIndices)))
             : Reply(index, -1, Word(IndexNotAvailable));
 
         byte[] GetSubIndex(int index, int subIndex) => !parameters.TryGetValue(index, out var subIndices) ? Reply(index, subIndex, Word(IndexNotAvailable))
@@ -716,6 +716,7 @@ namespace Android.StandIn
 
         static byte[] Value(byte[] value) => Word(value.Length * 8).Concat(value).ToArray();
         static byte[] Word(int value) => new[] { (byte)(value >> 8), (byte)value };
+        static byte[] WholeIndex(SortedDictionary<int, byte[]> subIndices) => subIndices.Values.SelectMany(bytes => bytes).ToArray();
         static byte[] Hex(JsonElement element) => Convert.FromHexString(element.GetString());
 
         // A string field without its zero padding.

@@ -1,7 +1,8 @@
 // Stand-in for Mono.Android (Android.Content, Android.Content.PM, Android.Content.Res): only the members EvroDex calls.
-// The package (name, assets, resources, data directory) is the one Android.StandIn.Os names. Resources are the app's
-// res folder: the ids are the designer's (the app's Resource class), a name it lacks gets the next free id of its
-// type, as aapt would give; values come from values/*.xml (and values-<language>/ over them for the UI culture).
+// The package (name, version name, assets, resources, data directory) is the one Android.StandIn.Os names. Resources
+// are the app's res folder: the ids are the designer's (the app's Resource class), a name it lacks gets the next free
+// id of its type, as aapt would give; values come from values/*.xml (and values-<language>/ over them for the UI
+// culture).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -272,14 +273,10 @@ namespace Android.Content.PM
         internal static readonly PackageManager Package = new PackageManager();
         PackageManager() { }
 
-        // The version name is the manifest's (AndroidManifest.xml beside the assets, as 002_EvroDex holds them), or
-        // Os.VersionName while there is no manifest.
         public PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags)
         {
             if (packageName != Os.PackageName) throw new NameNotFoundException(packageName);
-            var manifest = Path.Combine(Os.AssetsDirectory, "..", "AndroidManifest.xml");
-            XNamespace android = "http://schemas.android.com/apk/res/android";
-            return new PackageInfo { VersionName = File.Exists(manifest) ? (string)XDocument.Load(manifest).Root.Attribute(android + "versionName") : Os.VersionName };
+            return new PackageInfo { VersionName = Os.VersionName };
         }
 
         public class NameNotFoundException : Exception
@@ -316,6 +313,7 @@ namespace Android.Content.Res
         readonly Dictionary<int, (string Type, string Text)> texts = new Dictionary<int, (string, string)>();   // as values/ writes them
         readonly Dictionary<int, object> values = new Dictionary<int, object>();
         readonly Dictionary<string, XElement> styles = new Dictionary<string, XElement>();
+        readonly Dictionary<int, string> files = new Dictionary<int, string>();   // of the unqualified folders (layout/, menu/ ...)
 
         Resources() { }
 
@@ -415,9 +413,9 @@ namespace Android.Content.Res
         internal string FileOf(int id, string type)
         {
             var name = NameOf(id);
-            var folder = Path.Combine(Os.ResourcesDirectory, type);
-            var file = name != null && name.StartsWith(type + "/") && Directory.Exists(folder)
-                ? Directory.GetFiles(folder).FirstOrDefault(f => string.Equals(type + "/" + Path.GetFileNameWithoutExtension(f), name, StringComparison.OrdinalIgnoreCase)) : null;
+            string file = null;
+            if (name != null && name.StartsWith(type + "/"))
+                lock (sync) files.TryGetValue(id, out file);
             return file ?? throw new NotFoundException("Resource ID #0x" + id.ToString("x") + (name == null ? "" : " (" + name + "): no file " + name + ".xml"));
         }
 
@@ -441,8 +439,9 @@ namespace Android.Content.Res
         }
 
         // Loaded once: the designer's ids (the nested classes of the app's Resource class), then the res folder:
-        // each file names a resource of its folder's type, "@+id/" in any XML names an id, values/ files (and
-        // values-<qualifiers>/ that suit the phone: the UI language, Android 9) name theirs, in that order.
+        // each file names a resource of its folder's type (the files of unqualified folders are kept by id), "@+id/"
+        // in any XML names an id, values/ files (and values-<qualifiers>/ that suit the phone: the UI language,
+        // Android 9) name theirs, in that order.
         Dictionary<string, int> Ids()
         {
             if (ids != null) return ids;
@@ -458,7 +457,11 @@ namespace Android.Content.Res
                 string type = qualifiers[0];
                 foreach (var file in Directory.GetFiles(folder))
                 {
-                    if (type != "values") Id(type + "/" + Path.GetFileNameWithoutExtension(file), true);
+                    if (type != "values")
+                    {
+                        int id = Id(type + "/" + Path.GetFileNameWithoutExtension(file), true);
+                        if (qualifiers.Length == 1) files[id] = file;
+                    }
                     if (Path.GetExtension(file) != ".xml") continue;
                     var document = XDocument.Load(file);
                     foreach (Match match in Regex.Matches(document.ToString(), @"@\+id/([\w.]+)")) Id("id/" + match.Groups[1].Value);

@@ -225,17 +225,15 @@ namespace Android.Views
     {
         internal readonly IBinder token = new Android.OS.Binder();
         internal readonly FrameLayout decor;
-        internal WindowManagerFlags flags;
-        internal SoftInput softInputMode;
 
         internal Window(Context context) { decor = new FrameLayout(context); }
 
         // The window's theme attributes (R.styleable.Window indexes) that the activity's theme sets.
         public TypedArray WindowStyle { get; } = new TypedArray();
 
-        public void AddFlags(WindowManagerFlags flags) => this.flags |= flags;
-        public void ClearFlags(WindowManagerFlags flags) => this.flags &= ~flags;
-        public void SetSoftInputMode(SoftInput mode) => softInputMode = mode;
+        public void AddFlags(WindowManagerFlags flags) { }
+        public void ClearFlags(WindowManagerFlags flags) { }
+        public void SetSoftInputMode(SoftInput mode) { }
 
         internal void SetContent(View view)
         {
@@ -307,6 +305,7 @@ namespace Android.Views
     {
         static readonly string[] Prefixes = { "android.widget.", "android.webkit.", "android.app." };
         static Dictionary<string, Type> viewTypes;
+        static readonly Dictionary<string, XElement> layouts = new Dictionary<string, XElement>();   // by file, parsed once (inflating only reads them)
         readonly List<IFactory> factories;
         bool factorySet;
 
@@ -350,7 +349,9 @@ namespace Android.Views
         public virtual View Inflate(int resource, ViewGroup root, bool attachToRoot)
         {
             var file = Context.Resources.FileOf(resource, "layout");
-            var element = XDocument.Load(file, LoadOptions.SetLineInfo).Root;
+            XElement element;
+            lock (layouts)
+                if (!layouts.TryGetValue(file, out element)) layouts[file] = element = XDocument.Load(file, LoadOptions.SetLineInfo).Root;
             if (element.Name.LocalName == "merge")
             {
                 if (root == null || !attachToRoot) throw new InflateException("<merge /> can be used only with a valid ViewGroup root and attachToRoot=true");

@@ -24,7 +24,6 @@ namespace Android.Widget
         static readonly ISpanned NoText = new SpannableString("");
         string text = "";
         IInputFilter[] filters = new IInputFilter[0];
-        internal Color? textColor;
 
         // Reads android:text and android:hint (a @string or the text as written) and android:inputType.
         public TextView(Context context, IAttributeSet attrs = null) : base(context, attrs)
@@ -60,7 +59,7 @@ namespace Android.Widget
         }
 
         public void SetFilters(IInputFilter[] filters) => this.filters = filters;
-        public void SetTextColor(Color color) => textColor = color;
+        public void SetTextColor(Color color) { }
 
         // The keyboard's edit: text[start, end) replaced by the input, which the input filters see against the
         // text it goes into (Android's Editable.replace); then the text watchers.
@@ -214,12 +213,11 @@ namespace Android.Webkit
 
     public class WebSettings : Java.Lang.Object
     {
-        internal bool supportZoom = true;
         internal WebSettings() { }
         public bool BuiltInZoomControls { get; set; }
         public bool JavaScriptCanOpenWindowsAutomatically { get; set; }
         public bool JavaScriptEnabled { get; set; }
-        public void SetSupportZoom(bool support) => supportZoom = support;
+        public void SetSupportZoom(bool support) { }
     }
 
     public class WebViewClient : Java.Lang.Object

@@ -17,12 +17,11 @@ namespace Java.Interop
     }
 
     // The stand-in's own: the argument list of a call, from the generated code's JniArgumentValue* (or null, also
-    // in code that is not unsafe).
+    // in code that is not unsafe); the values are not kept, as no call reaches Java.
     public sealed unsafe class JniArguments
     {
-        internal readonly JniArgumentValue* values;
-        JniArguments(JniArgumentValue* values) { this.values = values; }
-        public static implicit operator JniArguments(JniArgumentValue* values) => new JniArguments(values);
+        JniArguments() { }
+        public static implicit operator JniArguments(JniArgumentValue* values) => new JniArguments();
     }
 
     public struct JniObjectReference

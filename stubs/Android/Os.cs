@@ -29,7 +29,7 @@ namespace Android.StandIn
         // The app's res folder (layout/, menu/, values/, drawable/ ...), as 002_EvroDex/Resources holds it.
         public static string ResourcesDirectory { get; set; }
 
-        // The package's version name while there is no AndroidManifest.xml beside the assets (the manifest's wins).
+        // The package's version name (the manifest's android:versionName, as the host reads it).
         public static string VersionName { get; set; }
 
         // The phone's configuration; SmallestScreenWidthDp is 0 (undefined, as in Android) until the host sets it.
@@ -61,7 +61,9 @@ namespace Android.StandIn
 
         // The permission prompt waiting for the user (Android shows one request at a time); null when none.
         public static (Activity Activity, string[] Permissions, int RequestCode)? PermissionRequest =>
-            task.LastOrDefault(r => r.Permissions != null && !r.finishing) is ActivityRecord r ? (r.resultTo?.Activity, r.Permissions, r.requestCode) : null;
+            PermissionPrompt is ActivityRecord r ? (r.resultTo?.Activity, r.Permissions, r.requestCode) : null;
+
+        static ActivityRecord PermissionPrompt => task.LastOrDefault(r => r.Permissions != null && !r.finishing);
 
         // A tap on the app's icon: Android starts the app's process if it does not run (its [Application] class is
         // created and its OnCreate runs), then the launcher activity ([Activity(MainLauncher = true)]) in a new task.
@@ -117,8 +119,8 @@ namespace Android.StandIn
                     NewIntent(Top, intent);
                     return;
                 }
-                var (floating, translucent) = Resources.Package.WindowFlags(attribute.Theme);
-                record = new ActivityRecord(type, intent) { noHistory = attribute.NoHistory, translucent = floating || translucent };
+                var windowFlags = Resources.Package.WindowFlags(attribute.Theme);
+                record = new ActivityRecord(type, intent) { noHistory = attribute.NoHistory, windowFlags = windowFlags, translucent = windowFlags.Floating || windowFlags.Translucent };
             }
             else if (intent.ResolveActivity(from.PackageManager) != null)
                 record = new ActivityRecord(null, intent) { translucent = intent.Action == Intent.ActionChooser };
@@ -163,7 +165,7 @@ namespace Android.StandIn
         // The user's answer to the prompt, for each permission it asks; then the activity gets the results.
         public static void AnswerPermissionRequest(bool grant, bool dontAskAgain = false)
         {
-            var record = task.Last(r => r.Permissions != null && !r.finishing);
+            var record = PermissionPrompt ?? throw new InvalidOperationException("No permission prompt shows");
             foreach (var permission in record.Permissions)
                 if (Asks(permission))
                 {
@@ -271,6 +273,7 @@ namespace Android.StandIn
         internal Intent resultData;
         internal Action<Activity> deliver;
         internal bool finishing, translucent, noHistory;
+        internal (bool Floating, bool Translucent) windowFlags;   // of an app activity's theme
         internal readonly List<Action> pending = new List<Action>();   // results and new intents, given before it resumes
 
         internal ActivityRecord(Type type, Intent intent)

@@ -24,15 +24,14 @@ namespace Android.Support.V7.App
     public class ActionBar : Java.Lang.Object
     {
         internal readonly Android.Support.V7.Widget.Toolbar toolbar;
-        internal bool homeAsUp, showHome = true, showTitle = true, homeButtonEnabled;
-        internal int homeAsUpIndicator;
+        internal bool homeAsUp;
         internal ActionBar(Android.Support.V7.Widget.Toolbar toolbar) { this.toolbar = toolbar; }
 
         public void SetDisplayHomeAsUpEnabled(bool showHomeAsUp) => homeAsUp = showHomeAsUp;
-        public void SetDisplayShowHomeEnabled(bool showHome) => this.showHome = showHome;
-        public void SetDisplayShowTitleEnabled(bool showTitle) => this.showTitle = showTitle;
-        public void SetHomeAsUpIndicator(int resId) => homeAsUpIndicator = resId;
-        public void SetHomeButtonEnabled(bool enabled) => homeButtonEnabled = enabled;
+        public void SetDisplayShowHomeEnabled(bool showHome) { }
+        public void SetDisplayShowTitleEnabled(bool showTitle) { }
+        public void SetHomeAsUpIndicator(int resId) { }
+        public void SetHomeButtonEnabled(bool enabled) { }
     }
 
     public class AlertDialog : Android.App.Dialog
@@ -208,7 +207,7 @@ namespace Android.Support.V7.Widget
             public int ItemCount => recyclerView?.adapter?.ItemCount ?? 0;
 
             // The row's position; -1 for a view that is not a row on screen.
-            public int GetPosition(View view) => recyclerView?.holders.Find(holder => holder.ItemView == view)?.position ?? -1;
+            public int GetPosition(View view) => recyclerView?.GetChildAdapterPosition(view) ?? -1;
 
             // The row holding the view, or null when the view is not in this recycler view.
             public View FindContainingItemView(View view)
@@ -241,32 +240,23 @@ namespace Android.Support.V7.Widget
 
     public class LinearLayoutManager : RecyclerView.LayoutManager
     {
-        internal int orientation = 1;
-        internal bool reverseLayout;
-
         protected LinearLayoutManager(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public LinearLayoutManager(Context context) { }
 
-        public LinearLayoutManager(Context context, int orientation, bool reverseLayout)
-        {
-            this.orientation = orientation;
-            this.reverseLayout = reverseLayout;
-        }
+        public LinearLayoutManager(Context context, int orientation, bool reverseLayout) { }
     }
 
     public class GridLayoutManager : LinearLayoutManager
     {
-        internal int spanCount = 1;
-
         protected GridLayoutManager(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         // The span count and orientation of the layout attributes are not read here: the defaults hold.
         public GridLayoutManager(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context) { }
 
-        public GridLayoutManager(Context context, int spanCount) : base(context) { this.spanCount = spanCount; }
+        public GridLayoutManager(Context context, int spanCount) : base(context) { }
 
-        public GridLayoutManager(Context context, int spanCount, int orientation, bool reverseLayout) : base(context, orientation, reverseLayout) { this.spanCount = spanCount; }
+        public GridLayoutManager(Context context, int spanCount, int orientation, bool reverseLayout) : base(context, orientation, reverseLayout) { }
     }
 }
 

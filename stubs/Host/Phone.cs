@@ -1,8 +1,8 @@
 // The phone's part (stands in for the device and its OS shell, not an Android API): it sets up the Android
-// stand-in's OS (the package of 002_EvroDex/AndroidManifest.xml, the app's assets and resources, a data folder, an
-// en-US phone, the Bluetooth devices of stubs/Android/devices around it), starts the app as a tap on its icon does,
-// runs the main thread's queue until the app's work settles, shows the screen on top as text and hands a person's
-// actions to the app as touches and keys.
+// stand-in's OS (the package and version name of 002_EvroDex/AndroidManifest.xml, the app's assets and resources,
+// a data folder, an en-US phone, the Bluetooth devices of stubs/Android/devices around it), starts the app as a tap
+// on its icon does, runs the main thread's queue until the app's work settles, shows the screen on top as text and
+// hands a person's actions to the app as touches and keys.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -47,7 +47,10 @@ namespace Host
             while (!Directory.Exists(Path.Combine(root, "002_EvroDex"))) root = Path.GetDirectoryName(root.TrimEnd('/')) ?? throw new DirectoryNotFoundException("002_EvroDex");
             var app = Path.Combine(root, "002_EvroDex");
             var manifest = Path.Combine(app, "AndroidManifest.xml");
-            Os.PackageName = File.Exists(manifest) ? (string)XDocument.Load(manifest).Root.Attribute("package") : "evrodex";
+            var manifestRoot = File.Exists(manifest) ? XDocument.Load(manifest).Root : null;
+            XNamespace android = "http://schemas.android.com/apk/res/android";
+            Os.PackageName = manifestRoot == null ? "evrodex" : (string)manifestRoot.Attribute("package");
+            Os.VersionName = (string)manifestRoot?.Attribute(android + "versionName");
             Os.AssetsDirectory = Path.Combine(app, "Assets");
             Os.ResourcesDirectory = Path.Combine(app, "Resources");
             Os.DataDirectory = dataDirectory ?? Os.DataDirectory ?? Path.Combine(Path.GetTempPath(), "evrodex-" + Guid.NewGuid().ToString("N"));
