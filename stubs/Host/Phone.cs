@@ -37,6 +37,9 @@ namespace Host
         // How long the phone waits at most for the app's work to settle after an action.
         public TimeSpan MaxWait { get; set; } = TimeSpan.FromSeconds(10);
 
+        // The folder of the Bluetooth devices the phone puts around it at start.
+        public static string DevicesDirectory { get; private set; }
+
         // Sets up the phone (the app's data in the given folder, else the one of an earlier start in this process,
         // else a new one in the temp folder) and starts the app; in a process where the app runs already (its setup
         // and services stay), its task is finished and the launcher starts again. With a file, the app starts as when
@@ -58,7 +61,7 @@ namespace Host
             Os.Configuration.SmallestScreenWidthDp = 360;
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = new CultureInfo("en-US");
             var phone = new Phone { busyBaseline = Busy(), timerBaseline = Timer.ActiveCount };
-            Os.LoadBluetoothDevices(Path.Combine(root, "stubs", "Android", "devices"));
+            Os.LoadBluetoothDevices(DevicesDirectory = Path.Combine(root, "stubs", "Android", "devices"));
             var view = viewFile == null ? null : Android.Net.Uri.Parse("file://" + Android.Net.Uri.Encode(Path.GetFullPath(viewFile), "/"));
             Os.Post(() => Os.Start(Assembly.Load("EvroDex"), view));
             phone.Settle();

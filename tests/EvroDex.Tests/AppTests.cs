@@ -1,6 +1,10 @@
+using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Text;
+using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
 using EvroDex.Core;
 using EvroDex.Shared;
 using EvroDex.UI.Droid;
@@ -57,10 +61,83 @@ namespace EvroDex.Tests
             return Phone.Do("item 1");
         }
 
+        // Adds a configuration of LS-20 through the family's product types; the screen then shows it opened.
+        public static string CreateConfiguration(string name)
+        {
+            Phone.Do("tab 0");
+            Phone.Do("tap segmentedControl/0");
+            Phone.Do("row allProductsView 1");
+            Phone.Do("row productsView 0 Add");
+            Phone.Do("type TextInput " + name);
+            return Phone.Do("button Create");
+        }
+
         // The configurations file the app writes in its files folder.
         public static string SavedConfigurationsFile()
         {
             return Path.Combine(Os.DataDirectory, "files", "device-templates.json");
+        }
+
+        // The configurations the app saved, as it reads them.
+        public static List<DeviceTemplate> SavedConfigurations()
+        {
+            return Mvx.Resolve<IJsonConverterService>().Deserialize<List<DeviceTemplate>>(File.ReadAllText(SavedConfigurationsFile()));
+        }
+
+        // The devices tab, scanning anew (its first visit's permission request granted).
+        public static string DevicesTab()
+        {
+            Phone.Do("tab 0");
+            string devices = Phone.Do("tab 1");
+            if (devices.Contains("-- dialog \"Location permission\""))
+            {
+                Phone.Do("button OK");
+                devices = Phone.Do("permission grant");
+            }
+            return devices;
+        }
+
+        // Test-only devices in a folder of their own, in range in place of the others (the app on the products tab):
+        // each the default device (LS-20 Tank 1) with its file changed by one edit.
+        public static IReadOnlyList<SimulatedDevice> LoadDevices(params Action<JsonObject>[] edits)
+        {
+            Phone.Do("tab 0");
+            string folder = Path.Combine(Path.GetTempPath(), "evrodex-devices-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            for (int i = 0; i < edits.Length; i++)
+            {
+                var device = JsonNode.Parse(File.ReadAllText(Path.Combine(Phone.DevicesDirectory, "LS-20.json"))).AsObject();
+                edits[i](device);
+                File.WriteAllText(Path.Combine(folder, i + ".json"), device.ToJsonString());
+            }
+            // The devices read their files as they load.
+            Os.LoadBluetoothDevices(folder);
+            Directory.Delete(folder, true);
+            Os.WaitForRadio();
+            return Os.BluetoothDevices;
+        }
+
+        // Back at the root screen on the products tab (open dialogs answered OK), Bluetooth on, the default devices around.
+        public static void RestoreDevices()
+        {
+            string screen;
+            for (int i = 0; i < 6 && !((screen = Phone.Screen()).StartsWith("== RootView") && !screen.Contains("\n-- dialog")); i++)
+            {
+                Phone.Do(screen.Contains("\n-- dialog") && screen.Contains("Button \"OK\"") ? "button OK" : "back");
+            }
+            if (!Os.BluetoothOn)
+            {
+                Phone.Do("bluetooth on");
+            }
+            Os.LoadBluetoothDevices(Phone.DevicesDirectory);
+            Os.WaitForRadio();
+            Phone.Do("tab 0");
+        }
+
+        // The value shown in the row with that title.
+        public static string Value(string screen, string title)
+        {
+            return Regex.Match(screen, "titleTextView: \"" + title + "\"  SubTitleTextView: \"([^\"]*)\"").Groups[1].Value;
         }
     }
 
@@ -121,16 +198,12 @@ namespace EvroDex.Tests
             Assert.Contains("row 3: titleTextView: \"DS\"", products);
 
             // The first visit of the devices tab (in this run, maybe by another test) asks for the location permission.
-            string devices = StartedApp.Phone.Do("tab 1");
+            string devices = StartedApp.DevicesTab();
             Assert.Contains("1 my_products (selected)", devices);
-            if (devices.Contains("-- dialog \"Location permission\""))
-            {
-                StartedApp.Phone.Do("button OK");
-                devices = StartedApp.Phone.Do("permission grant");
-            }
             Assert.DoesNotContain("Button \"Allow\"", devices);
 
-            Assert.Contains("titleTextView: \"Version\"  SubTitleTextView: \"1.0\"", StartedApp.Phone.Do("tab 2"));
+            // The more tab's rows, the version among them, are MoreTests'.
+            StartedApp.Phone.Do("tab 2");
         }
     }
 }

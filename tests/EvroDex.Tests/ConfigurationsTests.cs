@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Android.StandIn;
@@ -22,16 +21,6 @@ namespace EvroDex.Tests
             get { return StartedApp.Phone; }
         }
 
-        private static string SavedFile()
-        {
-            return File.ReadAllText(StartedApp.SavedConfigurationsFile());
-        }
-
-        private static List<DeviceTemplate> Saved()
-        {
-            return Mvx.Resolve<IJsonConverterService>().Deserialize<List<DeviceTemplate>>(SavedFile());
-        }
-
         // A configuration as the app keeps it (LS-20 unless another product id is given), its application tag set.
         private static DeviceTemplate Add(string name, string tag = null, string deviceId = "66051")
         {
@@ -41,12 +30,7 @@ namespace EvroDex.Tests
         [Fact]
         public void EditedConfigurationIsSavedAndKeptAfterARestart()
         {
-            Phone.Do("tab 0");
-            Phone.Do("tap segmentedControl/0");
-            Phone.Do("row allProductsView 1");
-            Phone.Do("row productsView 0 Add");
-            Phone.Do("type TextInput Tank A");
-            string root = Phone.Do("button Create");
+            string root = StartedApp.CreateConfiguration("Tank A");
             Assert.StartsWith("== ConfiguredProductView \"Tank A\"  [up]\nmenu: action_apply \"Done\"", root);
             Assert.Contains("row 0: titleTextView: \"User level\"  SubTitleTextView: \"Observer\"", root);
             Assert.DoesNotContain("\"Parameters\"", root);
@@ -67,8 +51,8 @@ namespace EvroDex.Tests
             Assert.StartsWith("== ProductTypesView", Phone.Do("menu action_apply"));
 
             Assert.StartsWith("== RootView", Phone.Start().Screen());
-            Assert.Contains("{\"ValueReferenceUniqueId\":\"vvr:V_Gain(83)\",\"Value\":{\"$type\":\"System.Single\",\"$value\":2.5}}", SavedFile());
-            Assert.Equal(2.5f, Saved().Single(t => t.Name == "Tank A").Values.Single().Value);
+            Assert.Contains("{\"ValueReferenceUniqueId\":\"vvr:V_Gain(83)\",\"Value\":{\"$type\":\"System.Single\",\"$value\":2.5}}", File.ReadAllText(StartedApp.SavedConfigurationsFile()));
+            Assert.Equal(2.5f, StartedApp.SavedConfigurations().Single(t => t.Name == "Tank A").Values.Single().Value);
             StartedApp.OpenConfiguration("Tank A");
             Phone.Do("row recyclerView 0");
             Assert.Contains("titleTextView: \"Gain\"  SubTitleTextView: \"2.50\"", Phone.Do("item 1"));
@@ -83,7 +67,7 @@ namespace EvroDex.Tests
             Assert.Contains("-- dialog \"Save configuration\"", Phone.Do("tap Duplicate"));
             Phone.Do("type TextInput Tank B copy");
             Phone.Do("button Save");
-            var copy = Saved().Single(t => t.Name == "Tank B copy");
+            var copy = StartedApp.SavedConfigurations().Single(t => t.Name == "Tank B copy");
             Assert.NotEqual(template.Id, copy.Id);
             Assert.Equal("B tag", copy.Values.Single().Value);
 
@@ -97,8 +81,8 @@ namespace EvroDex.Tests
 
             Assert.Contains("-- dialog \"Delete configuration\"", Phone.Do("tap Delete"));
             Assert.StartsWith("== RootView", Phone.Do("button Delete"));
-            Assert.DoesNotContain(Saved(), t => t.Id == template.Id);
-            Assert.Contains(Saved(), t => t.Id == copy.Id);
+            Assert.DoesNotContain(StartedApp.SavedConfigurations(), t => t.Id == template.Id);
+            Assert.Contains(StartedApp.SavedConfigurations(), t => t.Id == copy.Id);
         }
 
         [Fact]
@@ -109,7 +93,7 @@ namespace EvroDex.Tests
             Phone.Do("tap Duplicate");
             Assert.Contains("-- dialog \"Invalid name\"\n  TextView \"Please enter a name.\"", Phone.Do("button Save"));
             Phone.Do("button OK");
-            Assert.Single(Saved(), t => t.Name == "Tank G");
+            Assert.Single(StartedApp.SavedConfigurations(), t => t.Name == "Tank G");
             Assert.StartsWith("== RootView", Phone.Do("up"));
         }
 
@@ -120,7 +104,7 @@ namespace EvroDex.Tests
             StartedApp.OpenConfiguration("Tank H");
             Phone.Do("tap Delete");
             Assert.StartsWith("== ConfiguredProductView \"Tank H\"", Phone.Do("button Cancel"));
-            Assert.Contains(Saved(), t => t.Name == "Tank H");
+            Assert.Contains(StartedApp.SavedConfigurations(), t => t.Name == "Tank H");
             Assert.StartsWith("== RootView", Phone.Do("up"));
         }
 
@@ -168,7 +152,7 @@ namespace EvroDex.Tests
             Assert.StartsWith("== RootView", start);
             Assert.Contains("-- dialog \"Tank F\"\n  TextView \"The configuration was added to my configured products.\"", start);
             Phone.Do("button OK");
-            Assert.Equal("F tag", Saved().Single(t => t.Name == "Tank F").Values.Single().Value);
+            Assert.Equal("F tag", StartedApp.SavedConfigurations().Single(t => t.Name == "Tank F").Values.Single().Value);
             Assert.Contains("titleTextView: \"Tank F\"", Phone.Do("tap segmentedControl/1"));
         }
     }

@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.Json.Nodes;
@@ -25,35 +23,10 @@ namespace EvroDex.Tests
             get { return StartedApp.Phone; }
         }
 
-        private static string DefaultDevices
-        {
-            get { return Path.GetFullPath(Path.Combine(Os.AssetsDirectory, "..", "..", "stubs", "Android", "devices")); }
-        }
-
-        // The default device (LS-20 Tank 1) with its file changed by the edit, alone in range (the app started).
-        private static SimulatedDevice LoadDevice(Action<JsonObject> edit)
-        {
-            Phone.Do("tab 0");
-            string folder = Path.Combine(Path.GetTempPath(), "evrodex-session-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            var device = JsonNode.Parse(File.ReadAllText(Path.Combine(DefaultDevices, "LS-20.json"))).AsObject();
-            edit(device);
-            File.WriteAllText(Path.Combine(folder, "0.json"), device.ToJsonString());
-            Os.LoadBluetoothDevices(folder);
-            Directory.Delete(folder, true);
-            Os.WaitForRadio();
-            return Os.BluetoothDevices.Single();
-        }
-
         // The session with the one device in range, at the user level with that password (none: Observer).
         private static string Connect(int level = 0, string password = null)
         {
-            Phone.Do("tab 0");
-            if (Phone.Do("tab 1").Contains("-- dialog \"Location permission\""))
-            {
-                Phone.Do("button OK");
-                Phone.Do("permission grant");
-            }
+            StartedApp.DevicesTab();
             string screen = Phone.Do("row DevicesView_RecyclerView 0");
             if (level > 0)
             {
@@ -63,28 +36,6 @@ namespace EvroDex.Tests
                 screen = Phone.Do("menu enter_password_action_save");
             }
             return screen;
-        }
-
-        // Back at the root screen on the products tab, Bluetooth on, the default devices around.
-        private static void Restore()
-        {
-            string screen;
-            for (int i = 0; i < 6 && !((screen = Phone.Screen()).StartsWith("== RootView") && !screen.Contains("\n-- dialog")); i++)
-            {
-                Phone.Do(screen.Contains("\n-- dialog") && screen.Contains("Button \"OK\"") ? "button OK" : "back");
-            }
-            if (!Os.BluetoothOn)
-            {
-                Phone.Do("bluetooth on");
-            }
-            Os.LoadBluetoothDevices(DefaultDevices);
-            Os.WaitForRadio();
-            Phone.Do("tab 0");
-        }
-
-        private static string Value(string screen, string title)
-        {
-            return Regex.Match(screen, "titleTextView: \"" + title + "\"  SubTitleTextView: \"([^\"]*)\"").Groups[1].Value;
         }
 
         // Taps the row of the list with that title.
@@ -101,7 +52,7 @@ namespace EvroDex.Tests
         [Fact]
         public void UserLevelWithItsPasswordRebuildsTheMenusAndAWrongOneIsRefused()
         {
-            var device = LoadDevice(d => { });
+            var device = StartedApp.LoadDevices(d => { }).Single();
             try
             {
                 Assert.Contains("-- dialog \"Select user level\"\n  item 0: [x] \"Observer\"\n  item 1: [ ] \"Maintenance\"", Tap(Connect(), "User level"));
@@ -115,43 +66,43 @@ namespace EvroDex.Tests
 
                 string maintenance = Connect(1, "maint");
                 Assert.Contains("-- dialog \"Information\"\n  TextView \"User level changed.\"", maintenance);
-                Assert.Equal("Maintenance", Value(maintenance, "User level"));
-                Assert.Equal("500 mm", Value(maintenance, "Measuring range"));
+                Assert.Equal("Maintenance", StartedApp.Value(maintenance, "User level"));
+                Assert.Equal("500 mm", StartedApp.Value(maintenance, "Measuring range"));
                 Assert.Contains("titleTextView: \"Save parameters\"", maintenance);
                 Assert.DoesNotContain("Restore factory settings", maintenance);
                 Assert.StartsWith("02" + Hex(Encoding.UTF8.GetBytes("maint")), Hex(device.Stored(64)));
             }
             finally
             {
-                Restore();
+                StartedApp.RestoreDevices();
             }
         }
 
         [Fact]
         public void DownloadWritesTheStagedValueAndReadsItBackAndARefusedValueIsReported()
         {
-            var device = LoadDevice(d => { });
+            var device = StartedApp.LoadDevices(d => { }).Single();
             try
             {
                 Connect(1, "maint");
                 Tap(Phone.Do("button OK"), "Measuring range");
                 Phone.Do("type RangeValue_EditText 750");
                 string screen = Phone.Do("button OK");
-                Assert.Equal("750 mm", Value(screen, "Measuring range"));
+                Assert.Equal("750 mm", StartedApp.Value(screen, "Measuring range"));
                 Assert.Equal("01F4", Hex(device.Stored(81)));
 
                 screen = Tap(screen, "Download to device");
                 Assert.Equal("02EE", Hex(device.Stored(81)));
-                Assert.Equal("750 mm", Value(screen, "Measuring range"));
+                Assert.Equal("750 mm", StartedApp.Value(screen, "Measuring range"));
                 Assert.DoesNotContain("\n-- dialog", screen);
             }
             finally
             {
-                Restore();
+                StartedApp.RestoreDevices();
             }
 
             // The device takes the measuring range no more.
-            device = LoadDevice(d => d["readOnly"].AsArray().Add(81));
+            device = StartedApp.LoadDevices(d => d["readOnly"].AsArray().Add(81)).Single();
             try
             {
                 Connect(1, "maint");
@@ -164,7 +115,7 @@ namespace EvroDex.Tests
             }
             finally
             {
-                Restore();
+                StartedApp.RestoreDevices();
             }
         }
     
@@ -172,22 +123,22 @@ namespace EvroDex.Tests
         public void ConfigurationLoadedOntoTheDeviceIsWrittenToIt()
         {
             StartedApp.AddConfiguration("Silo 9 settings", "66051", new StagedValueChangeModel("vvr:V_Tag(24)", "Silo 9"));
-            var device = LoadDevice(d => { });
+            var device = StartedApp.LoadDevices(d => { }).Single();
             try
             {
                 string screen = Tap(Tap(Connect(), "Load from my configured products"), "Silo 9 settings", "myConfiguredProductsList");
                 Assert.Contains("-- dialog \"Load configuration\"", screen);
                 screen = Phone.Do("button Load");
-                Assert.Equal("Silo 9", Value(screen, "Application tag"));
+                Assert.Equal("Silo 9", StartedApp.Value(screen, "Application tag"));
                 Assert.Equal("4C532D3230", Hex(device.Stored(24)).Substring(0, 10));
 
                 screen = Tap(screen, "Download to device");
                 Assert.Equal(Hex(Encoding.UTF8.GetBytes("Silo 9")) + "00000000000000000000", Hex(device.Stored(24)));
-                Assert.Equal("Silo 9", Value(screen, "Application tag"));
+                Assert.Equal("Silo 9", StartedApp.Value(screen, "Application tag"));
             }
             finally
             {
-                Restore();
+                StartedApp.RestoreDevices();
             }
         }
 
@@ -195,7 +146,7 @@ namespace EvroDex.Tests
         public void EventsShowTheirTextsAndIconsAndDismissingOneClearsItOnTheDevice()
         {
             // Lens dirty (the device's own warning), temperature overrun (a standard warning), an error of no description.
-            var device = LoadDevice(d => d["events"] = new JsonArray("E21800", "E24210", "F29999"));
+            var device = StartedApp.LoadDevices(d => d["events"] = new JsonArray("E21800", "E24210", "F29999")).Single();
             try
             {
                 string screen = Connect();
@@ -209,14 +160,14 @@ namespace EvroDex.Tests
             }
             finally
             {
-                Restore();
+                StartedApp.RestoreDevices();
             }
         }
 
         [Fact]
         public void DeviceStateSavedAsAConfigurationHoldsItsValuesAndTheStagedOnesAndNeedsAName()
         {
-            LoadDevice(d => { });
+            StartedApp.LoadDevices(d => { });
             try
             {
                 Connect(1, "maint");
@@ -229,8 +180,7 @@ namespace EvroDex.Tests
                 Tap(Phone.Do("button OK"), "Add to my configured products");
                 Phone.Do("type TextInput Tank from device");
                 Assert.DoesNotContain("\n-- dialog", Phone.Do("button Save"));
-                var saved = Mvx.Resolve<IJsonConverterService>().Deserialize<List<DeviceTemplate>>(File.ReadAllText(StartedApp.SavedConfigurationsFile()))
-                    .Last(t => t.Name == "Tank from device");
+                var saved = StartedApp.SavedConfigurations().Last(t => t.Name == "Tank from device");
                 Assert.Equal("66051", saved.DeviceId);
                 var values = saved.Values.ToDictionary(v => v.ValueReferenceUniqueId, v => v.Value);
                 Assert.Equal("LS-20", values["vvr:V_Tag(24)"]);
@@ -239,7 +189,7 @@ namespace EvroDex.Tests
             }
             finally
             {
-                Restore();
+                StartedApp.RestoreDevices();
             }
             string mine = Phone.Do("tap segmentedControl/1");
             Phone.Do("tap segmentedControl/0");
@@ -249,7 +199,7 @@ namespace EvroDex.Tests
         [Fact]
         public void DeviceButtonSendsItsValueAndShowsItsMessage()
         {
-            var device = LoadDevice(d => { });
+            var device = StartedApp.LoadDevices(d => { }).Single();
             try
             {
                 Connect(2, "spec");
@@ -265,7 +215,7 @@ namespace EvroDex.Tests
             }
             finally
             {
-                Restore();
+                StartedApp.RestoreDevices();
             }
         }
 
@@ -274,7 +224,7 @@ namespace EvroDex.Tests
         {
             // Device reset, offered at every level: the tag written (from a configuration) and not saved is undone.
             StartedApp.AddConfiguration("Tag to reset", "66051", new StagedValueChangeModel("vvr:V_Tag(24)", "Silo 4"));
-            var device = LoadDevice(d => { });
+            var device = StartedApp.LoadDevices(d => { }).Single();
             try
             {
                 Tap(Tap(Connect(), "Load from my configured products"), "Tag to reset", "myConfiguredProductsList");
@@ -290,11 +240,11 @@ namespace EvroDex.Tests
             }
             finally
             {
-                Restore();
+                StartedApp.RestoreDevices();
             }
 
             // Save parameters, from the maintenance level on: the written range is kept.
-            device = LoadDevice(d => { });
+            device = StartedApp.LoadDevices(d => { }).Single();
             try
             {
                 Assert.DoesNotContain("Save parameters", Connect());
@@ -311,11 +261,11 @@ namespace EvroDex.Tests
             }
             finally
             {
-                Restore();
+                StartedApp.RestoreDevices();
             }
 
             // Restore factory settings, from the specialist level on: the written range is undone.
-            device = LoadDevice(d => { });
+            device = StartedApp.LoadDevices(d => { }).Single();
             try
             {
                 Assert.DoesNotContain("Restore factory settings", Connect(1, "maint"));
@@ -333,14 +283,14 @@ namespace EvroDex.Tests
             }
             finally
             {
-                Restore();
+                StartedApp.RestoreDevices();
             }
         }
     
         [Fact]
         public void PasswordChangedAfterTheRefusalsIsTheDevicesUntilTheManufacturerResetsThemAll()
         {
-            var device = LoadDevice(d => { });
+            var device = StartedApp.LoadDevices(d => { }).Single();
             try
             {
                 Connect(1, "maint");
@@ -387,14 +337,14 @@ namespace EvroDex.Tests
             }
             finally
             {
-                Restore();
+                StartedApp.RestoreDevices();
             }
         }
     
         [Fact]
         public void DeviceOutOfRangeInASessionAfterASystemCommandIsReportedAsLost()
         {
-            var device = LoadDevice(d => { });
+            var device = StartedApp.LoadDevices(d => { }).Single();
             try
             {
                 Tap(Connect(), "Device reset");
@@ -409,7 +359,7 @@ namespace EvroDex.Tests
             }
             finally
             {
-                Restore();
+                StartedApp.RestoreDevices();
             }
         }
     }

@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Text.Json.Nodes;
-using System.Text.RegularExpressions;
 using Android.StandIn;
 using EvroDex.Core;
 using Host;
@@ -21,76 +19,16 @@ namespace EvroDex.Tests
             get { return StartedApp.Phone; }
         }
 
-        // The devices the host puts around the phone at start.
-        private static string DefaultDevices
-        {
-            get { return Path.GetFullPath(Path.Combine(Os.AssetsDirectory, "..", "..", "stubs", "Android", "devices")); }
-        }
-
-        // Test-only devices in a folder of their own, in range in place of the others: each the default device
-        // (LS-20 Tank 1) with its file changed by one edit.
-        private static void LoadDevices(params Action<JsonObject>[] edits)
-        {
-            Assert.NotNull(Phone);
-            string folder = Path.Combine(Path.GetTempPath(), "evrodex-devices-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            for (int i = 0; i < edits.Length; i++)
-            {
-                var device = JsonNode.Parse(File.ReadAllText(Path.Combine(DefaultDevices, "LS-20.json"))).AsObject();
-                edits[i](device);
-                File.WriteAllText(Path.Combine(folder, i + ".json"), device.ToJsonString());
-            }
-            // The devices read their files as they load.
-            Os.LoadBluetoothDevices(folder);
-            Directory.Delete(folder, true);
-            Os.WaitForRadio();
-        }
-
-        // The devices tab, scanning anew (its first visit's permission request granted).
-        private static string Devices()
-        {
-            Phone.Do("tab 0");
-            string devices = Phone.Do("tab 1");
-            if (devices.Contains("-- dialog \"Location permission\""))
-            {
-                Phone.Do("button OK");
-                devices = Phone.Do("permission grant");
-            }
-            return devices;
-        }
-
-        // Back at the root screen on the products tab, Bluetooth on, the default devices around.
-        private static void Restore()
-        {
-            string screen;
-            for (int i = 0; i < 5 && !((screen = Phone.Screen()).StartsWith("== RootView") && !screen.Contains("\n-- dialog")); i++)
-            {
-                Phone.Do("back");
-            }
-            if (!Os.BluetoothOn)
-            {
-                Phone.Do("bluetooth on");
-            }
-            Os.LoadBluetoothDevices(DefaultDevices);
-            Os.WaitForRadio();
-            Phone.Do("tab 0");
-        }
-
-        private static string Value(string screen, string title)
-        {
-            return Regex.Match(screen, "titleTextView: \"" + title + "\"  SubTitleTextView: \"([^\"]*)\"").Groups[1].Value;
-        }
-
         [Fact]
         public void ScanListsCataloguedDevicesInRangeUntilTheyLeave()
         {
-            LoadDevices(
+            StartedApp.LoadDevices(
                 device => { },
                 device => { device["name"] = "LS-20 Tank 2"; device["rssi"] = -50; },
                 device => { device["name"] = "Unknown sensor"; device["deviceId"] = 0x0A0B0C; });
             try
             {
-                string devices = Devices();
+                string devices = StartedApp.DevicesTab();
                 Assert.Contains("DevicesView_RecyclerView: MvxRecyclerView, 2 rows", devices);
                 Assert.Contains(": ImageView img_ls_20  titleTextView: \"LS-20 Tank 1\"  SubTitleTextView: \"LS-20\"  \"Level sensor\"  \"Range 10 to 1000 mm\"  ImageView ic_signal_circle_medium\n", devices);
                 Assert.Contains("\"LS-20 Tank 2\"  SubTitleTextView: \"LS-20\"  \"Level sensor\"  \"Range 10 to 1000 mm\"  ImageView ic_signal_circle_high\n", devices);
@@ -103,7 +41,7 @@ namespace EvroDex.Tests
             }
             finally
             {
-                Restore();
+                StartedApp.RestoreDevices();
             }
         }
 
@@ -113,7 +51,7 @@ namespace EvroDex.Tests
             var connections = Mvx.Resolve<IBcpDeviceConnectionService>();
             try
             {
-                Assert.Contains("\"LS-20 Tank 1\"", Devices());
+                Assert.Contains("\"LS-20 Tank 1\"", StartedApp.DevicesTab());
 
                 string off = Phone.Do("bluetooth off");
                 Assert.Contains("TextView \"Bluetooth is turned off. Turn it on to find devices.\"", off);
@@ -125,7 +63,7 @@ namespace EvroDex.Tests
             }
             finally
             {
-                Restore();
+                StartedApp.RestoreDevices();
             }
         }
 
@@ -133,22 +71,22 @@ namespace EvroDex.Tests
         public void TappedDeviceShowsTheMenusOfTheUserLevelWithTheValuesItHolds()
         {
             // Application tag (index 24): "Silo 7" instead of the description's default.
-            LoadDevices(device => device["parameters"]["24"] = "53696C6F203700000000000000000000");
+            StartedApp.LoadDevices(device => device["parameters"]["24"] = "53696C6F203700000000000000000000");
             try
             {
-                Devices();
+                StartedApp.DevicesTab();
                 string device = Phone.Do("row DevicesView_RecyclerView 0");
                 Assert.StartsWith("== DeviceView \"Device\"  [up]", device);
                 Assert.Contains("CsddMenuViewLoadingIndicator: ProgressBar (gone)", device);
-                Assert.Equal("Observer", Value(device, "User level"));
-                Assert.Equal("Silo 7", Value(device, "Application tag"));
-                Assert.Equal("00000001h", Value(device, "Station address"));
-                Assert.Equal("23 °C", Value(device, "Device temperature"));
+                Assert.Equal("Observer", StartedApp.Value(device, "User level"));
+                Assert.Equal("Silo 7", StartedApp.Value(device, "Application tag"));
+                Assert.Equal("00000001h", StartedApp.Value(device, "Station address"));
+                Assert.Equal("23 °C", StartedApp.Value(device, "Device temperature"));
                 // The parameters menu is the maintenance level's.
                 Assert.DoesNotContain("Operating mode", device);
                 // The process data sections and the event the device reports.
                 Assert.Contains("titleTextView: \"Level and switching signal\"", device);
-                Assert.Equal("true", Value(device, "Switching signal"));
+                Assert.Equal("true", StartedApp.Value(device, "Switching signal"));
                 Assert.Contains("iconImageView: ImageView ic_warning  titleTextView: \"Warning: Lens dirty\"", device);
                 Assert.True(Mvx.Resolve<IDeviceManagementSessionService>().IsSessionStarted);
 
@@ -158,7 +96,7 @@ namespace EvroDex.Tests
             }
             finally
             {
-                Restore();
+                StartedApp.RestoreDevices();
             }
         }
 
@@ -166,24 +104,24 @@ namespace EvroDex.Tests
         public void SubMenuOfTheObserverMenusShowsTheValuesTheDeviceHoldsAndBackKeepsTheSession()
         {
             // The second switch threshold (index 87, sub-index 2): 25 instead of 20.
-            LoadDevices(device => device["parameters"]["87"]["2"] = "19");
+            StartedApp.LoadDevices(device => device["parameters"]["87"]["2"] = "19");
             try
             {
-                Devices();
+                StartedApp.DevicesTab();
                 Phone.Do("row DevicesView_RecyclerView 0");
                 string subMenu = Phone.Do("tap Advanced");
                 Assert.StartsWith("== DeviceView \"Device\"  [up]", subMenu);
                 Assert.Contains("row 0: titleTextView: \"Advanced\"\n", subMenu);
-                Assert.Equal("25", Value(subMenu, "#2"));
-                Assert.Equal("true", Value(subMenu, "Active high"));
+                Assert.Equal("25", StartedApp.Value(subMenu, "#2"));
+                Assert.Equal("true", StartedApp.Value(subMenu, "Active high"));
 
                 // Back pops the sub-menu only; the session goes on.
-                Assert.Equal("Observer", Value(Phone.Do("back"), "User level"));
+                Assert.Equal("Observer", StartedApp.Value(Phone.Do("back"), "User level"));
                 Assert.True(Mvx.Resolve<IDeviceManagementSessionService>().IsSessionStarted);
             }
             finally
             {
-                Restore();
+                StartedApp.RestoreDevices();
             }
         }
 
@@ -192,14 +130,14 @@ namespace EvroDex.Tests
         {
             try
             {
-                Devices();
-                string level = Value(Phone.Do("row DevicesView_RecyclerView 0"), "Level");
+                StartedApp.DevicesTab();
+                string level = StartedApp.Value(Phone.Do("row DevicesView_RecyclerView 0"), "Level");
                 Assert.EndsWith(" %", level);
-                Assert.NotEqual(level, Value(Phone.Do("wait 2"), "Level"));
+                Assert.NotEqual(level, StartedApp.Value(Phone.Do("wait 2"), "Level"));
             }
             finally
             {
-                Restore();
+                StartedApp.RestoreDevices();
             }
         }
 
@@ -207,7 +145,7 @@ namespace EvroDex.Tests
         public void DeviceWhoseProductHasNoCsddIsRefusedBeforeItConnects()
         {
             // A DS-10 in range while the app's assets lack the DS-10 description.
-            LoadDevices(device => { device["name"] = "DS-10 Bay 3"; device["deviceId"] = 66052; });
+            StartedApp.LoadDevices(device => { device["name"] = "DS-10 Bay 3"; device["deviceId"] = 66052; });
             string assets = Os.AssetsDirectory;
             string copy = Path.Combine(Path.GetTempPath(), "evrodex-assets-" + Guid.NewGuid().ToString("N"));
             foreach (string file in Directory.GetFiles(assets, "*", SearchOption.AllDirectories).Where(file => !file.Contains("DS-10")))
@@ -219,7 +157,7 @@ namespace EvroDex.Tests
             Os.AssetsDirectory = copy;
             try
             {
-                Devices();
+                StartedApp.DevicesTab();
                 string refused = Phone.Do("row DevicesView_RecyclerView 0");
                 Assert.Contains("-- dialog \"Error\"\n  TextView \"Something went wrong. Please try again.\"", refused);
 
@@ -231,7 +169,7 @@ namespace EvroDex.Tests
             {
                 Os.AssetsDirectory = assets;
                 Directory.Delete(copy, true);
-                Restore();
+                StartedApp.RestoreDevices();
             }
         }
 
@@ -239,10 +177,10 @@ namespace EvroDex.Tests
         public void DeviceWhoseIdBytesDoNotMatchItsAdvertisementIsRefused()
         {
             // Index 0 holds the device id 66052 (sub-indices 10 to 12) while the device advertises 66051.
-            LoadDevices(device => device["parameters"]["0"]["12"] = "04");
+            StartedApp.LoadDevices(device => device["parameters"]["0"]["12"] = "04");
             try
             {
-                Devices();
+                StartedApp.DevicesTab();
                 string refused = Phone.Do("row DevicesView_RecyclerView 0");
                 Assert.Contains("-- dialog \"Error\"\n  TextView \"Something went wrong. Please try again.\"", refused);
                 Assert.False(Mvx.Resolve<IDeviceManagementSessionService>().IsSessionStarted);
@@ -252,7 +190,7 @@ namespace EvroDex.Tests
             }
             finally
             {
-                Restore();
+                StartedApp.RestoreDevices();
             }
         }
     }

@@ -30,16 +30,6 @@ namespace EvroDex.Tests
             return Phone.Do("tap segmentedControl/0");
         }
 
-        // Adds a configuration of LS-20 through the family's product types; the screen then shows it opened.
-        private static string Create(string name)
-        {
-            AllProducts();
-            Phone.Do("row allProductsView 1");
-            Phone.Do("row productsView 0 Add");
-            Phone.Do("type TextInput " + name);
-            return Phone.Do("button Create");
-        }
-
         [Fact]
         public void CategoryAndFamilyShowTheirProductTypes()
         {
@@ -69,12 +59,7 @@ namespace EvroDex.Tests
             Assert.Contains("row 0: titleTextView: \"Distance sensors\"", applied);
 
             // The devices tab's filter shows the stored list; switching on and closing keeps it.
-            string devices = Phone.Do("tab 1");
-            if (devices.Contains("-- dialog \"Location permission\""))
-            {
-                Phone.Do("button OK");
-                Phone.Do("permission grant");
-            }
+            StartedApp.DevicesTab();
             Assert.Contains("row 0: [ ] \"Level sensors\"", Phone.Do("tap filterButton"));
             Assert.Contains("row 0: [x] \"Level sensors\"", Phone.Do("row recyclerView 0"));
             Phone.Do("up");
@@ -89,10 +74,10 @@ namespace EvroDex.Tests
         public void FilterOfLoadFromHidesTheConfigurationsOfTheCategory()
         {
             string name = "Source " + Guid.NewGuid().ToString("N").Substring(0, 6);
-            Create(name);
+            StartedApp.CreateConfiguration(name);
             Phone.Do("up");
             Phone.Do("up");
-            Create("Target " + name);
+            StartedApp.CreateConfiguration("Target " + name);
             Assert.Contains("\"" + name + "\"", Phone.Do("row recyclerView 2"));
 
             Phone.Do("tap filterButton");
@@ -164,7 +149,7 @@ namespace EvroDex.Tests
                 Assert.Contains("TextView \"You have no configured products yet.\"", page);
 
             string name = "Silo " + Guid.NewGuid().ToString("N").Substring(0, 6);
-            Create(name);
+            StartedApp.CreateConfiguration(name);
             Phone.Do("up");
             Phone.Do("up");
             Phone.Do("tab 0");
