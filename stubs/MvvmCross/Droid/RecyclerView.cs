@@ -116,7 +116,7 @@ namespace MvvmCross.Droid.Support.V7.RecyclerView
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
             var itemBindingContext = new MvxAndroidBindingContext(parent.Context) { LayoutInflater = BindingContext?.LayoutInflater };
-            return new MvxRecyclerViewHolder(InflateViewForHolder(parent, viewType, itemBindingContext), itemBindingContext) { Click = ItemClick };
+            return new MvxRecyclerViewHolder(InflateViewForHolder(parent, viewType, itemBindingContext), itemBindingContext);
         }
 
         /// <summary>The view type is the layout id.</summary>

@@ -75,7 +75,6 @@ namespace MvvmCross.Droid.Platform
             Mvx.RegisterSingleton<IMvxNavigationSerializer>(new MvxNavigationSerializer(Mvx.Resolve<IMvxJsonConverter>()));
 
             var app = CreateApp();
-            Mvx.RegisterSingleton(app);
             app.Initialize();
 
             var views = new MvxViewsContainer();
@@ -83,7 +82,6 @@ namespace MvvmCross.Droid.Platform
             Mvx.RegisterSingleton<IMvxViewsContainer>(views);
             var presenter = CreateViewPresenter();
             Mvx.RegisterSingleton(presenter);
-            Mvx.RegisterSingleton<IMvxViewPresenter>(presenter);
             Mvx.RegisterSingleton<IMvxViewDispatcher>(new MvxViewDispatcher(presenter, Mvx.Resolve<IMvxMainThreadDispatcher>()));
 
             var converters = new MvxValueConverterRegistry();
