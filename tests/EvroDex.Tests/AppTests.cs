@@ -202,8 +202,7 @@ namespace EvroDex.Tests
             Assert.Contains("1 my_products (selected)", devices);
             Assert.DoesNotContain("Button \"Allow\"", devices);
 
-            // The more tab's rows, the version among them, are MoreTests'.
-            StartedApp.Phone.Do("tab 2");
+            Assert.Contains("titleTextView: \"Version\"  SubTitleTextView: \"1.0\"", StartedApp.Phone.Do("tab 2"));
         }
     }
 }
