@@ -520,7 +520,7 @@ namespace EvroDex.Core
             Mvx.Resolve<MvvmCross.Platform.Core.IMvxMainThreadDispatcher>().RequestMainThreadAction(() =>
             {
                 // Find the corresponding model type for product type - this isn't perfect because the device type guid might be available in many different places.
-                Product foundProduct = _productProcessService.GetByDeviceId(e.DetectedDevice.DeviceId.ToString());
+                Product foundProduct = _productProcessService.GetByDeviceId(e.DetectedDevice.DeviceId.ToString(), false);
                 // Devices with no matching product are ignored entirely and never appear in either
                 // list.
                 if (foundProduct != null)

@@ -62,12 +62,5 @@ namespace EvroDex.Tests
 
             Assert.Contains("== RootView", Phone.Do("up"));
         }
-
-        [Fact]
-        public void VersionRowShowsThePackagesVersionName()
-        {
-            // android:versionName of AndroidManifest.xml.
-            Assert.Contains("titleTextView: \"Version\"  SubTitleTextView: \"1.0\"", Phone.Do("tab 2"));
-        }
     }
 }

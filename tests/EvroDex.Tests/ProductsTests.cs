@@ -58,16 +58,18 @@ namespace EvroDex.Tests
             Assert.DoesNotContain("\"Level sensors\"", applied);
             Assert.Contains("row 0: titleTextView: \"Distance sensors\"", applied);
 
-            // The devices tab's filter shows the stored list; switching on and closing keeps it.
-            StartedApp.DevicesTab();
+            // The devices tab hides the level sensor in range; its filter shows the stored list; switching on and closing keeps it.
+            Assert.Contains("TextView \"No devices match the filter.\"", StartedApp.DevicesTab());
             Assert.Contains("row 0: [ ] \"Level sensors\"", Phone.Do("tap filterButton"));
             Assert.Contains("row 0: [x] \"Level sensors\"", Phone.Do("row recyclerView 0"));
-            Phone.Do("up");
+            Assert.Contains("TextView \"No devices match the filter.\"", Phone.Do("up"));
             Assert.DoesNotContain("\"Level sensors\"", AllProducts());
 
+            StartedApp.DevicesTab();
             Phone.Do("tap filterButton");
             Phone.Do("row recyclerView 0");
-            Assert.Contains("row 0: titleTextView: \"Level sensors\"", Phone.Do("menu Done"));
+            Assert.Contains("row 0: ImageView img_ls_20  titleTextView: \"LS-20 Tank 1\"", Phone.Do("menu Done"));
+            Assert.Contains("row 0: titleTextView: \"Level sensors\"", AllProducts());
         }
 
         [Fact]
