@@ -44,7 +44,7 @@ namespace EvroDex.Core
 
             await _productProcessService.LoadAll();
 
-            // Must be assigned before any view reads HasProducts, which would fail on null.
+            // Assigning the list refreshes HasProducts for any bound view.
             AllProductsItems = CreateFilteredCategoryAndFamilyViewItemList();
 
             // Only fires on the first start, so later starts keep the user's selection.
@@ -74,7 +74,7 @@ namespace EvroDex.Core
 
         public bool HasProducts
         {
-            get { return AllProductsItems.Count > 0; }
+            get { return AllProductsItems != null && AllProductsItems.Count > 0; }
         }
 
         public string EmptyViewStateMessage
