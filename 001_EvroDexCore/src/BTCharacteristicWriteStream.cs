@@ -47,11 +47,13 @@ namespace EvroDex.Core
             Buffer.BlockCopy(buffer, offset, packet, 0, count);
 
 			// The write blocks until the characteristic write completes, keeping packets in order.
-			// Failures surface as AggregateException.
-			Task.Run<bool>(async () =>
+			// Failures surface as AggregateException, or as IOException when the write reports false.
+			var written = Task.Run<bool>(async () =>
 			{
 				return await _characteristic.WriteAsync(packet).ConfigureAwait(false);
-			}).Wait();
+			}).Result;
+			if (!written)
+				throw new IOException("The characteristic write did not succeed.");
         }
     }
 }
