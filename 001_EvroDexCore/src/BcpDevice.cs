@@ -111,8 +111,7 @@ namespace EvroDex.Core
 			// company identifier in the manufacturer data.
 			try
 			{
-				GetManufacturerSpecificData(device);
-				return true;
+				return GetManufacturerSpecificData(device).RawData != null;
 			}
 			catch (Exception)
 			{
