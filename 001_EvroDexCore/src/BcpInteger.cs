@@ -68,10 +68,10 @@ namespace EvroDex.Core
 			}
 			else
 			{
-				// Longer input keeps only its leading ByteLength bytes; for example, 01 02 03 for
-				// Int16 keeps 01 02.
+				// Longer input keeps only its trailing ByteLength bytes; for example, 01 02 03 for
+				// Int16 keeps 02 03.
 				var trimmedBytes = new byte[ByteLength];
-				Array.Copy(bytes, trimmedBytes, ByteLength);
+				Array.Copy(bytes, bytes.Length - ByteLength, trimmedBytes, 0, ByteLength);
 				return Convert(trimmedBytes);
 			}
 		}
