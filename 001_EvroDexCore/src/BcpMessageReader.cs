@@ -133,7 +133,11 @@ namespace EvroDex.Core
         {
             do
             {
-                await _stream.ReadAsync(buffer, offset, 1, cancellationToken);
+                var bytesRead = await _stream.ReadAsync(buffer, offset, 1, cancellationToken);
+                if (bytesRead == 0)
+                {
+                    throw new BcpMessageDataReadingException("Failed to read byte for start-of-frame");
+                }
             } while (!BcpMessage.IsValidStartOfFrameValue(buffer[offset]));
         }
 
@@ -166,6 +170,10 @@ namespace EvroDex.Core
                     var startReadAdressOfStreamRead = numberOfBytesRead;
                     var bytesRead = await _stream.ReadAsync(frameBuffer, numberOfBytesRead,
                         frameBuffer.Length - numberOfBytesRead, cancellationToken);
+                    if (bytesRead == 0)
+                    {
+                        throw new BcpMessageDataReadingException("Failed to read remaining message bytes");
+                    }
                     numberOfBytesRead = startReadAdressOfStreamRead + bytesRead;
                 }
             }
