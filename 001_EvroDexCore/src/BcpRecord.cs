@@ -156,9 +156,8 @@ namespace EvroDex.Core
                 }
             }
 
-            // This also returns null when the value with the largest offset has sub-index 0, or
-            // when the record is empty.
-            if (resultSubIndex <= 0)
+            // Returns null when the record is empty.
+            if (resultSubIndex < 0)
             {
                 return null;
             }
@@ -169,6 +168,10 @@ namespace EvroDex.Core
         private int CalculateBitLengthForAllValues()
         {
             var recordValue = GetRecordValueWithLargestOffset();
+            if (recordValue == null)
+            {
+                return 0;
+            }
             // Returns the end bit of the value with the largest offset. For example, offset 12
             // plus length 4 gives 16.
             return recordValue.Offset + recordValue.BitLength;
