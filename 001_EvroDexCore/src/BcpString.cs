@@ -143,7 +143,7 @@ namespace EvroDex.Core
         {
             // Keeps this instance's fixed length and encoding, so a value read back is encoded the
             // same way when it is written again.
-            return new BcpString(bytes, FixedLengthInBytes, 
+            return new BcpString(bytes, FixedLengthRestriction ? FixedLengthInBytes : (byte)0, 
                                  Encoding /* this guarantees the same encoding as the file currently instantiated */);
         }
         #endregion
