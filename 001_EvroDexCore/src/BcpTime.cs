@@ -192,6 +192,10 @@ namespace EvroDex.Core
                 var value = (DateTime)obj;
                 return Value == value;
             }
+            if (obj is BcpTime)
+            {
+                return Value == ((BcpTime)obj).Value;
+            }
             return false;
         }
 
