@@ -149,6 +149,10 @@ namespace EvroDex.Core
         /// <see cref="BcpTimeSpan"/>; otherwise, <c>false</c>.</returns>
         public override bool Equals(object obj)
         {
+            if (obj is BcpTimeSpan)
+            {
+                return Value == ((BcpTimeSpan)obj).Value;
+            }
             if (obj is TimeSpan)
             {
                 var value = (TimeSpan)obj;
