@@ -141,16 +141,16 @@ namespace EvroDex.Core
 
             var arrayValues = new List<IBcpSimpleDatatype>();
             // Array elements are keyed from 1 to NumberOfArrayElements, not from 0.
-            for (byte i = 1; i <= valueDefinition.NumberOfArrayElements; i++)
+            for (int i = 1; i <= valueDefinition.NumberOfArrayElements; i++)
             {
                 IBcpSimpleDatatype arrayItemValue = null;
-                if (values == null || !values.ContainsKey(i))
+                if (values == null || !values.ContainsKey((byte)i))
                 {
                     arrayItemValue = CreateSimpleDatatypeWithDefaultValue(valueDefinition.SubTypeDatatypeDefinition);
                 }
                 else
                 {
-                    arrayItemValue = CreateSimpleDatatype(valueDefinition.SubTypeDatatypeDefinition, values[i]);
+                    arrayItemValue = CreateSimpleDatatype(valueDefinition.SubTypeDatatypeDefinition, values[(byte)i]);
                 }
 
                 arrayValues.Add(arrayItemValue);
