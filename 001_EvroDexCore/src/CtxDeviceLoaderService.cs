@@ -46,8 +46,7 @@ namespace EvroDex.Core
 				return _loadedDevice;
 			}
 
-            // When no product matches the id, nothing is loaded and the previously loaded device
-            // is returned, which may belong to another id or be null.
+            // When no product matches the id, nothing is loaded and null is returned.
             Product product = _productProcessService.GetByDeviceId(id, false);
                 
 			if (product != null)
@@ -55,7 +54,7 @@ namespace EvroDex.Core
 				await LoadDevice(product.CsddPath);
 			}
 
-			return _loadedDevice;
+			return product != null ? _loadedDevice : null;
 		}
 
 		public ICtxDevice GetCurrentlyLoadedDevice()
