@@ -289,10 +289,9 @@ namespace EvroDex.Core
 			}
 			finally
 			{
-				// The IsSessionStarted check skips a second finish after the catch block has
-				// already ended the session. PrepareForDisconnecting sets the state to Stopping,
-				// so in practice this branch does not run.
-				if (willCauseDisconnection && IsSessionStarted)
+				// The Stopped check skips a second finish after the catch block has
+				// already ended the session.
+				if (willCauseDisconnection && SessionState != DeviceManagementSessionState.Stopped)
 				{
 					await FinishSession(ReasonForFinishingSession.UserRequest).ConfigureAwait(false);
 				}
@@ -540,7 +539,7 @@ namespace EvroDex.Core
 			{
 				// Listeners are told only after cleanup, so when they run the state is already
 				// Stopped.
-				await FinishSession(ReasonForFinishingSession.UnexpectedDeviceDisconnection).ConfigureAwait(false);
+				await FinishSession(ReasonForFinishingSession.UnexpectedDeviceDisconnection).ConfigureAwait(true);
 				DeviceDisconnectedUnexpectedly_OnMainThread?.Invoke(this, e);
 			}
 		}
