@@ -347,16 +347,30 @@ namespace EvroDex.Core
 
         private async Task StartCyclicUploadFromDevice()
         {
-            await _deviceManagementSessionService.StartCyclicUpload();
+            try
+            {
+                await _deviceManagementSessionService.StartCyclicUpload();
 
-            IsContinuouslyTransferringData = true;
+                IsContinuouslyTransferringData = true;
+            }
+            catch (Exception ex)
+            {
+                await ReportExceptionAndCloseDownToRoot(ex);
+            }
         }
 
         private async Task StopCyclicUploadFromDevice()
         {
-            await _deviceManagementSessionService.StopCyclicUpload();
+            try
+            {
+                await _deviceManagementSessionService.StopCyclicUpload();
 
-            IsContinuouslyTransferringData = false;
+                IsContinuouslyTransferringData = false;
+            }
+            catch (Exception ex)
+            {
+                await ReportExceptionAndCloseDownToRoot(ex);
+            }
         }
 
         private async Task CreateConfigurationFromCurrentStateAsync(string name)
@@ -590,7 +604,14 @@ namespace EvroDex.Core
             // First prepare the nav stack w/o any delay, then send the actual command. It is extremely prone to causing a Xam/HA exception if there is an asynchronous delay between the enqueue from the view which previously triggered this command and the actual initiation of the appear/disp lifecycle methods.
             CloseDownToRoot();
 
-            await _deviceManagementSessionService.FinishSession();
+            try
+            {
+                await _deviceManagementSessionService.FinishSession();
+            }
+            catch (Exception ex)
+            {
+                await ReportExceptionAndCloseDownToRoot(ex);
+            }
         }
 
         #endregion
