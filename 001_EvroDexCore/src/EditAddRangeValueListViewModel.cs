@@ -179,12 +179,11 @@ namespace EvroDex.Core
         }
 
         /// <summary>
-        /// Returns null for an index past the end; negative indexes are not checked and would
-        /// throw.
+        /// Returns null for an index past the end or below zero.
         /// </summary>
         private ViewItem GetViewItemForItemIndex(int index)
         {
-            if (index < RangeValuesList.Count)
+            if (index >= 0 && index < RangeValuesList.Count)
             {
                 return RangeValuesList[index];
             }
