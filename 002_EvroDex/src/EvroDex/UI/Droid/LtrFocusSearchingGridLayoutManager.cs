@@ -76,7 +76,7 @@ namespace EvroDex.UI.Droid
                     int targetIndex = this.GetPosition(this.FindContainingItemView(result));
                     // Likewise a backward search that lands after the focused item is a wrap from
                     // the first item and is dropped.
-                    if (targetIndex > focusedIndex && focusedIndex > 0)
+                    if (targetIndex > focusedIndex && focusedIndex >= 0)
                     { result = null; }
                 }
             }
