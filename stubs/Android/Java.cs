@@ -122,6 +122,21 @@ namespace Java.IO
         public FileReader(FileDescriptor fd) { text = new StreamReader(fd.stream, Encoding.UTF8); }
     }
 
+    public class InputStream : Java.Lang.Object
+    {
+        internal Stream stream;
+    }
+
+    public class ByteArrayInputStream : InputStream
+    {
+        public ByteArrayInputStream(byte[] buf) { stream = new MemoryStream(buf); }
+    }
+
+    public class InputStreamReader : Reader
+    {
+        public InputStreamReader(InputStream input) { text = new StreamReader(input.stream, Encoding.UTF8); }
+    }
+
     public class BufferedReader : Reader
     {
         public BufferedReader(Reader reader) { text = reader.text; }

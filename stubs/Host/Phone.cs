@@ -43,7 +43,7 @@ namespace Host
         // Sets up the phone (the app's data in the given folder, else the one of an earlier start in this process,
         // else a new one in the temp folder) and starts the app; in a process where the app runs already (its setup
         // and services stay), its task is finished and the launcher starts again. With a file, the app starts as when
-        // another app opens that file (a VIEW intent on its file: URI).
+        // another app opens that file (a VIEW intent on its file: URI); with an http: or https: link, as when a browser opens it.
         public static Phone Start(string dataDirectory = null, string viewFile = null)
         {
             var root = AppContext.BaseDirectory;
@@ -62,7 +62,7 @@ namespace Host
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = new CultureInfo("en-US");
             var phone = new Phone { busyBaseline = Busy(), timerBaseline = Timer.ActiveCount };
             Os.LoadBluetoothDevices(DevicesDirectory = Path.Combine(root, "stubs", "Android", "devices"));
-            var view = viewFile == null ? null : Android.Net.Uri.Parse("file://" + Android.Net.Uri.Encode(Path.GetFullPath(viewFile), "/"));
+            var view = viewFile == null ? null : Android.Net.Uri.Parse(viewFile.StartsWith("http") ? viewFile : "file://" + Android.Net.Uri.Encode(Path.GetFullPath(viewFile), "/"));
             Os.Post(() => Os.Start(Assembly.Load("EvroDex"), view));
             phone.Settle();
             return phone;

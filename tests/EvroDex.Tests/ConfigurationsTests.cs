@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using Android.StandIn;
 using EvroDex.Core;
 using Host;
@@ -154,6 +157,30 @@ namespace EvroDex.Tests
             Phone.Do("button OK");
             Assert.Equal("F tag", StartedApp.SavedConfigurations().Single(t => t.Name == "Tank F").Values.Single().Value);
             Assert.Contains("titleTextView: \"Tank F\"", Phone.Do("tap segmentedControl/1"));
+
+            // A link in a browser: the file comes over http.
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            string link = "http://localhost:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
+            using (var server = new HttpListener())
+            {
+                server.Prefixes.Add(link);
+                server.Start();
+                var served = server.GetContextAsync().ContinueWith(request =>
+                {
+                    using (var response = request.Result.Response)
+                    {
+                        var body = Encoding.UTF8.GetBytes("{\"Id\":\"" + Guid.NewGuid() + "\",\"DeviceId\":\"66051\",\"Name\":\"Tank W\",\"Values\":[]}");
+                        response.OutputStream.Write(body, 0, body.Length);
+                    }
+                });
+                start = Phone.Start(viewFile: link + "Tank%20W.ctx").Screen();
+                served.Wait(TimeSpan.FromSeconds(10));
+            }
+            Assert.Contains("-- dialog \"Tank W\"\n  TextView \"The configuration was added to my configured products.\"", start);
+            Phone.Do("button OK");
+            Assert.Contains(StartedApp.SavedConfigurations(), t => t.Name == "Tank W");
         }
     }
 }

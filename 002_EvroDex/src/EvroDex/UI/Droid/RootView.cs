@@ -160,10 +160,11 @@ namespace EvroDex.UI.Droid
         }
 
         // Content URIs have no usable file path, so they are opened through the content resolver's
-        // file descriptor; any other scheme is read as a local file from the URI path.
+        // file descriptor; http and https URIs are downloaded on a worker thread, since network
+        // access is not allowed on the main thread; any other scheme is read as a local file from the URI path.
         BufferedReader GetBufferedReader(Android.Net.Uri uri)
         {
-            FileReader reader = null;
+            Reader reader = null;
 
             if (string.Equals(ContentResolver.SchemeContent, uri.Scheme, StringComparison.OrdinalIgnoreCase))
             {
@@ -171,6 +172,18 @@ namespace EvroDex.UI.Droid
                 ParcelFileDescriptor parcelFileDescriptor = Application.ContentResolver.OpenFileDescriptor(uri, "r");
                 Java.IO.FileDescriptor fileDescriptor = parcelFileDescriptor.FileDescriptor;
                 reader = new FileReader(fileDescriptor);
+            }
+            else if (string.Equals("http", uri.Scheme, StringComparison.OrdinalIgnoreCase)
+                     || string.Equals("https", uri.Scheme, StringComparison.OrdinalIgnoreCase))
+            {
+                byte[] data = System.Threading.Tasks.Task.Run(() =>
+                {
+                    using (var client = new System.Net.WebClient())
+                    {
+                        return client.DownloadData(uri.ToString());
+                    }
+                }).GetAwaiter().GetResult();
+                reader = new InputStreamReader(new ByteArrayInputStream(data));
             }
             else
             {
