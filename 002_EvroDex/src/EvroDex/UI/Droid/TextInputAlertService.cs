@@ -90,6 +90,16 @@ namespace EvroDex.UI.Droid
 				
 				Dialog dialog = alert.Create();
 
+				// Back key or a touch outside the dialog counts as declined.
+				dialog.CancelEvent += (s, ev) =>
+				{
+					if (tcs != null)
+					{
+						tcs.SetResult(new TextInputAlertResult(false, string.Empty));
+						tcs = null;
+					}
+				};
+
 			
 
 				dialog.Show();
