@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using QuasaDex.Iodd.Csdd;
 
@@ -176,9 +177,8 @@ namespace QuasaDex.Iodd.Core
         {
             float referencedValue;
 
-            // Float match is exact equality after parsing with the current culture, so "1.5" may
-            // fail to parse or match on a culture that uses a comma separator.
-            if (float.TryParse(value, out referencedValue))
+            // Float match is exact equality after parsing with the invariant culture.
+            if (float.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out referencedValue))
                 return baseValues.FirstOrDefault(x => x is IFloat32ValueT && ((IFloat32ValueT)x).value == referencedValue);
 
             return null;
@@ -217,7 +217,7 @@ namespace QuasaDex.Iodd.Core
             {
                 float value;
 
-                if (float.TryParse(stdSingleValue.value, out value))
+                if (float.TryParse(stdSingleValue.value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value))
                     return new Float32Rule(stdSingleValue.Name, value);
             }
             else if (_source is IBooleanT)
@@ -258,7 +258,8 @@ namespace QuasaDex.Iodd.Core
                 float lower;
                 float upper;
 
-                if (float.TryParse(stdValueRange.lowerValue, out lower) && float.TryParse(stdValueRange.upperValue, out upper))
+                if (float.TryParse(stdValueRange.lowerValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out lower) &&
+                    float.TryParse(stdValueRange.upperValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out upper))
                     return new Float32ValueRangeRule(stdValueRange.Name, lower, upper);
             }
 
