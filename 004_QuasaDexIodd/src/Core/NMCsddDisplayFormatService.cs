@@ -290,8 +290,12 @@ namespace QuasaDex.Iodd.Core
 
         private string CreateString(float value, DisplayFormatDefinition displayFormat)
         {
-			// Floats always go through decimal formatting, so bin and hex are ignored for this
+			// Finite floats always go through decimal formatting, so bin and hex are ignored for this
 			// type.
+			if (float.IsNaN(value) || float.IsInfinity(value))
+			{
+				return ApplyUnit(value.ToString(_floatFormat), displayFormat);
+			}
 			decimal decimalValue = Convert.ToDecimal(value);
 			if (displayFormat.Gradient.HasValue || displayFormat.Offset.HasValue)
             {
@@ -435,9 +439,8 @@ namespace QuasaDex.Iodd.Core
 				return false;
             }
 
-			// This pattern is unanchored, so any text containing "true" or "false" passes, and
-			// only an exact "true" gives true.
-			if (new Regex("true|false").IsMatch(valueString))
+			// Only an exact "true" or "false" is accepted.
+			if (new Regex("^(true|false)$").IsMatch(valueString))
 			{
                 value = string.Equals("true", valueString);
                 return true;
