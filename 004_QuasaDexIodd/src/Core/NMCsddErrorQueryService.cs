@@ -85,9 +85,9 @@ namespace QuasaDex.Iodd.Core
                 description = _textResolvingService.GetTextForId(ctxDevice, error.Description.textId);
             }
 
-            // Only the main code goes into the definition; the additional code is not carried
-            // over.
-            return new ErrorDefinition((ushort) error.code, name, description);
+            // The main code forms the high byte and the additional code the low byte of the
+            // definition's identifier.
+            return new ErrorDefinition((ushort) ((error.code << 8) | error.additionalCode), name, description);
         }
     }
 }
