@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Xml;
 
@@ -34,7 +35,7 @@ namespace QuasaDex.Iodd.Core
                     return uInt64Value;
 				case Datatype.Float32:
                     float floatValue;
-                    if (!float.TryParse (str, out floatValue))
+                    if (!float.TryParse (str, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out floatValue))
                     {
                         return 0f;
                     }
