@@ -171,11 +171,11 @@ namespace QuasaDex.Iodd.Core
         private IList<IMenuDataEntry> ResolveMenuDataEntriesForArrayVariableRef(ICtxDevice device, IUIVariableRefT variableRef, IArrayValueDefinition arrayValueDefinition)
         {
             var returnValue = new List<IMenuDataEntry>();
-            // Element indices are 1-based; with 3 elements the entries get indices 1, 2 and 3. A
-            // byte counter would wrap and loop forever if the element count were 255.
-            for (byte i = 1; i <= arrayValueDefinition.NumberOfArrayElements; i++)
+            // Element indices are 1-based; with 3 elements the entries get indices 1, 2 and 3. The
+            // counter is an int so that an element count of 255 still ends the loop.
+            for (int i = 1; i <= arrayValueDefinition.NumberOfArrayElements; i++)
             {
-                var valueReference = new VariableValueReference(arrayValueDefinition.ValueReference as VariableValueReference, i);
+                var valueReference = new VariableValueReference(arrayValueDefinition.ValueReference as VariableValueReference, (byte)i);
                 returnValue.Add(new VariableArrayItemMenuDataEntry(device, variableRef, arrayValueDefinition, valueReference));
             }
 
