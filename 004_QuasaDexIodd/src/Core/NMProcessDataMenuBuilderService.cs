@@ -88,15 +88,15 @@ namespace QuasaDex.Iodd.Core
                                                                                                     processDataItem.id, 
                                                                                                     arrayValueDefinition.SubTypeDatatypeDefinition.Datatype
                                                                                                    );
-                    // Subindices start at 1. A byte counter can never exceed 255, so an element
-                    // count of 255 or more never ends the loop.
-                    for (byte subIndex = 1; subIndex <= arrayValueDefinition.NumberOfArrayElements; subIndex++)
+                    // Subindices start at 1. The counter is an int so that it can pass 255 and
+                    // end the loop; each subindex is passed on as a byte.
+                    for (int subIndex = 1; subIndex <= arrayValueDefinition.NumberOfArrayElements; subIndex++)
                     {
                         menuEntries.Add(new ProcessDataArrayItemMenuDataEntry(ctxDevice,
                                                                               processData.id,
                                                                               processDataType,
                                                                               processDataItem.id,
-                                                                              subIndex,
+                                                                              (byte)subIndex,
                                                                               displayFormat));
                     }
                     return new ProcessDataMenu(ctxDevice, processDataItem, menuEntries);
