@@ -50,9 +50,9 @@ namespace QuasaDex.Iodd.Csdd
 							// Get subindex value reference
 							valueRef = valueRef.GetReferenceToSubIndex(condition.subindex);
 						}
-						// The subindex reference computed above is not used here; the condition
-						// keeps the whole variable reference.
-						conditions.Add(new ProcessDataCondition(variableRef, condition.value));
+						// The condition uses the subindex reference when one is specified,
+						// otherwise the whole variable reference.
+						conditions.Add(new ProcessDataCondition((VariableValueReference)valueRef, condition.value));
 					}
 					else
 					{
