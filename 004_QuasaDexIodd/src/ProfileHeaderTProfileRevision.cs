@@ -12,6 +12,7 @@ namespace QuasaDex.Iodd
         /// <summary>
         /// The only profile revision accepted.
         /// </summary>
+        [System.Xml.Serialization.XmlEnumAttribute("1.1")]
         Item11 = 0,
     }
 }
