@@ -19,12 +19,14 @@ namespace QuasaDex.Iodd
         ///Remarks:
         ///L+
         /// </summary>
+        [System.Xml.Serialization.XmlEnumAttribute("L+")]
         L = 1,
         
         /// <summary>
         ///Remarks:
         ///L
         /// </summary>
+        [System.Xml.Serialization.XmlEnumAttribute("L-")]
         L1 = 2,
         
         /// <summary>
@@ -49,6 +51,7 @@ namespace QuasaDex.Iodd
         ///Remarks:
         ///IO-Link communication port C/Q
         /// </summary>
+        [System.Xml.Serialization.XmlEnumAttribute("C/Q")]
         CQ = 6,
     }
 }
