@@ -66,9 +66,9 @@ namespace EvroDex.Core
                 Array.Copy(bytes, 0, paddedBytes, ByteLength - bytes.Length, bytes.Length);
                 return Convert(paddedBytes);
             }
-            // Longer input keeps its leading ByteLength bytes and drops the rest.
+            // Longer input keeps its trailing ByteLength bytes, the low-order ones of big-endian data.
             var trimmedBytes = new byte[ByteLength];
-            Array.Copy(bytes, trimmedBytes, ByteLength);
+            Array.Copy(bytes, bytes.Length - ByteLength, trimmedBytes, 0, ByteLength);
             return Convert(trimmedBytes);
         }
 
