@@ -260,18 +260,18 @@ namespace EvroDex.Core
                         // the whole array is written with a single set-index request. Elements
                         // with no staged change take the last value read from the device, or the
                         // array's default value if none has been read.
-                        for (byte i = 1; i <= arrayValueDefinition.NumberOfArrayElements; i++)
+                        for (int i = 1; i <= arrayValueDefinition.NumberOfArrayElements; i++)
                         {
-                            if (!subIndexAndValueDic.ContainsKey(i))
+                            if (!subIndexAndValueDic.ContainsKey((byte)i))
                             {
                                 object value = null;
-                                if (_keyValueRepositoryService.TryGetStoredVariableValue(arrayValueDefinition.GetValueReferenceForSubIndex(i), out value))
+                                if (_keyValueRepositoryService.TryGetStoredVariableValue(arrayValueDefinition.GetValueReferenceForSubIndex((byte)i), out value))
                                 {
-                                    subIndexAndValueDic[i] = value;
+                                    subIndexAndValueDic[(byte)i] = value;
                                 }
                                 else
                                 {
-                                    subIndexAndValueDic[i] = arrayValueDefinition.DefaultValue;
+                                    subIndexAndValueDic[(byte)i] = arrayValueDefinition.DefaultValue;
                                 }
                             }
                         }
