@@ -1,5 +1,5 @@
 // Stand-in for Java.Interop and Android.Runtime (the JNI glue of Mono.Android): only the members EvroDex and the
-// generated binding in 003_Bindings call. No Java VM runs here: JNI references are entries in a managed table, and
+// generated binding in Bindings call. No Java VM runs here: JNI references are entries in a managed table, and
 // calls into a bound Java class (its fields, methods and constructors) throw NotSupportedException, as its
 // bytecode is not here.
 using System;

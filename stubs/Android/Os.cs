@@ -26,7 +26,7 @@ namespace Android.StandIn
         public static string AssetsDirectory { get; set; }
         public static string DataDirectory { get; set; }
 
-        // The app's res folder (layout/, menu/, values/, drawable/ ...), as 002_EvroDex/Resources holds it.
+        // The app's res folder (layout/, menu/, values/, drawable/ ...), as EvroDex/Resources holds it.
         public static string ResourcesDirectory { get; set; }
 
         // The package's version name (the manifest's android:versionName, as the host reads it).

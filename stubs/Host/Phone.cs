@@ -1,5 +1,5 @@
 // The phone's part (stands in for the device and its OS shell, not an Android API): it sets up the Android
-// stand-in's OS (the package and version name of 002_EvroDex/AndroidManifest.xml, the app's assets and resources,
+// stand-in's OS (the package and version name of EvroDex/AndroidManifest.xml, the app's assets and resources,
 // a data folder, an en-US phone, the Bluetooth devices of stubs/Android/devices around it), starts the app as a tap
 // on its icon does, runs the main thread's queue until the app's work settles, shows the screen on top as text and
 // hands a person's actions to the app as touches and keys.
@@ -47,8 +47,8 @@ namespace Host
         public static Phone Start(string dataDirectory = null, string viewFile = null)
         {
             var root = AppContext.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(root, "002_EvroDex"))) root = Path.GetDirectoryName(root.TrimEnd('/')) ?? throw new DirectoryNotFoundException("002_EvroDex");
-            var app = Path.Combine(root, "002_EvroDex");
+            while (!Directory.Exists(Path.Combine(root, "EvroDex"))) root = Path.GetDirectoryName(root.TrimEnd('/')) ?? throw new DirectoryNotFoundException("EvroDex");
+            var app = Path.Combine(root, "EvroDex");
             var manifest = Path.Combine(app, "AndroidManifest.xml");
             var manifestRoot = File.Exists(manifest) ? XDocument.Load(manifest).Root : null;
             XNamespace android = "http://schemas.android.com/apk/res/android";

@@ -16,7 +16,7 @@ using Xunit;
 namespace EvroDex.Tests
 {
     /// <summary>
-    /// Reads the device description shipped in 002_EvroDex/Assets, with the standard definitions, through
+    /// Reads the device description shipped in EvroDex/Assets, with the standard definitions, through
     /// the IODD services the app's start registers.
     /// </summary>
     public class CsddTests
