@@ -19,7 +19,6 @@ namespace EvroDex.Core
         private readonly IProductProcessService _productProcessService;
 
         /// <summary>
-        /// Bug fix: HDVCX-961
         /// To ensure that the first detail item gets shown initially.
         /// </summary>
         private bool _didShowFirstProductItemOnFirstAppearance;
@@ -117,7 +116,6 @@ namespace EvroDex.Core
         }
 
         /// <summary>
-        /// Bugfix: HDVCX-961, HDVCX-969
         /// Need to reload all filtered products when the filter has changed.
         /// But delay the data interruption because the process of data manipulation freezes the
         /// UI for the time of data rebinding. And when the popover is open the app can crash when trying to modify the bound data.
@@ -132,7 +130,6 @@ namespace EvroDex.Core
 
             if (_viewStructureService.UseSplitViewForProductsTab)
             {
-                // Bugfix: HDVCX-961
                 // Wait till the popover is possibly closed.
                 // In any case, the right detail ProductTypesViewController must be shown on the right side of SplitViewController
                 await InvokeFirstViewItemCommandAfterDelay(400);
