@@ -403,7 +403,7 @@ namespace EvroDex.Core
                 return new BcpInteger32(System.Convert.ToInt32(value));
             }
 
-            return new BcpInteger64(System.Convert.ToInt64(value));
+            return new BcpInteger64(value);
         }
 
         private IBcpSimpleDatatype CreateUIntegerWithDefaultValue(int bitLength)
@@ -429,7 +429,7 @@ namespace EvroDex.Core
                 return new BcpUInteger32(System.Convert.ToUInt32(value));
             }
 
-            return new BcpUInteger64(System.Convert.ToUInt64(value));
+            return new BcpUInteger64(value);
         }
     }
 }

@@ -61,7 +61,7 @@ namespace QuasaDex.Iodd.Core
                 if (VariableValueReference?.SubIndex != null)
                 {
                     if (string.Equals(VariableValueReference?.VariableId, condition.variableId) &&
-                        (condition.subindexSpecified && ((int?)VariableValueReference.SubIndex ?? (int?)null) == condition.subindex)) 
+                        (condition.subindexSpecified && VariableValueReference.SubIndex == condition.subindex)) 
                     {
                         // The condition value is cast to int, so values outside the int range do
                         // not compare as expected.

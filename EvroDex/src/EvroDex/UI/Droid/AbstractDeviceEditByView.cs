@@ -124,7 +124,7 @@ namespace EvroDex.UI.Droid
 			var bindingSet = this.CreateBindingSet<AbstractDeviceEditByView<TViewModel>, AbstractDeviceEditByViewModel>();
 
 			bindingSet.Bind(title).For("Object").To((vm) => vm.OkButtonTitle);
-			bindingSet.Bind(enabled).For("Object").To((vm) => (bool)vm.CanSaveValue);
+			bindingSet.Bind(enabled).For("Object").To((vm) => vm.CanSaveValue);
 
 			bindingSet.Apply();
 		}

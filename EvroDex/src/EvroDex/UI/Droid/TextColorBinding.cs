@@ -26,7 +26,7 @@ namespace EvroDex.UI.Droid
                 // colour unchanged.
                 if (colorInt > 0)
                 {
-                    var color = ColorUtils.GetColor(view.Context, (int)value);
+                    var color = ColorUtils.GetColor(view.Context, colorInt);
                     view.SetTextColor(color);
                 }
             }
