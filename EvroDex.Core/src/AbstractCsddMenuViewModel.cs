@@ -243,7 +243,7 @@ namespace EvroDex.Core
 
 			// The menu is rebuilt only when an editor reports it was active, so edited values are
 			// shown. An absent or false flag leaves the menu as it is.
-			if (_dataContainerService.TryGetData("_editorActiveKey", true, out editorWasActive) == true)
+			if (_dataContainerService.TryGetData(AbstractDeviceEditByViewModel.UpdateNeededAfterEditKey, true, out editorWasActive) == true)
 			{
 				if (editorWasActive == true)
 				{

@@ -148,7 +148,7 @@ namespace EvroDex.Core
 			try
 			{
 				// Each response must start arriving within 1000 ms of the request being sent.
-				var cancellationTokenSource = new CancellationTokenSource(1000);
+				var cancellationTokenSource = new CancellationTokenSource(BcpConstants.BcpResponseMessageTimeoutInMilliSecondsTsm_mt);
 				return await _device.ReadMessage(cancellationTokenSource.Token).ConfigureAwait(false);
 			}
 			catch (AggregateException ex)

@@ -884,7 +884,7 @@ namespace EvroDex.Core
 
             BcpRecordValue applicationNameItem = RecordValueDefinitionInstance[5];
             BcpRecordValue deviceTimeItem = RecordValueDefinitionInstance[4];
-            await SendDeviceManagementRequest(multiRequestToken, 5, (ushort)applicationNameItem.BitLength, new BcpString("RenteLin", (byte)applicationNameItem.ByteLength, BcpString.BcpStringEncoding.UTF8));
+            await SendDeviceManagementRequest(multiRequestToken, 5, (ushort)applicationNameItem.BitLength, new BcpString(BcpConstants.AppName, (byte)applicationNameItem.ByteLength, BcpString.BcpStringEncoding.UTF8));
             await SendDeviceManagementRequest(multiRequestToken, 4, (ushort)deviceTimeItem.BitLength, new BcpTime(DateTime.UtcNow));
         }
 
@@ -919,7 +919,7 @@ namespace EvroDex.Core
             await SendDeviceManagementRequest(multiRequestToken, 4, (ushort) deviceTimeItem.BitLength,
                 new BcpTime(DateTime.UtcNow));
             await SendDeviceManagementRequest(multiRequestToken, 5, (ushort) applicationNameItem.BitLength,
-                new BcpString("RenteLin", (byte) applicationNameItem.ByteLength,
+                new BcpString(BcpConstants.AppName, (byte) applicationNameItem.ByteLength,
                     BcpString.BcpStringEncoding.UTF8));
         }
 
@@ -933,7 +933,7 @@ namespace EvroDex.Core
             await SendDeviceManagementRequest(multiRequestToken, 4, (ushort) deviceTimeItem.BitLength,
                 new BcpTime(DateTime.UtcNow));
             await SendDeviceManagementRequest(multiRequestToken, 5, (ushort) applicationNameItem.BitLength,
-                new BcpString("RenteLin", (byte) applicationNameItem.ByteLength,
+                new BcpString(BcpConstants.AppName, (byte) applicationNameItem.ByteLength,
                     BcpString.BcpStringEncoding.UTF8));
         }
 
@@ -948,7 +948,7 @@ namespace EvroDex.Core
 
             await SendDeviceManagementRequest(multiRequestToken, 2, (ushort)password2Item.BitLength, new BcpString(password, (byte)password2Item.ByteLength, BcpString.BcpStringEncoding.UTF8));
             await SendDeviceManagementRequest(multiRequestToken, 4, (ushort)deviceTimeItem.BitLength, new BcpTime(DateTime.UtcNow));
-            await SendDeviceManagementRequest(multiRequestToken, 5, (ushort)applicationNameItem.BitLength, new BcpString("RenteLin", (byte)applicationNameItem.ByteLength, BcpString.BcpStringEncoding.UTF8));
+            await SendDeviceManagementRequest(multiRequestToken, 5, (ushort)applicationNameItem.BitLength, new BcpString(BcpConstants.AppName, (byte)applicationNameItem.ByteLength, BcpString.BcpStringEncoding.UTF8));
         }
 
         /// <summary>

@@ -393,7 +393,7 @@ namespace EvroDex.Core
 						Mvx.TaggedTrace(_deviceSpecificTraceTag, "Found characteristic for BCP-output-stream (#1).");
 						_inputStreamFromBcp = new BTCharacteristicNotifyStream(characteristic);
 						// The read timeout is in milliseconds and is passed on to the queue wait.
-						_inputStreamFromBcp.ReadTimeout = 500;
+						_inputStreamFromBcp.ReadTimeout = BcpConstants.BcpResponsePacketTimeoutInMilliSecondsTsrd_mt;
 						// Notifications must be enabled, or ValueUpdated never fires and reads
 						// only time out.
 						await _inputStreamFromBcp.EnableNotificationsOnCharacteristic();

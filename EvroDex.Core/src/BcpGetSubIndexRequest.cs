@@ -81,7 +81,7 @@ namespace EvroDex.Core
 			byte[] index = BcpBitConverter.GetBytes(Index);
 			data[0] = index[0];
 			data[1] = index[1];
-			data[2] = SubIndex;
+			data[SubIndexOffset] = SubIndex;
 			return data;
 		}
 	}

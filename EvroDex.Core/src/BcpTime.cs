@@ -65,15 +65,13 @@ namespace EvroDex.Core
 
             // Last 4 bytes are the fraction of a second
             var fractionalSecondTimeSpan = timeSpanToReference.FractionOfASecond();
-            const decimal inverseXTransformDecimal = 429.49672960000000001152921505m;
-
             var fractionalSecondsInBcpRepresentation =
                 (uint)Math.Round(
                     (decimal)(fractionalSecondTimeSpan.Ticks)*
-                    inverseXTransformDecimal);
+                    BcpConstants.OneTickInBcpFractions);
 
             var remainingBytes = new BcpUInteger32(fractionalSecondsInBcpRepresentation).ConvertToBcpMessageData();
-            var data = new byte[8];
+            var data = new byte[ByteLength];
 
             Buffer.BlockCopy(bytes, 0, data, 0, 4);
             Buffer.BlockCopy(remainingBytes, 0, data, 4, 4);
@@ -104,8 +102,7 @@ namespace EvroDex.Core
             var prefix = BcpBitConverter.ToUInt32(bytes, 0);
             var suffix = BcpBitConverter.ToUInt32(bytes, 4);
 
-            const decimal inverseXTransformDecimal = 429.49672960000000001152921505m;
-            var shortTimeValue = ((decimal)suffix)/inverseXTransformDecimal;
+            var shortTimeValue = ((decimal)suffix)/BcpConstants.OneTickInBcpFractions;
             var longTimeValue = ReferenceDate.AddSeconds(prefix - ReferenceDateValue);
 
             return new BcpTime(longTimeValue.AddTicks((long)Math.Round(shortTimeValue)));

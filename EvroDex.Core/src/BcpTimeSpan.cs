@@ -39,9 +39,7 @@ namespace EvroDex.Core
         {
             decimal timeSpanInTicks = (decimal)Value.Ticks;
 
-            const decimal inverseTicksEpochsPerBcpTime = 429.49672960000000001152921505m;
-
-            var valueInBcpTime = Math.Round(timeSpanInTicks * inverseTicksEpochsPerBcpTime);
+            var valueInBcpTime = Math.Round(timeSpanInTicks * BcpConstants.OneTickInBcpFractions);
             return new BcpInteger64((long)valueInBcpTime).ConvertToBcpMessageData();
         }
 
@@ -65,10 +63,8 @@ namespace EvroDex.Core
                 nameof(bytes));
             }
 
-            const decimal inverseBitPerByte = 429.49672960000000001152921505m;
-
             var valueInBcpTime = BcpBitConverter.ToInt64(bytes, 0);
-            var numberFractionTicks = ((decimal)valueInBcpTime / (inverseBitPerByte));
+            var numberFractionTicks = ((decimal)valueInBcpTime / BcpConstants.OneTickInBcpFractions);
 
             return new BcpTimeSpan(new TimeSpan((long)Math.Round(numberFractionTicks)));
         }

@@ -78,7 +78,7 @@ namespace EvroDex.Core
 
             // The hash code tells instances apart in trace logs, because submenus create several
             // DeviceViewModels for the same device.
-            _instanceSpecificLogTag = string.Format("{0}({1})", "DeviceViewModel", GetHashCode());
+            _instanceSpecificLogTag = string.Format("{0}({1})", LogTag, GetHashCode());
         }
 
         public void Init(string bcpDeviceId, UserLevel userLevel, string menuId)
@@ -423,7 +423,7 @@ namespace EvroDex.Core
                 }
                 else
                 {
-                    Mvx.TaggedWarning("DeviceViewModel", "No value stored for index: {0}", w);
+                    Mvx.TaggedWarning(LogTag, "No value stored for index: {0}", w);
                 }
             }
 
