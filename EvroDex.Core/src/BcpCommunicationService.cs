@@ -961,8 +961,7 @@ namespace EvroDex.Core
             IRecordValueDefinition recordValueDefinitionInstance = deviceManagementDefinition as IRecordValueDefinition;
             if (recordValueDefinitionInstance != null)
             {
-                BcpRecord record = _valueMappingService.CreateRecordWithDefaultValue(recordValueDefinitionInstance);
-                return record;
+                return _valueMappingService.CreateRecordWithDefaultValue(recordValueDefinitionInstance);
             }
             else
             {

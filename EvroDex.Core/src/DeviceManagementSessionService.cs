@@ -88,8 +88,7 @@ namespace EvroDex.Core
 				// catch block then finishes the session.
 				Mvx.TaggedTrace(LogTag, "Starting session for {0}", _bcpDevice.LogIdentifier);
 
-				ICtxDevice ctxDevice = await _deviceLoaderService.GetDeviceAsync(_bcpDevice.DeviceId).ConfigureAwait(false);
-				_ctxDevice = ctxDevice;
+				_ctxDevice = await _deviceLoaderService.GetDeviceAsync(_bcpDevice.DeviceId).ConfigureAwait(false);
 
 				if (_ctxDevice != null)
 				{

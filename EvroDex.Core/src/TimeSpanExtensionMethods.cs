@@ -22,8 +22,7 @@ namespace EvroDex.Core
         public static TimeSpan FractionOfASecond(this TimeSpan timeSpan)
         {
             var zeroFractionSpan = new TimeSpan(timeSpan.Days, timeSpan.Hours, timeSpan.Minutes, timeSpan.Seconds);
-            var spanToConsider = timeSpan - zeroFractionSpan;
-            return spanToConsider;
+            return timeSpan - zeroFractionSpan;
         }
 
         /// <summary>

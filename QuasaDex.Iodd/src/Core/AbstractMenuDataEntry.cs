@@ -54,8 +54,7 @@ namespace QuasaDex.Iodd.Core
         {
             get
             {
-                var valueDisplayString = _valueDisplayStringService.GetDisplayString(_ctxDevice, Value, DatatypeDefinition, DisplayFormat, DefaultValueString);
-                return valueDisplayString;
+                return _valueDisplayStringService.GetDisplayString(_ctxDevice, Value, DatatypeDefinition, DisplayFormat, DefaultValueString);
             }
         }
 

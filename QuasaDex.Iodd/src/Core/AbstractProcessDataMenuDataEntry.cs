@@ -38,8 +38,7 @@ namespace QuasaDex.Iodd.Core
         protected IValueDefinition GetValueDefinition(string processDataItemId)
         {
             var processDataQueryService = Mvx.Resolve<INMCsddProcessDataQueryService>();
-            var processDataItemDefinition = processDataQueryService.GetValueDefinitionForProcessDataInOrOut(_ctxDevice, processDataItemId);
-            return processDataItemDefinition;
+            return processDataQueryService.GetValueDefinitionForProcessDataInOrOut(_ctxDevice, processDataItemId);
         }
     }
 }

@@ -18,8 +18,7 @@ namespace QuasaDex.Iodd.Core
         private IValueDefinition GetValueDefinition(string variableId)
         {
             var variableValueDefinitionQueryService = Mvx.Resolve<INMCsddVariableValueDefinitionQueryService>();
-            var collectiveVariableValueDefinition = variableValueDefinitionQueryService.GetValueDefinition(_ctxDevice, variableId);
-            return collectiveVariableValueDefinition;
+            return variableValueDefinitionQueryService.GetValueDefinition(_ctxDevice, variableId);
         }
     }
 }

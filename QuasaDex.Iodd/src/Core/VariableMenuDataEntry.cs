@@ -47,12 +47,11 @@ namespace QuasaDex.Iodd.Core
         {
             get
             {
-                var defaultValueString = _valueDisplayStringService.GetDisplayString(_ctxDevice,
-                                                                                     ValueDefinition.DefaultValue,
-                                                                                     DatatypeDefinition,
-                                                                                     DisplayFormat,
-                                                                                     ValueDefinition.DefaultValueString);
-                return defaultValueString;
+                return _valueDisplayStringService.GetDisplayString(_ctxDevice,
+                                                                   ValueDefinition.DefaultValue,
+                                                                   DatatypeDefinition,
+                                                                   DisplayFormat,
+                                                                   ValueDefinition.DefaultValueString);
             }
         }
 

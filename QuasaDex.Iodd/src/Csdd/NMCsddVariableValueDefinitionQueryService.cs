@@ -34,8 +34,7 @@ namespace QuasaDex.Iodd.Csdd
 			var deviceIndices = GetAllVariables(ctxDevice.ProfileBody).Select(v => v.index);
 			// Union removes duplicate indices, so an index defined in both descriptions is listed
 			// once.
-			var result = standardIndices.Union(deviceIndices).ToList();
-			return result;
+			return standardIndices.Union(deviceIndices).ToList();
 		}
 
 		public IList<IValueDefinition> GetAllValueDefinitions(ICtxDevice ctxDevice)
@@ -47,8 +46,7 @@ namespace QuasaDex.Iodd.Csdd
 
 			// Union compares the value definitions with their own equality, so duplicates drop out
 			// only if that equality matches them.
-			var result = standardVariableDefinitions.Union(deviceVariableDefinitions).ToList();
-			return result;
+			return standardVariableDefinitions.Union(deviceVariableDefinitions).ToList();
 		}
 
 		public IValueDefinition GetValueDefinition(ICtxDevice ctxDevice, ushort index)

@@ -20,8 +20,7 @@ namespace EvroDex.UI.Droid
     {
         protected override View OnCreateAlertDialogContentView()
         {
-            View view = this.BindingInflate(Resource.Layout.view_edit_span, null);
-            return view;
+            return this.BindingInflate(Resource.Layout.view_edit_span, null);
         }
 
         /// <summary>
