@@ -880,10 +880,10 @@ namespace EvroDex.Core
         private async Task PrepareRestoreFactorySettings(System.Guid multiRequestToken)
         {
             // Items 5 and 4 are written in that order, with the current UTC time for item 4.
-            BcpRecord RecordValueDefinitionInstance = GetDeviceManagementRecord();
+            BcpRecord recordValueDefinitionInstance = GetDeviceManagementRecord();
 
-            BcpRecordValue applicationNameItem = RecordValueDefinitionInstance[5];
-            BcpRecordValue deviceTimeItem = RecordValueDefinitionInstance[4];
+            BcpRecordValue applicationNameItem = recordValueDefinitionInstance[5];
+            BcpRecordValue deviceTimeItem = recordValueDefinitionInstance[4];
             await SendDeviceManagementRequest(multiRequestToken, 5, (ushort)applicationNameItem.BitLength, new BcpString(BcpConstants.AppName, (byte)applicationNameItem.ByteLength, BcpString.BcpStringEncoding.UTF8));
             await SendDeviceManagementRequest(multiRequestToken, 4, (ushort)deviceTimeItem.BitLength, new BcpTime(DateTime.UtcNow));
         }
@@ -942,11 +942,11 @@ namespace EvroDex.Core
             var recordValueDefinitionInstance = GetDeviceManagementRecord();
 
             // Subindex 2 is the item written with the password here.
-            var password2Item = recordValueDefinitionInstance[2];
+            var passwordItem = recordValueDefinitionInstance[2];
             var deviceTimeItem = recordValueDefinitionInstance[4];
             var applicationNameItem = recordValueDefinitionInstance[5];
 
-            await SendDeviceManagementRequest(multiRequestToken, 2, (ushort)password2Item.BitLength, new BcpString(password, (byte)password2Item.ByteLength, BcpString.BcpStringEncoding.UTF8));
+            await SendDeviceManagementRequest(multiRequestToken, 2, (ushort)passwordItem.BitLength, new BcpString(password, (byte)passwordItem.ByteLength, BcpString.BcpStringEncoding.UTF8));
             await SendDeviceManagementRequest(multiRequestToken, 4, (ushort)deviceTimeItem.BitLength, new BcpTime(DateTime.UtcNow));
             await SendDeviceManagementRequest(multiRequestToken, 5, (ushort)applicationNameItem.BitLength, new BcpString(BcpConstants.AppName, (byte)applicationNameItem.ByteLength, BcpString.BcpStringEncoding.UTF8));
         }

@@ -382,23 +382,23 @@ namespace EvroDex.Core
                 // Writable variables are gathered once per user level, from Operator to
                 // Development, so the configuration covers settings the current user level might
                 // not show.
-                var writables1 = _variableQueryService.GetAllWritableVariableRefsForUserLevel(_ctxDevice, UserLevel.Observer);
-                var modifiedWritables1 = GetChangesForWritables(writables1);
+                var observerWritables = _variableQueryService.GetAllWritableVariableRefsForUserLevel(_ctxDevice, UserLevel.Observer);
+                var observerChanges = GetChangesForWritables(observerWritables);
 
-                var writables2 = _variableQueryService.GetAllWritableVariableRefsForUserLevel(_ctxDevice, UserLevel.Specialist);
-                var modifiedWritables2 = GetChangesForWritables(writables2);
+                var specialistWritables = _variableQueryService.GetAllWritableVariableRefsForUserLevel(_ctxDevice, UserLevel.Specialist);
+                var specialistChanges = GetChangesForWritables(specialistWritables);
 
-                var writables3 = _variableQueryService.GetAllWritableVariableRefsForUserLevel(_ctxDevice, UserLevel.Maintenance);
-                var modifiedWritables3 = GetChangesForWritables(writables3);
+                var maintenanceWritables = _variableQueryService.GetAllWritableVariableRefsForUserLevel(_ctxDevice, UserLevel.Maintenance);
+                var maintenanceChanges = GetChangesForWritables(maintenanceWritables);
 
-                var writables4 = _variableQueryService.GetAllWritableVariableRefsForUserLevel(_ctxDevice, UserLevel.Manufacturer);
-                var modifiedWritables4 = GetChangesForWritables(writables4);
+                var manufacturerWritables = _variableQueryService.GetAllWritableVariableRefsForUserLevel(_ctxDevice, UserLevel.Manufacturer);
+                var manufacturerChanges = GetChangesForWritables(manufacturerWritables);
 
                 // Later entries win: GroupBy keeps the last change per ValueReferenceUniqueId, so
                 // staged master-cache edits override stored values, and higher user levels
                 // override lower ones. For example, if both the Operator set and the cache hold
                 // the same variable, the cache value is the one saved.
-                var changesToApply = modifiedWritables1.Union(modifiedWritables2).Union(modifiedWritables3).Union(modifiedWritables4).Union(_masterCacheService.GetAllChanges()).GroupBy(x => x.ValueReferenceUniqueId).Select(x => x.Last());
+                var changesToApply = observerChanges.Union(specialistChanges).Union(maintenanceChanges).Union(manufacturerChanges).Union(_masterCacheService.GetAllChanges()).GroupBy(x => x.ValueReferenceUniqueId).Select(x => x.Last());
                 deviceTemplate.Values = changesToApply.Select(x => new DeviceTemplateVariableValue(x)).ToList();
 
                 await _deviceTemplateProcessService.AddDeviceTemplate(deviceTemplate);

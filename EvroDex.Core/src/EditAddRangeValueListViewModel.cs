@@ -263,26 +263,26 @@ namespace EvroDex.Core
 		/// </summary>
 		private int GetSelectedIndexBasedOnValue(float value)
 		{
-			foreach (var analyticItems in RangeValuesList)
+			foreach (var viewItem in RangeValuesList)
 			{
-                if (analyticItems is AddRangeValueListViewModelSingleValueViewItem)
+                if (viewItem is AddRangeValueListViewModelSingleValueViewItem)
 				{
-                    var item = analyticItems as AddRangeValueListViewModelSingleValueViewItem;
+                    var item = viewItem as AddRangeValueListViewModelSingleValueViewItem;
 					// Exact float equality; this works for values that came from the same rule but
 					// not for computed ones.
 					if (value == item.Range)
 					{
-                        return RangeValuesList.IndexOf(analyticItems);
+                        return RangeValuesList.IndexOf(viewItem);
 					}
 				}
                 else
                 {
                     // Anything that is not a single value is treated as a range; an item of
                     // another type would make this null and throw.
-                    var item = analyticItems as AddRangeValueListViewModelValueRangeViewItem;
+                    var item = viewItem as AddRangeValueListViewModelValueRangeViewItem;
 					if (value >= item.LowestRangeValueFloat && value <= item.HighestRangeValueFloat)
 					{
-                        return RangeValuesList.IndexOf(analyticItems);
+                        return RangeValuesList.IndexOf(viewItem);
 					}
                 }
 			}

@@ -99,20 +99,20 @@ namespace EvroDex.Core
 
         private void PreloadValue()
         {
-            object _value1 = _editorModel.Value;
-            if (_value1 == null && _editorModel.DefaultValue != null)
+            object readValue = _editorModel.Value;
+            if (readValue == null && _editorModel.DefaultValue != null)
             {
-                _value1 = _editorModel.DefaultValue;
+                readValue = _editorModel.DefaultValue;
             }
             // A stored value is converted by datatype before display; with no value and no default
             // the field starts at 0.
-            float _value = _value1 != null ?
-                 _editorModel.ConfigOptions.Datatype == Datatype.Boolean ? Convert.ToInt64(_value1) :
-                 _editorModel.ConfigOptions.Datatype == Datatype.UInteger ? Convert.ToUInt64(_value1) :
-                 Convert.ToSingle(_value1) : 0f;
+            float value = readValue != null ?
+                 _editorModel.ConfigOptions.Datatype == Datatype.Boolean ? Convert.ToInt64(readValue) :
+                 _editorModel.ConfigOptions.Datatype == Datatype.UInteger ? Convert.ToUInt64(readValue) :
+                 Convert.ToSingle(readValue) : 0f;
             // Assigning through the property raises the range check and CanSaveValue, so the Ok
             // state is right from the start.
-            RangeValue = GetValueDisplayString(_value);
+            RangeValue = GetValueDisplayString(value);
         }
 
         public string Description

@@ -82,7 +82,7 @@ namespace EvroDex.Core
                 hexValues = readValue as List<string>;
             }
 
-			var list1 = new List<HexValueViewModelViewItem>();
+			var viewItems = new List<HexValueViewModelViewItem>();
 			// Indexer is 1-based for display, hence the i - 1 when reading the source list.
 			for (var i = 1; i <= _count; i++)
 			{
@@ -118,9 +118,9 @@ namespace EvroDex.Core
                     });
                 }
 
-                list1.Add(viewItem);
+                viewItems.Add(viewItem);
 			}
-			ViewItems = list1;
+			ViewItems = viewItems;
         }
 
         /// <summary>

@@ -121,14 +121,14 @@ namespace EvroDex.Core
         {
             // Each item gets the same UpdateFilterCommand, which edits only the pending
             // _activeFilters; nothing is persisted until SaveFilters runs.
-            var uncategorizedCategory = _productProcessService.GetCategories(false).Select(x => new FilterViewModelFilterViewItem
+            var filterViewItems = _productProcessService.GetCategories(false).Select(x => new FilterViewModelFilterViewItem
             {
                 Category = x,
                 Value = !_activeFilters.Contains(x),
                 UpdateFilterCommand = UpdateFilterCommand
             });
 
-            return uncategorizedCategory.ToList<ViewItem>();
+            return filterViewItems.ToList<ViewItem>();
         }
 
         void SaveFilters()

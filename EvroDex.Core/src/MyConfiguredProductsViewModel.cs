@@ -130,16 +130,16 @@ namespace EvroDex.Core
             var allConfiguredDeviceTemplates = _deviceTemplateProcessService.GetAllDeviceTemplates().Where(x => _productProcessService.GetByDeviceId(x.DeviceId, true) != null).ToList();
 
             var myConfiguredProductsItems = new List<ConfiguredOrPairedDeviceViewItem>();
-            foreach (var items in allConfiguredDeviceTemplates)
+            foreach (var deviceTemplate in allConfiguredDeviceTemplates)
             {
                 // Looked up again with the same flag as the Where above, so product is not null
                 // for any template that passed that filter.
-                var product = _productProcessService.GetByDeviceId(items.DeviceId, true);
+                var product = _productProcessService.GetByDeviceId(deviceTemplate.DeviceId, true);
                 myConfiguredProductsItems.Add(new ConfiguredOrPairedDeviceViewItem
                 {
-                    Id = items.Id,
+                    Id = deviceTemplate.Id,
                     ImagePath = _productProcessService.GetPreviewImagePathForProduct(product),
-                    Name = items.Name,
+                    Name = deviceTemplate.Name,
                     DescriptionLine1 = product.DescriptionLine1,
                     DescriptionLine2 = product.DescriptionLine2,
                     ProductName = product.Name,

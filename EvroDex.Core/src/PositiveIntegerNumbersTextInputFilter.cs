@@ -18,23 +18,23 @@ namespace EvroDex.Core
 		/// </summary>
 		public PositiveIntegerNumbersTextInputFilter(DisplayFormatDefinition displayFormat)
 		{
-			var valueType = DefaultRegexPattern;
+			var pattern = DefaultRegexPattern;
 			if (displayFormat.IsBinDisplayFormat)
 			{
-				valueType = "^(|[ 0-1b]+)$";
+				pattern = "^(|[ 0-1b]+)$";
 			}
 			else if (displayFormat.IsHexDisplayFormat)
 			{
-				valueType = "^(|[0-9A-Fh]+)$";
+				pattern = "^(|[0-9A-Fh]+)$";
 			}
 			else if (!string.IsNullOrEmpty(displayFormat.GetUnitAbbreviation()))
 			{
 				// Only backslashes are escaped, because the unit is placed inside a character
 				// class.
 				var escapedUnitSign = displayFormat.GetUnitAbbreviation().Replace("\\", "\\\\");
-				valueType = "^(|[ " + escapedUnitSign + "0-9]+)$";
+				pattern = "^(|[ " + escapedUnitSign + "0-9]+)$";
 			}
-			Regex = new Regex(valueType, RegexOptions.IgnoreCase);
+			Regex = new Regex(pattern, RegexOptions.IgnoreCase);
 		}
 	}
 }
