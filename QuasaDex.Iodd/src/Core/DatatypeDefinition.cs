@@ -49,13 +49,13 @@ namespace QuasaDex.Iodd.Core
                 // fails to parse, or has no match, still adds a null entry to the list.
                 foreach (var itemSource in stdVariableRef.Items)
                 {
-                    var source = itemSource as IStdSingleValueRefT;
+                    var singleValueRef = itemSource as IStdSingleValueRefT;
 
-                    if (source != null)
+                    if (singleValueRef != null)
                     {
                         // A single-value reference selects an existing base value instead of
                         // creating a new rule, so it keeps that value's name.
-                        specifiedValues.Add(GetSpecifiedValue(baseValues, source));
+                        specifiedValues.Add(GetSpecifiedValue(baseValues, singleValueRef));
                     }
                     else
                     {

@@ -15,7 +15,7 @@ namespace QuasaDex.Iodd.Core
 
         public IValueReference GetValueReference(IProcessDataT processData, ProcessDataType type)
         {
-            string uniqueIdentifier;
+            string processDataItemId;
 
             // Any type other than input is treated as output.
             switch (type)
@@ -23,15 +23,15 @@ namespace QuasaDex.Iodd.Core
                 case ProcessDataType.ProcessDataIn:
                     // A missing input or output section leaves the identifier null rather than
                     // failing.
-                    uniqueIdentifier = processData.ProcessDataIn != null ? processData.ProcessDataIn.id : null;
+                    processDataItemId = processData.ProcessDataIn != null ? processData.ProcessDataIn.id : null;
                     break;
 
                 default:
-                    uniqueIdentifier = processData.ProcessDataOut != null ? processData.ProcessDataOut.id : null;
+                    processDataItemId = processData.ProcessDataOut != null ? processData.ProcessDataOut.id : null;
                     break;
             }
 
-            return new ProcessDataValueReference(processData.id, type, uniqueIdentifier);
+            return new ProcessDataValueReference(processData.id, type, processDataItemId);
         }
 
         /// <summary>

@@ -25,7 +25,7 @@ namespace QuasaDex.Iodd.Core
             Index = index;
         }
 
-        public VariableValueReference(VariableValueReference indexDefinition, byte? subIndex) : this(indexDefinition.VariableId, indexDefinition.Index)
+        public VariableValueReference(VariableValueReference baseReference, byte? subIndex) : this(baseReference.VariableId, baseReference.Index)
         {
             SubIndex = subIndex;
         }
@@ -76,7 +76,7 @@ namespace QuasaDex.Iodd.Core
             return Index == index;
         }
 
-        public static bool TryParse(string uniqueId, out VariableValueReference indexDefinition)
+        public static bool TryParse(string uniqueId, out VariableValueReference variableValueReference)
         {
             var match = UniqueIdRegex.Match(uniqueId);
             if (match.Success)
@@ -87,16 +87,16 @@ namespace QuasaDex.Iodd.Core
                 if (string.IsNullOrEmpty(subIndex))
                 {
                     // Throws OverflowException above 65535 instead of returning false.
-                    indexDefinition = new VariableValueReference(variableId, ushort.Parse(index));
+                    variableValueReference = new VariableValueReference(variableId, ushort.Parse(index));
                 }
                 else
                 {
                     // A subindex above 255 throws instead of returning false.
-                    indexDefinition = new VariableValueReference(variableId, ushort.Parse(index), byte.Parse(subIndex));
+                    variableValueReference = new VariableValueReference(variableId, ushort.Parse(index), byte.Parse(subIndex));
                 }
                 return true;
             }
-            indexDefinition = null;
+            variableValueReference = null;
             return false;
         }
 

@@ -118,15 +118,15 @@ namespace QuasaDex.Iodd.Csdd
 						// Update record item default values
 						if (stdVariableRef.StdRecordItemRef != null)
 						{
-							var recordItemDefinition = result as IRecordValueDefinition;
-							if (recordItemDefinition != null)
+							var recordValueDefinition = result as IRecordValueDefinition;
+							if (recordValueDefinition != null)
 							{
 								foreach (var recordItemRef in stdVariableRef.StdRecordItemRef)
 								{
-									var valueDefinition = recordItemDefinition.FindRecordItemDefinitionForSubIndex(recordItemRef.subindex);
-									if (valueDefinition != null)
+									var recordItemDefinition = recordValueDefinition.FindRecordItemDefinitionForSubIndex(recordItemRef.subindex);
+									if (recordItemDefinition != null)
 									{
-										valueDefinition.UpdateDefaultValueString(recordItemRef.defaultValue);
+										recordItemDefinition.UpdateDefaultValueString(recordItemRef.defaultValue);
 									}
 								}
 							}
@@ -150,7 +150,7 @@ namespace QuasaDex.Iodd.Csdd
 		{
 			// Get all variable references from device specific menu
 			var fullMenu = _menuBuilderService.GetCompleteMenuForUserLevel(ctxDevice, userLevel);
-			var variableValueDefinition = new List<IValueDefinition>();
+			var valueDefinitions = new List<IValueDefinition>();
 
 			foreach (var subMenuItem in fullMenu)
 			{
@@ -159,12 +159,12 @@ namespace QuasaDex.Iodd.Csdd
 					var variableRefs = GetVariableRefsForMenuModel(ctxDevice, menuItem);
 					// A variable that appears in several menus is added more than once; the
 					// Distinct below removes duplicates.
-					variableValueDefinition.AddRange(variableRefs.Select(x => GetValueDefinition(ctxDevice, x)));
+					valueDefinitions.AddRange(variableRefs.Select(x => GetValueDefinition(ctxDevice, x)));
 				}
 			}
 
 			// this is used to grab the values only for the variables shown in the user level menus
-			return variableValueDefinition.Distinct().ToList();
+			return valueDefinitions.Distinct().ToList();
 		}
 
 		/// <summary>
@@ -174,7 +174,7 @@ namespace QuasaDex.Iodd.Csdd
 		{
 			// Get all dynamic variable references from device specific menu
 			var fullMenu = _menuBuilderService.GetCompleteMenuForUserLevel(ctxDevice, userLevel);
-			var variableValueDefinitionFromCtx = new List<IValueDefinition>();
+			var dynamicValueDefinitions = new List<IValueDefinition>();
 
 			foreach (var subMenuItem in fullMenu)
 			{
@@ -183,11 +183,11 @@ namespace QuasaDex.Iodd.Csdd
 					var valueDefinitions = GetVariableRefsForMenuModel(ctxDevice, menuItem)
 						.Select(x => GetValueDefinition(ctxDevice, x))
 						.Where(x => x is IVariableValueDefinition && ((IVariableValueDefinition)x).Dynamic);
-					variableValueDefinitionFromCtx.AddRange(valueDefinitions);
+					dynamicValueDefinitions.AddRange(valueDefinitions);
 				}
 			}
 		
-			return variableValueDefinitionFromCtx;
+			return dynamicValueDefinitions;
 		}
 
 		/// <summary>
@@ -197,17 +197,17 @@ namespace QuasaDex.Iodd.Csdd
 		{
 			// Get all variable references from device specific menu
 			var fullMenu = _menuBuilderService.GetCompleteMenuForUserLevel(ctxDevice, userLevel);
-			var variableValueDefinitionFromCtx = new List<VariableValueReference>();
+			var writableVariableRefs = new List<VariableValueReference>();
 
 			foreach (var subMenuItem in fullMenu)
 			{
 				foreach (var menuItem in subMenuItem.Items)
 				{
-					variableValueDefinitionFromCtx.AddRange(GetVariableRefsForMenuModel(ctxDevice, menuItem, true));
+					writableVariableRefs.AddRange(GetVariableRefsForMenuModel(ctxDevice, menuItem, true));
 				}
 			}
 
-			return variableValueDefinitionFromCtx;
+			return writableVariableRefs;
 		}
 
 		#region "Private methods"

@@ -115,11 +115,11 @@ namespace QuasaDex.Iodd.Csdd
 
 			if(processDataRecordDatatype != null)
 			{
-				var recordItemReference = new ProcessDataValueReference(processData.id, processDataType, processDataItem.id);
+				var recordValueReference = new ProcessDataValueReference(processData.id, processDataType, processDataItem.id);
 
 				// Record items of process data take their access rights from the direction, not
 				// from the description.
-				var recordItems = GetListOfRecordItems(device, recordItemReference, processDataType.GetAccessRights(), processDataRecordDatatype);
+				var recordItems = GetListOfRecordItems(device, recordValueReference, processDataType.GetAccessRights(), processDataRecordDatatype);
 
 				return new ProcessDataValueDefinition(
 					processData.id, processDataType, 

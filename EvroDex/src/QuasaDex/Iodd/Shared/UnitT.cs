@@ -18,7 +18,7 @@ namespace QuasaDex.Iodd.Shared
 
 		private string abbrField;
 
-		private string nameField;
+		private string textIdField;
 
 		/// <remarks />
 		[XmlAttribute()]
@@ -54,11 +54,11 @@ namespace QuasaDex.Iodd.Shared
 		{
 			get
 			{
-				return this.nameField;
+				return this.textIdField;
 			}
 			set
 			{
-				this.nameField = value;
+				this.textIdField = value;
 			}
 		}
 	}
