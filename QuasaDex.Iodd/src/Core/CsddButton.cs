@@ -55,12 +55,12 @@ namespace QuasaDex.Iodd.Core
             {
                 // Only the exact texts "true", "false", "1" and "0" are accepted; anything else
                 // gives no value.
-                var bool_ = button.buttonValue.ToBool();
-                if (bool_.HasValue)
+                var boolValue = button.buttonValue.ToBool();
+                if (boolValue.HasValue)
                 {
-                    Value = bool_;
+                    Value = boolValue;
                     Label = valueRepresentationService.GetTextualRepresentation(ctxDevice, datatypeDefinition,
-                        bool_.Value);
+                        boolValue.Value);
                 }
             }
             // fallback for Key components not being implemented or no proper label found for text Id
