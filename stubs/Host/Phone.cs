@@ -62,7 +62,7 @@ namespace Host
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = new CultureInfo("en-US");
             var phone = new Phone { busyBaseline = Busy(), timerBaseline = Timer.ActiveCount };
             Os.LoadBluetoothDevices(DevicesDirectory = Path.Combine(root, "stubs", "Android", "devices"));
-            var view = viewFile == null ? null : Android.Net.Uri.Parse(viewFile.StartsWith("http") ? viewFile : "file://" + Android.Net.Uri.Encode(Path.GetFullPath(viewFile), "/"));
+            var view = viewFile == null ? null : Android.Net.Uri.Parse((viewFile.StartsWith("http://") || viewFile.StartsWith("https://")) ? viewFile : "file://" + Android.Net.Uri.Encode(Path.GetFullPath(viewFile), "/"));
             Os.Post(() => Os.Start(Assembly.Load("EvroDex"), view));
             phone.Settle();
             return phone;
