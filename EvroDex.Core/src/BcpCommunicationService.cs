@@ -476,15 +476,15 @@ namespace EvroDex.Core
         {
             if (_cyclicUploadCts == null && _cyclicUploadTask == null)
             {
-                _cyclicUploadCts = new System.Threading.CancellationTokenSource();
+                var cyclicUploadCts = _cyclicUploadCts = new System.Threading.CancellationTokenSource();
                 _cyclicUploadTask = Task.Run(async () =>
                 {
                     try
                     {
-                        // The loop checks the field, not a captured token. Once
-                        // StopCyclicUploadFromDevice sets the field to null, the loop ends at its
-                        // next check.
-                        while (_cyclicUploadCts != null && !_cyclicUploadCts.IsCancellationRequested)
+                        // The loop checks its own source, not the field. Once
+                        // StopCyclicUploadFromDevice cancels it, the loop ends at its next check,
+                        // even if a new upload has been started meanwhile.
+                        while (!cyclicUploadCts.IsCancellationRequested)
                         {
                             DateTime cycleStartTime = DateTime.UtcNow;
 
@@ -501,7 +501,7 @@ namespace EvroDex.Core
                         // If the loop has been stopped, the exception is not reported. This
                         // prevents errors from a cancelled run from reaching listeners. Any error
                         // ends the loop, and it does not restart on its own.
-                        if (IsCyclicUploadFromDeviceActive)
+                        if (!cyclicUploadCts.IsCancellationRequested)
                         {
                             MvvmCross.Platform.Mvx.TaggedWarning(MvxTraceTag, "An exception occurred during a cyclic transfer of nominal working: {0}", ex.Message);
                             OnExceptionOccurredInCyclicUpload(ex);
@@ -737,12 +737,12 @@ namespace EvroDex.Core
         {
             if (_nominalWorkingCts == null && _nominalWorkingTask == null)
             {
-                _nominalWorkingCts = new System.Threading.CancellationTokenSource();
+                var nominalWorkingCts = _nominalWorkingCts = new System.Threading.CancellationTokenSource();
                 _nominalWorkingTask = Task.Run(async () =>
                 {
                     try
                     {
-                        while (_nominalWorkingCts != null && !_nominalWorkingCts.IsCancellationRequested)
+                        while (!nominalWorkingCts.IsCancellationRequested)
                         {
                             DateTime cycleStartTime = DateTime.UtcNow;
 
@@ -754,9 +754,9 @@ namespace EvroDex.Core
                     }
                     catch (Exception ex)
                     {
-                        // Errors are reported only while nominal working is still marked active,
-                        // so errors that occur during teardown are not reported.
-                        if (IsNominalWorkingActive)
+                        // Errors are reported only while this loop has not been stopped, so errors
+                        // that occur during teardown are not reported.
+                        if (!nominalWorkingCts.IsCancellationRequested)
                         {
                             MvvmCross.Platform.Mvx.TaggedWarning(MvxTraceTag, "An exception occurred during a cyclic transfer of nominal working: {0}", ex.Message);
                             OnBcpNominalWorkingException(ex);

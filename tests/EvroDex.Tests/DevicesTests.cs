@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using Android.StandIn;
 using EvroDex.Core;
 using Host;
@@ -134,6 +136,42 @@ namespace EvroDex.Tests
                 string level = StartedApp.Value(Phone.Do("row DevicesView_RecyclerView 0"), "Level");
                 Assert.EndsWith(" %", level);
                 Assert.NotEqual(level, StartedApp.Value(Phone.Do("wait 2"), "Level"));
+
+                // Communication with the device torn down and set up again while its cycle waits, then the cyclic upload
+                // stopped and started again: each loop runs once, one exchange a second and one upload in five seconds.
+                var communication = Mvx.Resolve<IBcpCommunicationService>();
+                var bcpDevice = Mvx.Resolve<IBcpDeviceConnectionService>().GetDiscoveredDevice(new Guid("00000000-0000-0000-0000-" + Os.BluetoothDevices.Single().Address.Replace(":", "")));
+                var ctxDevice = communication.CurrentDeviceCsdd;
+                var exchanged = new ManualResetEventSlim();
+                int exchanges = 0, uploads = 0;
+                EventHandler onExchange = (sender, e) => { exchanged.Set(); exchanges++; };
+                EventHandler onUpload = (sender, e) => uploads++;
+                communication.ProcessDataInChanged_OnMainThread += onExchange;
+                try
+                {
+                    Task restarted = Task.Run(async () =>
+                    {
+                        exchanged.Wait();
+                        await communication.TearDownCommunicationWithDevice();
+                        await communication.SetupCommunicationWithDevice(bcpDevice, ctxDevice);
+                        await communication.StartCyclicUploadFromDevice();
+                        await communication.StopCyclicUploadFromDevice();
+                        await communication.StartCyclicUploadFromDevice();
+                    });
+                    Phone.Do("wait 1");
+                    restarted.Wait();
+                    Phone.Do("wait 1");
+                    exchanges = 0;
+                    communication.CyclicUploadFromDeviceUpdatedData_OnMainThread += onUpload;
+                    Phone.Do("wait 5");
+                    Assert.InRange(exchanges, 4, 8);
+                    Assert.Equal(1, uploads);
+                }
+                finally
+                {
+                    communication.ProcessDataInChanged_OnMainThread -= onExchange;
+                    communication.CyclicUploadFromDeviceUpdatedData_OnMainThread -= onUpload;
+                }
             }
             finally
             {
