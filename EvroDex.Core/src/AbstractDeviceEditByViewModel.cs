@@ -275,7 +275,7 @@ namespace EvroDex.Core
 
         protected bool TryGetValueFromDisplayString(string displayString, out object value)
         {
-            return _displayFormatService.TryCreateValueForString(displayString, _displayFormat, out value);
+            return _displayFormatService.TryCreateValueForString(displayString, _displayFormat, out value, _editorModel.ConfigOptions.BitLength);
         }
 
         protected abstract void SaveValue();

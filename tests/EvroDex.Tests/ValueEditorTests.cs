@@ -45,6 +45,20 @@ namespace EvroDex.Tests
         }
 
         [Fact]
+        public void RangeEditorReadsBackTheBinOrHexItShowsOfAnyBitLength()
+        {
+            Assert.NotNull(Phone);
+            var formats = Mvx.Resolve<INMCsddDisplayFormatService>();
+            foreach (var (format, bitLength, value) in new[] { ("Bin", 12, -1L), ("Bin", 12, 2047L), ("Hex", 24, -2L) })
+            {
+                var displayFormat = new DisplayFormatDefinition(Datatype.Integer, format);
+                string shown = formats.CreateStringForValue(value, displayFormat, bitLength);
+                Assert.True(formats.TryCreateValueForString(shown, displayFormat, out object read, bitLength));
+                Assert.Equal(value, read);
+            }
+        }
+
+        [Fact]
         public void ListEditorStagesASingleValueOrLeadsToTheRangeEditor()
         {
             StartedApp.OpenAtMaintenanceLevel("Values C");

@@ -14,8 +14,10 @@ namespace QuasaDex.Iodd.Core
                                     int? bitLength = null);
 
         /// <summary>
-        /// Returns false instead of throwing when the text cannot be parsed.
+        /// Returns false instead of throwing when the text cannot be parsed; bitLength, when given,
+        /// tells the parser the width of the value.
         /// </summary>
-        bool TryCreateValueForString(string valueString, DisplayFormatDefinition displayFormat, out object value);
+        bool TryCreateValueForString(string valueString, DisplayFormatDefinition displayFormat, out object value,
+                                     int? bitLength = null);
     }
 }

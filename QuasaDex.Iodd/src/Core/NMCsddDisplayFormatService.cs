@@ -71,7 +71,8 @@ namespace QuasaDex.Iodd.Core
             }
         }
 
-        public bool TryCreateValueForString(string valueString, DisplayFormatDefinition displayFormat, out object value)
+        public bool TryCreateValueForString(string valueString, DisplayFormatDefinition displayFormat, out object value,
+            int? bitLength = null)
         {
             switch (displayFormat.Type)
             {
@@ -80,7 +81,7 @@ namespace QuasaDex.Iodd.Core
                 case Datatype.UInteger:
                     return TryCreateUIntegerValueFromString(valueString, displayFormat, out value);
                 case Datatype.Integer:
-                    return TryCreateIntegerValueFromString(valueString, displayFormat, out value);
+                    return TryCreateIntegerValueFromString(valueString, displayFormat, out value, bitLength);
                 case Datatype.Float32:
                     return TryCreateFloatValueFromString(valueString, displayFormat, out value);
                 case Datatype.String:
@@ -485,7 +486,7 @@ namespace QuasaDex.Iodd.Core
             }
         }
 
-        private bool TryCreateIntegerValueFromString(string valueString, DisplayFormatDefinition displayFormat, out object value)
+        private bool TryCreateIntegerValueFromString(string valueString, DisplayFormatDefinition displayFormat, out object value, int? bitLength)
         {
             value = null;
             try
@@ -494,7 +495,12 @@ namespace QuasaDex.Iodd.Core
                 {
                     var binaryString = new Regex(@"[ b]").Replace(valueString, "");
                     // The string length picks the signed width, so eight digits with a leading 1
-                    // read as negative: "1111 1111b" gives -1.
+                    // read as negative: "1111 1111b" gives -1. As many digits as the bit length,
+                    // as the formatter writes them, carry the sign in the first digit.
+                    if (binaryString.Length == bitLength)
+                    {
+                        binaryString = binaryString.PadLeft(64, binaryString[0]);
+                    }
                     if (binaryString.Length <= 8)
                     {
                         value = Convert.ToInt64(Convert.ToSByte(binaryString, 2));
@@ -517,7 +523,12 @@ namespace QuasaDex.Iodd.Core
                 {
                     var hexRegex = new Regex(@"([0-9a-f]+)h?", RegexOptions.IgnoreCase);
                     var hexString = hexRegex.Match(valueString).Groups[1].Value;
-                    // As in the binary case, two hex digits "FF" read as sbyte -1, not 255.
+                    // As in the binary case, two hex digits "FF" read as sbyte -1, not 255, and
+                    // the whole bytes of the bit length carry the sign in the first digit.
+                    if (hexString.Length == (bitLength + 7) / 8 * 2)
+                    {
+                        hexString = hexString.PadLeft(16, hexString[0] >= '8' ? 'F' : '0');
+                    }
                     if (hexString.Length <= 2)
                     {
                         value = Convert.ToInt64(Convert.ToSByte(hexString, 16));
