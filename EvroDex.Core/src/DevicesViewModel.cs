@@ -483,12 +483,12 @@ namespace EvroDex.Core
 
         private void StopScanningForDevicesIfPossible()
         {
-            // When Bluetooth is unavailable or no scan is running, the handlers attached at scan
-            // start are left in place.
+            // The handlers are detached even when Bluetooth is unavailable or no scan is running,
+            // so the next scan start does not attach them a second time.
+            _deviceConnectionService.BcpDeviceDetected -= OnBcpDeviceDetected;
+            _deviceConnectionService.BcpDeviceDisappeared -= OnBcpDeviceDisappeared;
             if (_bluetoothImplementation.IsAvailable && _deviceConnectionService.IsScanningForBcpDevices)
             {
-                _deviceConnectionService.BcpDeviceDetected -= OnBcpDeviceDetected;
-                _deviceConnectionService.BcpDeviceDisappeared -= OnBcpDeviceDisappeared;
                 _deviceConnectionService.StopScanningForBcpDevices();
             }
         }
