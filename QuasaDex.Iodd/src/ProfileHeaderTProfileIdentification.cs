@@ -12,6 +12,7 @@ namespace QuasaDex.Iodd
         /// <summary>
         /// Profile identifications this reader accepts; other values fail when the XML is read.
         /// </summary>
+        [System.Xml.Serialization.XmlEnumAttribute("IO Device Profile")]
         IODeviceProfile = 0,
         CtxDeviceProfile = 1,
     }

@@ -12,6 +12,7 @@ namespace QuasaDex.Iodd
         /// <summary>
         /// Profile names accepted, one for each profile identification.
         /// </summary>
+        [System.Xml.Serialization.XmlEnumAttribute("Device Profile for IO Devices")]
         DeviceProfileforIODevices = 0,
         DeviceProfileforCtxDevices = 1,
     }

@@ -12,6 +12,7 @@ namespace QuasaDex.Iodd
         /// <summary>
         /// Sources allowed in the profile header.
         /// </summary>
+        [System.Xml.Serialization.XmlEnumAttribute("IO-Link Consortium")]
         IOLinkConsortium = 0,
         FennobexConsortium = 1,
     }

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text;
 using System.Threading.Tasks;
 using MvvmCross.Platform;
 using QuasaDex.Iodd;
@@ -54,6 +56,16 @@ namespace EvroDex.Tests
             var directParameters = (IRecordValueDefinition)variables.GetValueDefinition(device, 0);
             Assert.Equal(new byte?[] { 10, 11, 12 }, directParameters.RecordItemValueDefinitions.Select(i => i.ValueReference.SubIndex));
             Assert.Equal("Device ID 1 (MSB)", directParameters.FindRecordItemDefinitionForSubIndex(10).Name);
+
+            // The profile header, its names in the schema's spaced form.
+            string xml = new StreamReader(Mvx.Resolve<INMCsddFileStreamService>().GetStreamForCsddFile("devices/LS-20", "xml")).ReadToEnd().Replace("<ProfileBody>",
+                "<ProfileHeader><ProfileIdentification>IO Device Profile</ProfileIdentification><ProfileRevision>1.1</ProfileRevision>"
+                + "<ProfileName>Device Profile for IO Devices</ProfileName><ProfileSource>IO-Link Consortium</ProfileSource>"
+                + "<ProfileClassID>Device</ProfileClassID></ProfileHeader><ProfileBody>");
+            IProfileHeaderT header = (await Mvx.Resolve<INMCsddSerializationService>().DeserializeIoDeviceFromCsddXml(new MemoryStream(Encoding.UTF8.GetBytes(xml)))).ProfileHeader;
+            Assert.Equal(ProfileHeaderTProfileName.DeviceProfileforIODevices, header.ProfileNameEnumValue);
+            Assert.Equal(ProfileHeaderTProfileIdentification.IODeviceProfile, header.ProfileIdentificationEnnumValue);
+            Assert.Equal(ProfileHeaderTProfileSource.IOLinkConsortium, header.ProfileSourceEnumValue);
         }
 
         [Fact]
